@@ -1,0 +1,69 @@
+using UnityEngine;
+
+/// <summary>
+/// Steps the sprite through frames named spriteName plus the index, at least distance seconds
+/// apart, using real time so it keeps running when timeScale is 0.
+/// </summary>
+public class FrameAnimation : MonoBehaviour
+{
+	public string spriteName;
+    public int starIndex;
+    public int endIndex;
+    public float distance = 0.2f;
+
+	private UISprite mUiSprite;
+    private int num;
+
+    private float lastTime;
+    private float nowTime;
+
+    private void Awake()
+	{
+		mUiSprite = GetComponent<UISprite>();
+        
+    }	
+
+	// Use this for initialization
+	void Start () {
+        mUiSprite.enabled = true;
+        lastTime = Time.realtimeSinceStartup;
+    }
+
+	// Update is called once per frame
+	void Update () {
+        run();
+    }
+
+    void run()
+    {
+        nowTime = Time.realtimeSinceStartup;
+        if (nowTime - lastTime > distance)
+        {
+            PlayFrameAnimation();
+            lastTime = Time.realtimeSinceStartup;
+        }
+    }
+
+    void PlayFrameAnimation()
+    {
+        string temp = string.Empty;
+        temp = spriteName;
+        // The counter starts at 0, not starIndex, so frames below starIndex play on the first
+        // pass. Indices under 10 get one leading zero, for example "coin" with 7 gives "coin07".
+        if (num > endIndex)
+        {
+            num = starIndex;
+        }
+        if (num < 10)
+        {
+            temp = temp + "0" + num;
+        }
+        else
+        {
+            temp = temp + num;
+        }
+        mUiSprite.spriteName = temp;
+        num += 1;
+        mUiSprite.MakePixelPerfect();
+    }
+}

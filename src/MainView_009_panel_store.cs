@@ -1,0 +1,35 @@
+using Assets.Scripts.Model;
+using Assets;
+using UnityEngine;
+
+public class mainView_009_panel_store: MonoBehaviour
+{
+    #region button
+    private GameObject btnStoreBack;
+    #endregion
+    private GameObject mainViewShopWindows;
+    #region function
+    void Start()
+    {
+        //Init
+        btnStoreBack = transform.FindChild("001_btns/001_back").gameObject;
+        UIEventListener.Get(btnStoreBack).onClick = onBtnStoreBack;
+    }
+
+    void Update()
+    {
+
+    }
+
+    void onBtnStoreBack(GameObject mGameObject)
+    {
+        AudioController.Play("24001");
+        // mainViewShopWindows is private and never set here, so Instantiate gets null.
+        GameObject go = Instantiate(mainViewShopWindows) as GameObject;
+        go.transform.parent = GameObject.Find("Contents").transform;
+        go.transform.localPosition = Vector3.zero;
+        go.transform.localScale = Vector3.one;
+        Destroy(this.gameObject);
+    }
+    #endregion
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class QianJing : MonoBehaviour {
+	
+	private GameObject Ren;
+	private bool Copy_Load;//前景复制
+	public float QianJing_Size_X;
+	public int QianJing_Num;
+
+	// Use this for initialization
+	void Awake () {
+		Ren = GameObject.Find("Ren");
+	}
+
+	void Start () {
+		Copy_Load = false;
+	}
+
+	// Update is called once per frame
+	void Update () {
+		if (Copy_Load == false)//前景复制
+		{
+			// Once the runner passes this tile, one copy is placed a width to the right. This
+			// layer sets no velocity, so it stays put.
+			if (Ren.transform.position.x >= this.transform.position.x)
+			{
+				Instantiate (Resources.Load("GameObJect/ChangJing/" + QianJing_Num + "/QianJing"), new Vector3(this.transform.position.x + QianJing_Size_X, this.transform.position.y, this.transform.position.z), new Quaternion (0, 0, 0, 0));
+				Copy_Load = true;
+			}
+		}
+		
+		// Removed when the runner is two widths ahead.
+		if (Ren.transform.position.x - this.transform.position.x >= QianJing_Size_X * 2)//销毁前景
+		{
+			Destroy(this.gameObject);
+		}
+	}
+}
