@@ -69,14 +69,14 @@ public class ConvertHelper
         // the connection window is queued.
         if (resp==null)
         {
-            // Find returns null if no "mainviewUI" object exists, and GetComponent would then
-            // throw before the null check below.
-            GlobalMethod myglobalmethod = UnityEngine.GameObject.Find("mainviewUI").GetComponent<GlobalMethod>();
+            // Scenes without a "mainviewUI" object have no loading indicator to remove.
+            UnityEngine.GameObject mainview = UnityEngine.GameObject.Find("mainviewUI");
+            GlobalMethod myglobalmethod = mainview == null ? null : mainview.GetComponent<GlobalMethod>();
             if (myglobalmethod!=null)
             {
                 myglobalmethod.DeleteLoading();
             }
-            WindowConstans.windowList.Add(WindowType.CONNECTION);
+            WindowConstans.windowList.Add(WindowConstans.CONNECT_ERROR);
         }
         else 
         if (resp.status == 200 && resp.Text != null)
@@ -105,7 +105,7 @@ public class ConvertHelper
          
         if (resp == null)
         {
-            WindowConstans.windowList.Add(WindowType.CONNECTION);
+            WindowConstans.windowList.Add(WindowConstans.CONNECT_ERROR);
         }
         else if (resp.status == 200 && resp.Text != null)
         {

@@ -9,9 +9,10 @@ public static class Global
     //默认 工具数   默认为0
     public static int ToolId = 0;
     /// <summary>
-    /// Base address for every request and for the derived notice and level XML URLs.
+    /// Base address for every request and for the derived notice and level XML URLs; the setting
+    /// GAME_SERVER (environment) replaces the literal when it is set.
     /// </summary>
-    public static string ServerSource = "http://203.0.113.10:8888";
+    public static string ServerSource = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://203.0.113.10:8888";
     public static string AssetName = string.Empty;
     /// <summary>
     /// Built once from ServerSource at type initialization; changing ServerSource later does not

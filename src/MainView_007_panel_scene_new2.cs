@@ -1,8 +1,6 @@
 using System;
-using Assets.Scripts.Model;
 using System.Collections;
 using System.Collections.Generic;
-using Assets;
 using UnityEngine;
 
 public class mainView_007_panel_scene_new2: MonoBehaviour

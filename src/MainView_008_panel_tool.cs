@@ -1,7 +1,5 @@
 using System;
-using Assets.Scripts.Model;
 using System.Collections;
-using Assets;
 using UnityEngine;
 
 public class mainView_008_panel_tool: MonoBehaviour

@@ -1,5 +1,3 @@
-using Assets.Scripts.Model;
-using Assets;
 using UnityEngine;
 
 public class mainView_009_panel_store: MonoBehaviour

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
-using com.game.data;
 using System;
-using GameConstants;
 
 public class Parkour : MonoBehaviour{
 	//跑酷引擎

@@ -1,4 +1,5 @@
 using UnityEngine;
+using LitJson;
 
 public class SDKCallBack : MonoBehaviour
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using RedBlueGames.Tools;
-using Cat;
 
 public class gunshiTest : MonoBehaviour {
 	//此文件为第三方接入脚本 

@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using Shop_Global;
-using Baidu_Move.Auto_Game;
-using Baidu_Move.Auto_Game_Robot;
 
 public class mainviewUI : MonoBehaviour
 {

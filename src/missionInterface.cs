@@ -1,5 +1,3 @@
-using Baidu_Move.Auto_Game;
-using Baidu_Move.Auto_Game_Role;
 using System;
 using UnityEngine;
 

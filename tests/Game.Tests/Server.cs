@@ -1,0 +1,49 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+
+/// <summary>The game server stand-in, started once on a free loopback port for the tests that need it.</summary>
+static class Server
+{
+    static Process process;
+    public static string Url;
+
+    public static string Root
+    {
+        get
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Game.sln"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+
+    /// <summary>Starts the server if it is not running and points the game at it.</summary>
+    public static void Start()
+    {
+        if (process == null)
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            string config = AppContext.BaseDirectory.Contains("Release") ? "Release" : "Debug";
+            string dll = Path.Combine(Root, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll");
+            process = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port) { RedirectStandardOutput = true });
+            process.StandardOutput.ReadLine();
+            System.Threading.Tasks.Task.Run(() => process.StandardOutput.ReadToEnd());
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => process.Kill();
+            Url = "http://127.0.0.1:" + port;
+        }
+        Global.ServerSource = Url;
+    }
+
+    /// <summary>Runs frames until the condition holds (at most ten seconds of game time).</summary>
+    public static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); i++) Engine.Frame();
+    }
+}
