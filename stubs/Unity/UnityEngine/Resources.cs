@@ -63,11 +63,18 @@ namespace UnityEngine
         public static void UnloadUnusedAssets() { }
     }
 
-    /// <summary>A bundle's art is missing: it is a blank placeholder whose assets are empty objects.</summary>
+    /// <summary>
+    /// A bundle's art is missing: its assets are the prefabs that the host registers under the bundle's or
+    /// the asset's name (Engine.Prefabs), else empty objects.
+    /// </summary>
     public class AssetBundle : Object
     {
-        public Object mainAsset { get { return Engine.Asset(new GameObject(name)); } }
-        public Object Load(string name) { return Engine.Asset(new GameObject(name)); }
+        public Object mainAsset { get { return Load(name); } }
+        public Object Load(string name)
+        {
+            Func<GameObject> prefab;
+            return Engine.Asset(Engine.Prefabs.TryGetValue(name, out prefab) ? prefab() : new GameObject(name));
+        }
         public Object Load(string name, Type type) { return type == typeof(GameObject) || type == typeof(Object) ? Load(name) : (Object)Activator.CreateInstance(type); }
         public void Unload(bool all) { }
     }
