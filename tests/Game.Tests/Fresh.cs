@@ -12,6 +12,7 @@ static class Fresh
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
+        Directory.SetCurrentDirectory(Server.Root);
         PlayerPrefs.Reload();
         Engine.Reset();
         return dir;
