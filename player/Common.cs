@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 
 /// <summary>Objects that many scenes hold.</summary>
@@ -6,10 +7,19 @@ public static class Common
     /// <summary>"Main Camera2" with gunshiTest and GlobalMethod (and its loading overlay), and the message box.</summary>
     public static GameObject MainCamera2()
     {
-        GameObject cam = Build.Obj("Main Camera2", null, typeof(GlobalMethod), typeof(gunshiTest));
-        cam.GetComponent<GlobalMethod>().LoadingPrefab = Build.Prefab("Loading", typeof(UISprite));
+        GameObject cam = Build.Obj("Main Camera2");
+        Methods(cam);
+        cam.AddComponent<gunshiTest>();
         MessageBox(cam);
         return cam;
+    }
+
+    /// <summary>A GlobalMethod on the object, with the loading overlay that its CreateLoading shows.</summary>
+    public static GlobalMethod Methods(GameObject g)
+    {
+        GlobalMethod m = g.AddComponent<GlobalMethod>();
+        m.LoadingPrefab = Build.Prefab("Loading", typeof(UISprite));
+        return m;
     }
 
     /// <summary>The message box that shows each queued message code (WindowPanelScript).</summary>
@@ -25,7 +35,23 @@ public static class Common
     /// <summary>"MusicManager": the stamina countdown (updatePower) and the debug keys (MusicManager).</summary>
     public static GameObject MusicManager()
     {
-        return Build.Obj("MusicManager", null, typeof(GlobalMethod), typeof(updatePower), typeof(MusicManager));
+        GameObject g = Build.Obj("MusicManager");
+        Methods(g);
+        g.AddComponent<updatePower>();
+        g.AddComponent<MusicManager>();
+        return g;
+    }
+
+    /// <summary>The asset-bundle loader (DownloadUpdatePanelScript.Init).</summary>
+    public static DownloadUpdatePanelScript Downloader()
+    {
+        return Build.Add<DownloadUpdatePanelScript>("DownloadUpdatePanel");
+    }
+
+    /// <summary>A data file under Resources/Data as the TextAsset an inspector field holds.</summary>
+    public static TextAsset Data(string file)
+    {
+        return new TextAsset(File.ReadAllText(Path.Combine(Resources.Root, "Data", file)));
     }
 
     public static UILabel Label(string name, GameObject parent, string text = "")
@@ -48,5 +74,30 @@ public static class Common
     public static GameObject Button(string name, GameObject parent)
     {
         return Build.Obj(name, parent, typeof(BoxCollider), typeof(UIButton));
+    }
+
+    /// <summary>A clickable button that shows a sprite.</summary>
+    public static GameObject SpriteButton(string name, GameObject parent)
+    {
+        GameObject b = Sprite(name, parent).gameObject;
+        b.AddComponent<BoxCollider>();
+        b.AddComponent<UIButton>();
+        return b;
+    }
+
+    /// <summary>
+    /// The first-recharge offer "mainView_013_shouchong" (buy and back buttons), built hidden: the run's HUD
+    /// (gameStartUI.Shouchong) shows it after the first result, and gunshiTest finds it by name when a pay
+    /// answer comes.
+    /// </summary>
+    public static GameObject Shouchong(GameObject parent)
+    {
+        GameObject g = Build.Obj("mainView_013_shouchong", parent);
+        g.SetActive(false);
+        Button("BackBtn", g);
+        Button("BuyBtn", g);
+        Methods(g);
+        Build.Wire(g.AddComponent<mainView_013_shouchong>());
+        return g;
     }
 }

@@ -273,20 +273,16 @@ public class FashionManager : MonoBehaviour
         }
         else
         {
-            if (isContaint)
+            // Only the item that the slot holds is taken off, so unchecking another one (never worn,
+            // or replaced since) keeps the slot's item and its bonuses.
+            if (isContaint && Global.CurrentRole.HoldEntitys[MUiFashion.Type].Contains(MUiFashion.ID))
             {
                 // Taking an item off applies an all-zero bonus array for this slot, which clears
                 // its bonuses.
                 int[] temp = new int[4];
                 SetBuff(temp, true);
 
-                // The slot entry is removed only when it still holds this item's ID, so unchecking
-                // an item that has since been replaced keeps the newer one.
-                bool temp2 = Global.CurrentRole.HoldEntitys[MUiFashion.Type].Contains(MUiFashion.ID);
-                if (temp2)
-                {
-                    Global.CurrentRole.HoldEntitys.Remove(MUiFashion.Type);
-                }
+                Global.CurrentRole.HoldEntitys.Remove(MUiFashion.Type);
                 GetOffFashion();
             }
             DeleteEntityConfig();

@@ -44,10 +44,6 @@ public class GiftManager : MonoBehaviour
         id = name;
 
 		MUiGift = Global.Gifts[id];
-		
-		// Stores null under "Gift" at every Start, so any list of bought gifts saved earlier is
-		// cleared before ChangeBtnState reads it.
-		PlayerPrefs.SetString("Gift", null);
 
 		ChangeBtnState();
 

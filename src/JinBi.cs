@@ -225,13 +225,13 @@ public class JinBi : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Resumes one row after JinBi_Load_Num and spawns rows up to 500 units ahead of the last
+	/// Resumes at row JinBi_Load_Num and spawns rows up to 500 units ahead of the last
 	/// recorded runner x; the first row past that range stops the batch.
 	/// </summary>
 	void Setup () 
 	{
-		// Starting at JinBi_Load_Num + 1 means row 0 is never read.
-		for(int i=JinBi_Load_Num+1; i < mXmlNodeList.Count; i ++)
+		// JinBi_Load_Num rows are placed, so the next one to read is row JinBi_Load_Num.
+		for(int i=JinBi_Load_Num; i < mXmlNodeList.Count; i ++)
 			{
 				string NodeName=mXmlNode.GetValue("ROOT>0>table>"+i+">@name");	//节点
 

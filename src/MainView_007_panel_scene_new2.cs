@@ -126,6 +126,11 @@ public class mainView_007_panel_scene_new2: MonoBehaviour
             LevelItem.transform.parent = GridTransform;
             LevelItem.transform.localPosition = Vector3.zero;
             LevelItem.transform.localScale = Vector3.one;
+            // A pack with a price offers its buy button, which opens the buy window for it.
+            GameObject btnBuy = LevelItem.transform.FindChild("btn_buy").gameObject;
+            UiLevel level = Global.Levels[item];
+            NGUITools.SetActive(btnBuy, level.Diamond > 0);
+            UIEventListener.Get(btnBuy).onClick = go => SetUISpriteUILabel(level, BigLevelSprite.atlas, LevelItem);
         }		
         mUiGrid.repositionNow = true;
     }
@@ -226,9 +231,8 @@ public class mainView_007_panel_scene_new2: MonoBehaviour
 		}
 		for(int i=0;i<moveTime;i++)
 		{
-			// The delta has a y of zero, so MovePanel returns at once on its 0.2 check and the
-			// panel is left where it is.
-			Vector2 mVector2 = new Vector2(-0.5f,0); 
+			// An upward step: the list moves up one cell to bring the next pack into view.
+			Vector2 mVector2 = new Vector2(0,0.5f); 
 			MovePanel(mVector2,0.1f,3);	
 			yield return new WaitForSeconds(0.1f);
 		}

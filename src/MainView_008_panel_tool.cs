@@ -200,9 +200,11 @@ public class mainView_008_panel_tool: MonoBehaviour
         }
         isClick = true;
         // The amounts come from the last ClickGold handler, e.g. 10 diamonds for 10000 gold.
+        mGlobalMethod.DemondToGold(new DemondToGoldConfig { DemondNum = diamondNum, GoldNum = Global.CurrentRole.money + GoldNum, RoleId = Global.CurrentRole._id }, null);
         Global.CurrentRole.DiamondNum -= diamondNum;
         Global.CurrentRole.money += GoldNum;
         DataSave.Instance.SaveRole(Global.CurrentRole);
+        UpdateNum();
         isClick = false;
         AudioController.Play("24002");
         NGUITools.SetActive(GoldWin, false);
@@ -406,8 +408,9 @@ public class mainView_008_panel_tool: MonoBehaviour
 
     void saveDiamond(int diamond)
     {
-        // Adds powerNum, not the diamond amount passed in.
-        Global.CurrentRole.power += powerNum;
+        // The offers of DiamondsNum are sold with the pay codes 30000824934007 to 012, in order (gunshiTest.PayReturn).
+        mGunshiTest.YDMMBuy((30000824934007 + Array.IndexOf(DiamondsNum, diamond.ToString())).ToString(), 1);
+        StartCoroutine(ResetClickState());
     }
 
     void saveDiamondCallback(Role mRole)

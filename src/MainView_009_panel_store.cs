@@ -5,7 +5,7 @@ public class mainView_009_panel_store: MonoBehaviour
     #region button
     private GameObject btnStoreBack;
     #endregion
-    private GameObject mainViewShopWindows;
+    public GameObject mainViewShopWindows;
     #region function
     void Start()
     {
@@ -22,7 +22,6 @@ public class mainView_009_panel_store: MonoBehaviour
     void onBtnStoreBack(GameObject mGameObject)
     {
         AudioController.Play("24001");
-        // mainViewShopWindows is private and never set here, so Instantiate gets null.
         GameObject go = Instantiate(mainViewShopWindows) as GameObject;
         go.transform.parent = GameObject.Find("Contents").transform;
         go.transform.localPosition = Vector3.zero;

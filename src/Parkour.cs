@@ -825,9 +825,8 @@ public class Parkour : MonoBehaviour{
 			case "TeShu_LingDao":
 			case "TeShu_QiGai":
 			case "TeShu_TianQiao":
-				// The full, unstripped name is kept. RightClickedPlay passes it to TeShuDongZuo,
-				// so a numbered trigger name matches no case there.
-				DongZuo_ready = other.name;
+				// The stripped name, so a numbered trigger ("KongFan3") readies its move.
+				DongZuo_ready = sub;
 				break;					
 			case "AiXiao"://副关 地上的小陷井
 				this.FanGun("FangGun");
@@ -1545,15 +1544,16 @@ public class Parkour : MonoBehaviour{
 		}	
 		
 		// Stars start at 1. One is added for finishing with no lives lost, one for the required
-		// number of special moves, and one for coins. Coins are counted as Money/(10+bonus), so
-		// 600 money with bonus 2 gives 50 against JinBi_Num. The cap is 3.
+		// number of special moves, and one for coins. Coins are counted as Money/(5+bonus), the
+		// value JinBi gives each coin, so 350 money with bonus 2 gives 50 against JinBi_Num. The
+		// cap is 3.
 		if(star_num < 3 && life == life_Max){
 			star_num ++;
 		}
 		if(star_num < 3 && tesu_num >= bp.TeShu_Num){
 			star_num ++;
 		}
-		if(star_num < 3 && Money / (10 +  MoneyBonus) >= bp.JinBi_Num){
+		if(star_num < 3 && Money / (5 +  MoneyBonus) >= bp.JinBi_Num){
 			star_num ++;
 		}
 

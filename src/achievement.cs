@@ -23,10 +23,10 @@ public class achievement : MonoBehaviour
     void Start()
     {
         // Finds the object named "Grids" by name. itemTrans includes that object and all of its
-        // descendants as they are at this moment.
+        // descendants, taken after InitializeMethod has made the rows.
+        InitializeMethod();
         uiGrid = GameObject.Find("Grids");
         itemTrans = uiGrid.GetComponentsInChildren<Transform>();
-        InitializeMethod();
         // Marking is skipped when the role has no achievement dictionary.
         if (Global.CurrentRole.achievements != null)
         {

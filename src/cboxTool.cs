@@ -36,6 +36,8 @@ public class cboxTool : MonoBehaviour {
         }
         else
         {
+            // cancelBuff reads the ids: they name the box being unchecked.
+            Global.EntityId = Global.ToolId = System.Convert.ToInt32(m_name);
             cancelBuff();
         }
     }
@@ -182,8 +184,7 @@ public class cboxTool : MonoBehaviour {
     }
 
     /// <summary>
-    /// Resets buffs by Global.EntityId, the last checked item, not by m_name. For example: check
-    /// 101011, then check 102011, then uncheck 101011. slowBuff becomes 0 and goldBuff stays 1.
+    /// Resets the buffs of the box being unchecked (Global.EntityId and ToolId hold its id).
     /// </summary>
     private void cancelBuff()
     {

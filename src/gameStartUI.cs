@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 跑酷界面 on "UI_Script_Control": the gold picked up, time won or lost, lives, tutorial tips, the
-/// umbrella button and the first-recharge window. It also ends the run: when Parkour sets
-/// Global.isOver it saves the run once (the save flag) and opens the scoring window (passed) or the
-/// revive window (failed).
+/// umbrella button, the pause button and the first-recharge window. It loads the stage's level into
+/// its scene and ends the run: when Parkour sets Global.isOver it saves the run once (the save flag)
+/// and opens the scoring window (passed) or the revive window (failed), or the mode's own window.
 /// </summary>
 public class gameStartUI : MonoBehaviour
 {
@@ -51,6 +51,19 @@ public class gameStartUI : MonoBehaviour
     public Transform WinPanel;
 
     /// <summary>
+    /// 结果窗口 of the other modes (1 无尽, 2 混合, 3 挑战), opened in place of the scoring and revive windows
+    /// </summary>
+    public GameObject UnlimitedPrefab;
+    public GameObject MixPrefab;
+    public GameObject ChallengePrefab;
+
+    /// <summary>
+    /// 暂停按钮 "001_Btn_Stop" and the pause window it opens
+    /// </summary>
+    public GameObject StopBtn;
+    public GameObject StopPrefab;
+
+    /// <summary>
     /// Set once this run's end has been handled; the revive window clears it.
     /// </summary>
     private bool isSave;
@@ -60,14 +73,24 @@ public class gameStartUI : MonoBehaviour
     void Awake()
     {
         Init = this;
+        UIEventListener.Get(StopBtn).onClick = OnStop;
     }
 
     void Start()
     {
-        // A new run: no result yet, no gold.
+        // A new run: no result yet, no gold; the level the stage picker named is loaded into this
+        // scene.
         Global.isOver = 0;
         Global.WinScoringNum = 0;
         AddPlayingGold(0);
+        Application.LoadLevelAdditive(Global.SceneName);
+    }
+
+    // Pauses the run (KongZhi) and opens the pause window, whose buttons go on from the pause.
+    private void OnStop(GameObject go)
+    {
+        Parkour.Init.pause();
+        OpenWin(StopPrefab);
     }
 
     void Update()
@@ -84,7 +107,11 @@ public class gameStartUI : MonoBehaviour
             return;
         }
         isSave = true;
-        if (Global.isOver > 0)
+        if (Global.gameStyle >= 1 && Global.gameStyle <= 3)
+        {
+            OpenWin(Global.gameStyle == 1 ? UnlimitedPrefab : Global.gameStyle == 2 ? MixPrefab : ChallengePrefab);
+        }
+        else if (Global.isOver > 0)
         {
             SavePass();
             OpenWin(ScoringPrefab);

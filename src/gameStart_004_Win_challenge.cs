@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Result screen for a challenge run. It shows the distance and the coins, and the coins are not
-/// halved here.
+/// halved here. Opening it settles the run (SaveChallenge).
 /// </summary>
 public class gameStart_004_Win_challenge : MonoBehaviour
 {
@@ -32,6 +32,34 @@ public class gameStart_004_Win_challenge : MonoBehaviour
         UIEventListener.Get(btnLottery).onClick = OnLottery;
         distanceUiLabel.text = "完成路程: "+Global.distance.ToString("F0");
         goldUiLabel.text = "获得金币: "+Global.playingGlod.ToString();
+        SaveChallenge();
+    }
+    /// <summary>
+    /// The coins shown go to the role, and the distance is this side's score of the challenge raced,
+    /// sent with ChallengeResult as gameStart_002_Win_Quit.SaveChallengeScore does (nothing calls that).
+    /// The answer's score, ranking and challenges are kept, as mainviewUI keeps them; back saves the role.
+    /// </summary>
+    private void SaveChallenge()
+    {
+        Role role = Global.CurrentRole;
+        ChallengeOp op = Global.beginChallenge;
+        role.money += Global.playingGlod;
+        if (op.BeginId.Equals(role._id))
+        {
+            op.BeginScore = System.Convert.ToInt32(Global.distance);
+            op.mId = op.BeginId;
+        }
+        else
+        {
+            op.EndScore = System.Convert.ToInt32(Global.distance);
+            op.mId = op.EndId;
+        }
+        mGlobalMethod.ChallengeResult(op, delegate(Role answer)
+        {
+            role.Score = answer.Score;
+            role.rankings = answer.rankings;
+            role.CompleteChallengeList = answer.CompleteChallengeList;
+        });
     }
     void OnLottery(GameObject go)
     {

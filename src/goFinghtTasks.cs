@@ -115,8 +115,8 @@ public class goFinghtTasks : MonoBehaviour
             // The four indices are distinct, so four different rows are shown.
             int[] array = getRandomNum(4);
 
-            // A fresh pick needs no goal check here, since the counters were just reset by
-            // BoolOtherDay.
+            // A fresh pick gets the goal check below too: on a first run mainviewUI has already
+            // written today's "taskdate", so BoolOtherDay kept the counters.
             foreach (int i in array)
             {
                 UnityEngine.Debug.Log(i);
@@ -125,7 +125,6 @@ public class goFinghtTasks : MonoBehaviour
 
             PlayerPrefsX.SetIntArray("task", array);
         }
-        else
         {
             // Each saved index selects a row by list position, so the XML must keep at least
             // eleven rows in this order.
@@ -345,15 +344,15 @@ public class goFinghtTasks : MonoBehaviour
         if (PlayerPrefs.HasKey("chanllageNum")) { Global.ChanllageNum = PlayerPrefs.GetInt("chanllageNum"); }
         else { Global.ChanllageNum = 0; }
 
-        // Counts a rise when the current ranking value is greater than the stored one, then stores
-        // it as the new baseline, so each rise counts only once.
+        // Counts a rise when the current place is known (not -1) and smaller than the stored one
+        // (1 is the top), then stores it as the new baseline, so each rise counts only once.
+        Global.UpPaimingNum = PlayerPrefs.GetInt("UpPaimingNum");
         if (PlayerPrefs.HasKey("ranking"))
         {
             Global.rankingCurrentRole = PlayerPrefs.GetInt("ranking");
-            Global.UpPaimingNum = PlayerPrefs.GetInt("UpPaimingNum");
             int _ranking = Global.returnRoleRanking(Global.CurrentRole._id);
 
-            if (_ranking > Global.rankingCurrentRole)
+            if (_ranking > 0 && _ranking < Global.rankingCurrentRole)
             {
                 Global.UpPaimingNum++;
                 PlayerPrefs.SetInt("ranking", _ranking);
@@ -362,10 +361,10 @@ public class goFinghtTasks : MonoBehaviour
         }
         else
         {
-            // The first call of the day only stores the baseline, so no rise is counted on that
-            // open.
+            // The first call of the day with a known place only stores the baseline, so no rise
+            // is counted on that open.
             int _ranking = Global.returnRoleRanking(Global.CurrentRole._id);
-            PlayerPrefs.SetInt("ranking", _ranking);
+            if (_ranking > 0) PlayerPrefs.SetInt("ranking", _ranking);
         }
     }
 
@@ -595,6 +594,7 @@ public class goFinghtTasks : MonoBehaviour
             if (PlayerPrefs.HasKey("renyifinishNum")) { PlayerPrefs.DeleteKey("renyifinishNum"); }
             if (PlayerPrefs.HasKey("buyNum")) { PlayerPrefs.DeleteKey("buyNum"); }
             if (PlayerPrefs.HasKey("chanllageNum")) { PlayerPrefs.DeleteKey("chanllageNum"); }
+            if (PlayerPrefs.HasKey("UpPaimingNum")) { PlayerPrefs.DeleteKey("UpPaimingNum"); }
             // Removing "ranking" makes InitializeGetData take a new baseline on the next read.
             if (PlayerPrefs.HasKey("ranking")) { PlayerPrefs.DeleteKey("ranking"); }
 

@@ -277,7 +277,8 @@ public class loadingUI : MonoBehaviour
 
             updatePower mUpdatePower = GameObject.Find("MusicManager").GetComponent<updatePower>();
             mUpdatePower.SetPower();
-            StartCoroutine(CompareChallengeList(Global.CurrentRole));
+            // The role is made on the server; createRoleCallback opens the next scene.
+            MyGlobalMethod.createRole(nameInput.text, createRoleCallback);
         }
         else
         {
@@ -628,7 +629,7 @@ public class loadingUI : MonoBehaviour
         Global.LevelCustomAtlases.Add("5", FiveAtlas);
 
         // With no saved user, a new one is keyed by the device id and the player is sent to name
-        // entry.
+        // entry, while the account is made on the server (LoadSceneAction, LoadAtlas, createCountAuto).
         if (Global.myUser == null)
         {
             Global.myUser = new User();
@@ -636,6 +637,8 @@ public class loadingUI : MonoBehaviour
             //创建角色
             NGUITools.SetActive(inputObj, true);
             NGUITools.SetActive(MUiSlider.gameObject, false);
+            count = Global.UiAtlasNameList.Count;
+            mDownloadUpdatePanelScript.LoadScene(Global.UiAtlasNameList[index] + suffix, string.Empty, LoadSceneAction);
         }
         else
         {

@@ -37,7 +37,7 @@ public class mainView_006_panel_fashion : MonoBehaviour
 	private int itemCostFashion; //时装中物品的价格
 	GlobalMethod _globalMethod;
 	
-	private GameObject mainViewShopWindows;
+	public GameObject mainViewShopWindows;
 	private Transform contenTransform;
 	private UILabel moneyUiLabel;
 	private UILabel priceUiLabel;
@@ -299,10 +299,8 @@ public class mainView_006_panel_fashion : MonoBehaviour
 		if (Global.CurrentRole.Entitys == null) {
 			Global.CurrentRole.Entitys = new Dictionary<string, string>();
 		}
-		// Ownership is checked against the dictionary's values, while the tab handlers below look
-		// items up by key.
 		foreach (KeyValuePair<string,string> mKeyValuePair in Global.CurrentRole.Entitys) {
-			if (itemIdFashion.Equals(mKeyValuePair.Value)) {
+			if (itemIdFashion.Equals(mKeyValuePair.Key)) {
 				fashionItemIdIsDelete = true;
 				break;
 			}

@@ -3,10 +3,7 @@ using UnityEngine;
 public class mainView_007_panel_scene : MonoBehaviour {
 
     public GameObject btnSceneBack;
-    /// <summary>
-    /// Instantiate needs this set before the back button is used.
-    /// </summary>
-    private GameObject mainViewShopWindows;
+    public GameObject mainViewShopWindows;
     private Transform contentsTransform;
 
     private void Awake()

@@ -73,9 +73,9 @@ public class playerPrefab : MonoBehaviour
 	/// </summary>
 	private void InitializeLabels()
 	{
-	    // Throws if the id is not in CompleteChallengeList, and the shared Global.beginChallenge
-	    // is overwritten by each row that starts.
-	    Global.beginChallenge = Global.CurrentRole.CompleteChallengeList[challengeId];
+	    // Throws if the id is not in CompleteChallengeList. Each row that starts overwrites the shared
+	    // Global.beginChallenge, so the row keeps its own challenge for its start button.
+	    Global.beginChallenge = mChallengeOp = Global.CurrentRole.CompleteChallengeList[challengeId];
 	    // The side that began the challenge keeps the Begin fields; otherwise the Begin and End
 	    // fields are swapped so "my" columns always show the current role.
 	    if (Global.beginChallenge.BeginId.Equals(Global.CurrentRole._id))
@@ -167,7 +167,9 @@ public class playerPrefab : MonoBehaviour
 	    Global.gameStyle = 3;
 	    // noLevel -1 together with gameStyle 3 marks a PK run instead of a story level.
 	    Global.noLevel = -1;
-	    // For example SenceNum 2 gives the scene name "Parkour2.PK".
+	    // This row's challenge is the one raced and settled. For example SenceNum 2 gives the scene
+	    // name "Parkour2.PK".
+	    Global.beginChallenge = mChallengeOp;
 	    Global.SceneName = "Parkour" + Global.beginChallenge.SenceNum + ".PK";
 	    Application.LoadLevel("06gameAnimate");
 	}

@@ -66,7 +66,7 @@ public class requestNewProfab : MonoBehaviour
     private void InitializeLabels()
     {
         // Throws if the id is missing; Global.beginChallenge is shared, so the row started last
-        // wins until a button is pressed.
+        // holds it until a button is pressed, and accepting takes the row's own challenge again.
         Global.beginChallenge = Global.CurrentRole.CompleteChallengeList[challengeId];
         // The Begin and End fields are swapped when the other player started, so the "my" labels
         // always show the current role.
@@ -135,6 +135,7 @@ public class requestNewProfab : MonoBehaviour
             return;
         }
         isClicking = true;
+        Global.beginChallenge = Global.CurrentRole.CompleteChallengeList[challengeId];
         //从服务器接受挑战
         mGlobalMethod.AcceptChallenge(Global.beginChallenge, AcceptChallengeCallback);
     }

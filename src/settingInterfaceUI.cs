@@ -58,13 +58,13 @@ public class settingInterfaceUI : MonoBehaviour {
 	{
 		// A volume of 0 counts as off, which InitializeCbox reads back with a greater-than-zero
 		// test.
-		AudioController.SetCategoryVolume("Sound", state ? 100 : 0);
+		AudioController.SetCategoryVolume("Sound", state ? 1 : 0);
         soundUiSprite.transform.localScale = state ? new Vector3(152.8f, 64.8f, 1f) : new Vector3(191f, 82f, 1f);
 	}
 	
 	private void MusicCBox(bool state)
 	{
-		AudioController.SetCategoryVolume("Music", state ? 100 : 0);
+		AudioController.SetCategoryVolume("Music", state ? 1 : 0);
         MusicUiSprite.transform.localScale = state ? new Vector3(152.8f, 64.8f, 1f) : new Vector3(191f, 82f, 1f);
 	}
 	

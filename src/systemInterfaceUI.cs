@@ -212,7 +212,7 @@ public class systemInterfaceUI : MonoBehaviour {
     }
     void FinishSetMusic(bool state)
     {
-        AudioController.SetCategoryVolume("Music", state ? 100 : 0);
+        AudioController.SetCategoryVolume("Music", state ? 1 : 0);
     }
     /// <summary>
     /// 设置音效音频开关状态
@@ -243,7 +243,7 @@ public class systemInterfaceUI : MonoBehaviour {
     }
     void FinishSetSound(bool state)
     {
-        AudioController.SetCategoryVolume("Sound", state ? 100 : 0);
+        AudioController.SetCategoryVolume("Sound", state ? 1 : 0);
     }
 
     /// <summary>

@@ -96,8 +96,10 @@ public class tasksManager : MonoBehaviour
                         break;
                 }
 
-                // The panel is destroyed even when task_Type matches no case, which only closes
-                // it.
+                // The panel is destroyed even when task_Type matches no case, or the challenge is
+                // not open yet (only its hint is shown); the main view comes back as on back.
+                NGUITools.SetActive(mainviewUI.Init.mainviewPanel, true);
+                mainviewUI.Init.btnGoldAndPower.SetActive(true);
                 Destroy(mgoFingTaskView.gameObject);
             }
             else

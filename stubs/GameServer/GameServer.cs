@@ -1,6 +1,8 @@
 // Stand-in for the game server: answers ConvertHelper's exchanges (POST api/user/DataExchange/) from an
 // in-memory store of users and roles (a role holds its challenges and achievements), and serves GET /load/<file>
-// from the load/ folder beside it. Start: dotnet run --project stubs/GameServer -- PORT (listens on 127.0.0.1).
+// from the load/ folder beside it. Start: dotnet run --project stubs/GameServer -- PORT [SOCKET_PORT] (listens on
+// 127.0.0.1). It also stands in for the socket server that JFSocket reaches: a TCP port (SOCKET_PORT, else PORT+1)
+// that reads NewTest's packet (short, byte, short, int, little-endian) and logs its values.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +25,8 @@ public static class GameServer
 		listener.Prefixes.Add("http://127.0.0.1:" + args[0] + "/");
 		listener.Start();
 		Console.WriteLine("GameServer listening on http://127.0.0.1:" + args[0] + "/");
+		int socketPort = args.Length > 1 ? int.Parse(args[1]) : int.Parse(args[0]) + 1;
+		System.Threading.Tasks.Task.Run(() => Socket(socketPort));
 		string loadDir = Path.Combine(AppContext.BaseDirectory, "load");
 		while (true)
 		{
@@ -59,6 +63,17 @@ public static class GameServer
 				response.OutputStream.Write(answer, 0, answer.Length);
 			response.Close();
 		}
+	}
+
+	static void Socket(int port)
+	{
+		System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, port);
+		listener.Start();
+		Console.WriteLine("GameServer socket on 127.0.0.1:" + port);
+		while (true)
+			using (System.Net.Sockets.TcpClient client = listener.AcceptTcpClient())
+			using (BinaryReader reader = new BinaryReader(client.GetStream()))
+				Console.WriteLine("socket: " + reader.ReadInt16() + " " + reader.ReadByte() + " " + reader.ReadInt16() + " " + reader.ReadInt32());
 	}
 
 	static T Read<T>(byte[] bytes)

@@ -39,6 +39,7 @@ static class Server
             Url = "http://127.0.0.1:" + port;
         }
         Global.ServerSource = Url;
+        Global.NotiSource = Url + "/load/notice.txt";
     }
 
     /// <summary>Runs frames until the condition holds (at most ten seconds of game time).</summary>

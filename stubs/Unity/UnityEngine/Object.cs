@@ -38,6 +38,20 @@ namespace UnityEngine
         }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
 
+        /// <summary>
+        /// A new component. As the engine, a script without a parameterless constructor is made without
+        /// running its own constructors; the engine's base parts are set up.
+        /// </summary>
+        internal static object Create(Type t)
+        {
+            if (t.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(t);
+            object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+            Type b = t.BaseType;
+            while (b.GetConstructor(Type.EmptyTypes) == null) b = b.BaseType;
+            b.GetConstructor(Type.EmptyTypes).Invoke(o, null);
+            return o;
+        }
+
         public static void Destroy(Object o) { Destroy(o, 0); }
         public static void Destroy(Object o, float t)
         {
@@ -127,7 +141,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type t)
         {
-            Component c = (Component)Activator.CreateInstance(t);
+            Component c = (Component)Create(t);
             c.owner = this;
             components.Add(c);
             Engine.Added(c);
@@ -248,7 +262,7 @@ namespace UnityEngine
             foreach (Component comp in g.components)
                 if (!(comp is Transform))
                 {
-                    Component cc = (Component)Activator.CreateInstance(comp.GetType());
+                    Component cc = (Component)Object.Create(comp.GetType());
                     cc.owner = c; c.components.Add(cc); map[comp] = cc;
                 }
             foreach (Transform child in g.transform.children)

@@ -1,0 +1,228 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The small scripts, each in the scene that holds it (its own scene when nothing loads one).</summary>
+public class SmallScriptsTests : IDisposable
+{
+    /// <summary>These tests set Global's fields (role, buffs, timer, first-visit flag ...): back to their start values.</summary>
+    public void Dispose() { typeof(Global).TypeInitializer.Invoke(null, null); }
+
+    static GameObject Find(string path) { return GameObject.Find(path); }
+
+    [Fact]
+    public void TheLoginFormsRoleButtonOpensRoleCreationWhichAddsTheTypedRole()
+    {
+        OldScreensTests.Open("Load");
+        Global.myUser = new User { name = "acc" };
+        Global.RoleList.Clear();
+        Assert.Equal("scene CreateRole\n", Play.Do("click CreateRoleBtn"));
+        Play.Do("type NameInput 小明");
+        Play.Do("type ScoreInput 321");
+        Play.Do("click CreateBtn");
+        Role role = Assert.Single(Global.RoleList);
+        Assert.Equal("小明", role.name);
+        Assert.Equal(321, role.Score);
+        Assert.Equal("acc", role.owner);
+        Assert.Equal("", Find("InputLabel").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheLoginFormsScoreButtonOpensTheScoreListFilledWithOfflineRoles()
+    {
+        OldScreensTests.Open("Load");
+        Global.TenRoles.Clear();
+        Global.retrunRoles.Clear();
+        Assert.Equal("scene ScoreList\n", Play.Do("click ScoreListBtn"));
+        Assert.Equal(10, Global.TenRoles.Count);
+        Assert.Equal(200000, Global.TenRoles["01"].Score);
+        Assert.Equal(19, Global.retrunRoles.Count);
+        Assert.Equal("21", Global.CurrentRole._id);
+        Assert.Equal(3, Global.CurrentRole.ChallengeList.Count);
+        Assert.Single(Global.CurrentRole.AcceptedChallengeList);
+    }
+
+    [Fact]
+    public void TheMusicKeysPlayAndPauseTheSound()
+    {
+        Play.Start();
+        AudioController.PauseAll(0);
+        Play.Do("key U");
+        Assert.True(AudioController.IsPlaying("V1.1"));
+        Play.Do("key K");
+        Assert.False(AudioController.IsPlaying("V1.1"));
+    }
+
+    [Fact]
+    public void TtsPlaysItsAnimationAtStart()
+    {
+        OldScreensTests.Open("tts");
+        Assert.NotNull(Find("AnimationList1"));
+        Assert.Null(Find("AnimationList0"));
+    }
+
+    [Fact]
+    public void ColorTestFadesTheSkeletonOutInASecond()
+    {
+        OldScreensTests.Open("colorTest");
+        SkeletonAnimation skeleton = Find("colorTest").GetComponent<SkeletonAnimation>();
+        Assert.InRange(skeleton.skeleton.a, 0.01f, 0.99f);
+        Play.Do("wait 1");
+        Assert.Equal(0f, skeleton.skeleton.a);
+    }
+
+    [Fact]
+    public void TestAReportsThatTheAndroidClassCannotBeMade()
+    {
+        OldScreensTests.Open("testA");
+        Assert.Equal("you are error!", Find("mTest").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void NewTestSendsItsPacketToTheSocketServer()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        string dll = Path.Combine(Server.Root, "stubs", "GameServer", "bin", AppContext.BaseDirectory.Contains("Release") ? "Release" : "Debug", "net10.0", "GameServer.dll");
+        Process server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " " + (port + 1)) { RedirectStandardOutput = true });
+        try
+        {
+            server.StandardOutput.ReadLine();
+            Assert.StartsWith("GameServer socket", server.StandardOutput.ReadLine());
+            Environment.SetEnvironmentVariable("GAME_SOCKET", "127.0.0.1:" + (port + 1));
+            OldScreensTests.Open("NewTest");
+            var line = server.StandardOutput.ReadLineAsync();
+            Assert.True(line.Wait(5000));
+            Assert.Equal("socket: 7 1 1001 123456", line.Result);
+        }
+        finally { server.Kill(); }
+    }
+
+    [Fact]
+    public void TheTimerBarTurnsYellowAndThenRed()
+    {
+        OldScreensTests.Open("timerControl");
+        UISlider bar = Find("005_Progress Bar_timer").GetComponent<UISlider>();
+        UISprite sprite = bar.foreground.GetComponent<UISprite>();
+        bar.sliderValue = 0.4f;
+        Play.Do("wait 0.1");
+        Assert.Equal("yellow", sprite.spriteName);
+        bar.sliderValue = 0.25f;
+        Play.Do("wait 0.1");
+        Assert.Equal("yellow", sprite.spriteName);
+        bar.sliderValue = 0.2f;
+        Play.Do("wait 0.1");
+        Assert.Equal("red", sprite.spriteName);
+    }
+
+    [Fact]
+    public void TheRunsClockTurnsRedWithTenSecondsLeft()
+    {
+        Fresh.Start();
+        Build.Register();
+        Global.CurrentRole = new Role();
+        Global.SceneName = Global.strLevels[0];
+        Global.noLevel = Global.gameStyle = 0;
+        Global.timer = 88;
+        Engine.LoadScene("014gameStart");
+        Engine.Frame();
+        UISprite clock = Find("UI_Script_Control/Timer").GetComponent<UISprite>();
+        Assert.Equal("calculagraph", clock.spriteName);
+        GameObject.Find("Barrierproperties").GetComponent<Barrierproperties>().time = 10;
+        Engine.Run(0.2f);
+        Assert.Equal("calculagraph_red", clock.spriteName);
+    }
+
+    [Fact]
+    public void ANumberOfMoreThanFiveDigitsIsShrunk()
+    {
+        OldScreensTests.Open("timeNumControl");
+        GameObject row = Find("TimeNum");
+        row.GetComponent<StringToNumimage>().SetNumToImage("123456");
+        Play.Do("wait 0.1");
+        Assert.Equal(0.8f, row.transform.localScale.x);
+        row.GetComponent<StringToNumimage>().SetNumToImage("12345");
+        Play.Do("wait 0.1");
+        Assert.Equal(1f, row.transform.localScale.x);
+    }
+
+    [Fact]
+    public void TheSlowMotionOverlayFadesOutOverTwoSeconds()
+    {
+        OldScreensTests.Open("slowCamera");
+        UISprite overlay = Find("slowCamera").GetComponent<UISprite>();
+        Assert.Equal(-20f, overlay.transform.localPosition.z);
+        Assert.InRange(overlay.alpha, 0.7f, 0.8f);
+        Play.Do("wait 1");
+        Assert.Equal(0f, overlay.alpha, 2);
+    }
+
+    [Fact]
+    public void TheArrowMovesDownToItsPlaceFromTwentyAbove()
+    {
+        Fresh.Start();
+        Build.Register();
+        Engine.LoadScene("ArrowsManager");
+        Transform arrow = Find("Arrow").transform;
+        Engine.Frame();
+        Assert.InRange(arrow.localPosition.y, 118f, 120f);
+        Play.Do("wait 1");
+        Assert.Equal(100f, arrow.localPosition.y);
+    }
+
+    [Fact]
+    public void ADragStepsTheSpringPanelBy280WithinItsTwoSteps()
+    {
+        OldScreensTests.Open("DragControl");
+        SpringPanel spring = Find("Panel").GetComponent<SpringPanel>();
+        foreach (int step in new[] { -280, -560, -560 })
+        {
+            Play.Do("drag DragArea -50 0");
+            Assert.Equal(step, spring.target.x);
+        }
+        Play.Do("drag DragArea 50 0");
+        Play.Do("wait 1");
+        Assert.Equal(-280f, Find("Panel").transform.localPosition.x, 1);
+    }
+
+    [Fact]
+    public void OnFinishedListensToTheCentringOfItsGrid()
+    {
+        OldScreensTests.Open("OnFinished");
+        Assert.NotNull(Find("Grids").GetComponent<UICenterOnChild>().onFinished);
+        Play.Do("drag 01Item -300 0");
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheMainPanelShowsItsTipOnTheFirstVisit()
+    {
+        Global.LoadOnce = 0;
+        OldScreensTests.Open("panel_mainview");
+        Assert.NotNull(Find("TipGameObject"));
+        Global.LoadOnce = 1;
+        OldScreensTests.Open("panel_mainview");
+        Assert.Null(Find("TipGameObject"));
+    }
+
+    [Fact]
+    public void AChallengeFromTheOldMenuOpensTheConfirmationAndItsSuccessPopupGoesAfterTwoSeconds()
+    {
+        OldScreensTests.Open("003mainInterface");
+        Assert.Equal("scene 004challengeInterface\n", Play.Do("click ChallengeBtn"));
+        Play.Do("click 11/btnChallenge");
+        Assert.NotNull(Find("ChallengeWin"));
+        Play.Do("click ChallengeWinSubmitBtn");
+        Assert.NotNull(Find("ChallengeSuccessWin(Clone)"));
+        Play.Do("wait 0.5");
+        Assert.NotNull(Find("ChallengeSuccessWin(Clone)"));
+        Play.Do("wait 0.5");
+        Assert.Null(Find("ChallengeSuccessWin(Clone)"));
+    }
+}
