@@ -119,6 +119,7 @@ public class challengeviewnew : MonoBehaviour {
 		mGlobalMethod.DeleteLoading();
 	}
 	private void InitializePrefabs() {
+		InitializeFirstTenPrefabs();
 		InitializeFirstTenAfterTenPrefabs();
 		InitializeChallengePrefabs();
 	}

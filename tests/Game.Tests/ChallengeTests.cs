@@ -5,11 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Challenges between players: the others are roles that their own accounts made on the server stand-in.</summary>
-public class ChallengeTests : IDisposable
+public class ChallengeTests
 {
-    /// <summary>The next test finds Global as a new process has it (a challenge leaves gameStyle 3 and noLevel -1).</summary>
-    public void Dispose() { typeof(Global).TypeInitializer.Invoke(null, null); }
-
     /// <summary>The other players' clients, kept across scene loads; the test also looks at the server through it.</summary>
     static GlobalMethod others;
 
@@ -69,7 +66,7 @@ public class ChallengeTests : IDisposable
     /// <summary>A rival's row in the lobby ("&lt;place&gt;_&lt;role id&gt;").</summary>
     static string Rival(Role rival)
     {
-        return "MUiGrids0/" + Program.Find("MUiGrids0").transform.Cast<Transform>().Single(t => t.name.EndsWith("_" + rival._id)).name + "/";
+        return "MUiGrids0/" + Program.Find("MUiGrids0").transform.Cast<Transform>().Last(t => t.name.EndsWith("_" + rival._id)).name + "/";
     }
 
     [Fact]
@@ -78,6 +75,7 @@ public class ChallengeTests : IDisposable
         Role[] p = Players("对手");
         Lobby();
         Assert.Equal("对手", Text(Rival(p[0]) + "MUiLabels0"));
+        Assert.Equal("golden-crown", Program.Find("MUiGrids0").transform.GetChild(0).GetComponent<FirstTenManager>().MUiSprite.spriteName);
         Play.Do("click " + Rival(p[0]) + "005_btn");
         Assert.Equal("scene 06gameAnimate\n", Play.Do("click SendChallengeWindowsBtns0"));
         Assert.Equal(2, OnServer(p[0]).CompleteChallengeList[p[1]._id].State);

@@ -1,13 +1,19 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>A fresh engine and an empty PlayerPrefs folder for each test.</summary>
+/// <summary>A fresh engine, the game's static state as a new process has it and an empty PlayerPrefs folder.</summary>
 static class Fresh
 {
+    static Dictionary<FieldInfo, object> initial;
+
     public static string Start()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
@@ -15,6 +21,26 @@ static class Fresh
         Directory.SetCurrentDirectory(Server.Root);
         PlayerPrefs.Reload();
         Engine.Reset();
+        NewProcess();
         return dir;
+    }
+
+    /// <summary>
+    /// Global's fields back to their first values (new empty collections and objects), the queued messages,
+    /// the runner and PowerUI's state, as in a new process.
+    /// </summary>
+    public static void NewProcess()
+    {
+        if (initial == null) initial = typeof(Global).GetFields().ToDictionary(f => f, f => f.GetValue(null));
+        foreach (KeyValuePair<FieldInfo, object> p in initial)
+        {
+            object v = p.Value;
+            bool fresh = v != null && !(v is string) && !v.GetType().IsValueType && !v.GetType().IsArray;
+            p.Key.SetValue(null, fresh ? Activator.CreateInstance(v.GetType()) : v);
+        }
+        Parkour.Init = null;
+        WindowConstans.windowList.Clear();
+        PowerUI.BtnState = PowerUI.State.GoPay;
+        PowerUI.IsFirstPay = false;
     }
 }

@@ -8,16 +8,12 @@ public class LevelTests
     static string Message() { GameObject g = GameObject.Find("MessageBoxUiSprite"); return g == null ? null : g.GetComponent<UISprite>().spriteName; }
     static GameObject Ren { get { return GameObject.Find("Ren"); } }
 
-    /// <summary>A later start at the main view, the tutorial passed (the tables and the role are loaded). No
-    /// runner and the stage mode, as in a new process (Engine.Reset leaves the last test's Parkour.Init
-    /// looking alive, Play's reset of Global leaves gameStyle, which has no initializer).</summary>
+    /// <summary>A later start at the main view, the tutorial passed (the tables and the role are loaded).</summary>
     static void MainView()
     {
-        Parkour.Init = null;
         StartTests.Named("跑者");
         PlayerPrefs.SetInt("firstloading", 1);
         Play.Restart();
-        Global.gameStyle = 0;
     }
 
     /// <summary>The main view's path to the power-ups of stage 1-1.</summary>
@@ -26,7 +22,6 @@ public class LevelTests
         MainView();
         Play.Do("click btnMainViewStart");
         Play.Do("click ControlsGameObjects1");
-        Play.Do("click LeftBtnGameObject");
         Assert.Equal("scene 005buyAction\n", Play.Do("click nextBtnGameObject"));
     }
 
@@ -78,7 +73,8 @@ public class LevelTests
         Play.Do("wait 1");
         Play.Do("click ControlsGameObjects0");
         Play.Do("click ControlsGameObjects1");
-        // Nothing finished yet: the picker shows 1-2, locked; 1-1 is to its left.
+        // The tutorial passed, nothing else: the picker shows 1-1; 1-2, to its right, is locked.
+        Play.Do("click RightGameObject");
         Play.Do("click nextBtnGameObject");
         Assert.Equal("3", Message());
         Play.Do("wait 1");
@@ -99,7 +95,6 @@ public class LevelTests
         Assert.Equal("scene 03mainView\n", Play.Do("click BackBtnGameObject"));
         Play.Do("click btnMainViewStart");
         Play.Do("click ControlsGameObjects1");
-        Play.Do("click LeftBtnGameObject");
         Play.Do("click nextBtnGameObject");
 
         // The first action (a01, 100) comes selected; a02 (100) adds to it.

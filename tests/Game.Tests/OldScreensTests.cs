@@ -5,15 +5,15 @@ using Xunit;
 /// The older screens. Nothing that the first scene leads to loads any of them, so each test loads its scene
 /// as the engine would (Engine.LoadScene) and plays it with typed commands.
 /// </summary>
-public class OldScreensTests : System.IDisposable
+public class OldScreensTests
 {
     /// <summary>These tests set Global's fields (role, buffs, timer, first-visit flag ...): back to their start values.</summary>
-    public void Dispose() { typeof(Global).TypeInitializer.Invoke(null, null); }
 
-    public static void Open(string scene, int money = 1500)
+    public static void Open(string scene, int money = 1500, System.Action set = null)
     {
         Fresh.Start();
         Global.CurrentRole = new Role { money = money };
+        if (set != null) set();
         Build.Register();
         Engine.LoadScene(scene);
         Engine.Run(0.5f);
@@ -67,9 +67,7 @@ public class OldScreensTests : System.IDisposable
     [Fact]
     public void TheStagePickersLoadingPauseOpensTheStageAfterThreeSeconds()
     {
-        Global.levels = 2;
-        Global.noLevel = 0;
-        Open("012levelsInterface");
+        Open("012levelsInterface", 1500, () => Global.levels = 2);
         Assert.Equal("2-1", Find("Stage1").GetComponentInChildren<UILabel>().text);
         Assert.Equal("scene 013levelsLoading\n", Play.Do("click PlayBtn"));
         Play.Do("wait 2");
@@ -187,9 +185,8 @@ public class OldScreensTests : System.IDisposable
     [Fact]
     public void ThePrototypeHudPausesShowsTheTimeLeftAndTheCompletionWindow()
     {
-        Global.noLevel = 0;
-        Global.timer = 176;
         Fresh.Start();
+        Global.timer = 176;
         Build.Register();
         Engine.LoadScene("playingInterfaceUI");
         Engine.Run(0.2f);

@@ -7,7 +7,6 @@ static class Play
     public static void Start()
     {
         Fresh.Start();
-        NewProcess();
         Server.Start();
         Program.Start();
         Engine.Run(1);
@@ -19,24 +18,10 @@ static class Play
         PlayerPrefs.Save();
         PlayerPrefs.Reload();
         Engine.Reset();
-        NewProcess();
+        Fresh.NewProcess();
         Server.Start();
         Program.Start();
         Engine.Run(1);
-    }
-
-    /// <summary>The game's static state as a new process has it: Global's tables, the queued messages.</summary>
-    static void NewProcess()
-    {
-        foreach (System.Reflection.FieldInfo f in typeof(Global).GetFields())
-        {
-            object v = f.GetValue(null);
-            if (v is System.Collections.IDictionary) ((System.Collections.IDictionary)v).Clear();
-            else if (v is System.Collections.IList && !((System.Collections.IList)v).IsFixedSize) ((System.Collections.IList)v).Clear();
-        }
-        WindowConstans.windowList.Clear();
-        PowerUI.BtnState = PowerUI.State.GoPay;
-        PowerUI.IsFirstPay = false;
     }
 
     /// <summary>One typed command, as the player reads it.</summary>

@@ -159,7 +159,6 @@ public class ShopTests
         Play.Restart();
         Play.Do("click btnMainViewStart");
         Play.Do("click btnStartNext");
-        Play.Do("click LeftBtnGameObject");
         Assert.Equal("scene 005buyAction\n", Play.Do("click nextBtnGameObject"));
         Assert.True(Shown("Ui_Manager/isFreeTag"));
         Assert.True(Global.actionGold > 0);

@@ -7,10 +7,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The small scripts, each in the scene that holds it (its own scene when nothing loads one).</summary>
-public class SmallScriptsTests : IDisposable
+public class SmallScriptsTests
 {
     /// <summary>These tests set Global's fields (role, buffs, timer, first-visit flag ...): back to their start values.</summary>
-    public void Dispose() { typeof(Global).TypeInitializer.Invoke(null, null); }
 
     static GameObject Find(string path) { return GameObject.Find(path); }
 
@@ -203,11 +202,9 @@ public class SmallScriptsTests : IDisposable
     [Fact]
     public void TheMainPanelShowsItsTipOnTheFirstVisit()
     {
-        Global.LoadOnce = 0;
         OldScreensTests.Open("panel_mainview");
         Assert.NotNull(Find("TipGameObject"));
-        Global.LoadOnce = 1;
-        OldScreensTests.Open("panel_mainview");
+        OldScreensTests.Open("panel_mainview", 1500, () => Global.LoadOnce = 1);
         Assert.Null(Find("TipGameObject"));
     }
 

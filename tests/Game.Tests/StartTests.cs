@@ -25,6 +25,7 @@ public class StartTests
     {
         Play.Start();
         Assert.Equal(5, Global.Levels.Count);
+        Assert.Equal(16, Global.Customs.Count);
         Assert.NotNull(GameObject.Find("inputObj"));
         string account = PlayerPrefs.GetString("account");
         Assert.NotEqual("", account);
@@ -33,6 +34,7 @@ public class StartTests
         string name = GameObject.Find("nameInput").GetComponent<UIInput>().text;
         Assert.Equal(3, name.Length);
         Assert.Contains(name[0].ToString(), Global.RoleNames["f_nmList"]);
+        Assert.Contains(name[1].ToString(), Global.RoleNames["c_nmList"]);
         Assert.Contains(name[2].ToString(), Global.RoleNames["l_nmList"]);
         Assert.Equal("scene 03mainView\n", Play.Do("click btnYes"));
 
