@@ -134,12 +134,7 @@ public static class LevelScene
         get
         {
             if (outfits == null || outfits[0] == null)
-                outfits = new[] { "MaoZi", "LingDai", "YiFu", "XieZi", "YuSan" }.Select(n =>
-                {
-                    GameObject g = Parts(Build.Prefab(n));
-                    UnityEngine.Object.DontDestroyOnLoad(g);
-                    return g;
-                }).ToArray();
+                outfits = new[] { "MaoZi", "LingDai", "YiFu", "XieZi", "YuSan" }.Select(n => Parts(Build.Prefab(n))).ToArray();
             return outfits;
         }
     }

@@ -36,7 +36,11 @@ namespace UnityEngine
         /// <summary>Forgets every object and all state, for a fresh start (tests).</summary>
         public static void Reset()
         {
-            foreach (GameObject g in GameObject.all.ToList()) g.destroyed = true;
+            foreach (GameObject g in GameObject.all.ToList())
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
             GameObject.all.Clear(); invokes.Clear(); destroyQueue.Clear(); later.Clear(); Errors.Clear();
             pendingScene = null; pendingOp = null;
             Time.Reset(); Input.Clear(); Physics.Reset();
@@ -243,7 +247,7 @@ namespace UnityEngine
                 pendingScene = null;
                 if (!additive)
                 {
-                    foreach (GameObject g in GameObject.all.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);
+                    foreach (GameObject g in GameObject.all.Where(g => g.transform.parent == null && !g.keep && !g.asset).ToList()) DestroyNow(g);
                     invokes.RemoveAll(i => i.target.destroyed);
                     Application.loadedLevelName = name;
                 }
