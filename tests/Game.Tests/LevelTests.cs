@@ -184,6 +184,23 @@ public class LevelTests
     }
 
     [Fact]
+    public void TheSomersaultStaysOnTheGroundAndTheRunGoesOnToTheFinish()
+    {
+        Parkour p = Run("11102");
+        Until(() => p.DongZuo_ready == "KongFan");
+        Play.Do("touch 900 300");
+        Assert.Equal("KongFan", p.TeShuDongZuo_Play);
+        // Its strong downward push holds the runner on the ground (top -20, feet 10 below its centre).
+        float low = 0;
+        Until(() => { low = System.Math.Min(low, Ren.transform.position.y); return p.TeShuDongZuo_Play == null; });
+        Assert.InRange(low, -10.5f, -9.5f);
+        Assert.Equal(3, p.life);
+        Over();
+        Assert.Equal(1, Global.isOver);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void PauseThenContinueQuitQuestionAndRestart()
     {
         Run("11201");

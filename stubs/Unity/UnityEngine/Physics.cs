@@ -1,7 +1,9 @@
 // Stand-in for the engine's (Unity 4) physics, plain: a Rigidbody moves by its velocity (and gravity when
 // used) each fixed step; colliders are boxes from their size and transform; overlaps send OnTriggerEnter/
 // Stay/Exit (a trigger involved) or OnCollisionEnter/Stay/Exit to both objects, where one of them has a
-// Rigidbody. No collision response.
+// Rigidbody. A moving (non-kinematic) body overlapping a solid collider of a static or kinematic one is
+// pushed out along x or y, whichever is less deep, to 0.01 inside (so they still touch), and its velocity
+// into the surface is zeroed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,14 +39,16 @@ namespace UnityEngine
         internal virtual Vector3 Size { get { return Vector3.one; } }
         internal virtual Vector3 Offset { get { return Vector3.zero; } }
         internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
-        internal bool Overlaps(Collider o)
+        internal Vector3 Center { get { return transform.TransformPoint(Offset); } }
+        /// <summary>How deep the two boxes overlap on each axis (negative: apart).</summary>
+        internal Vector3 Depth(Collider o)
         {
-            Vector3 a = transform.TransformPoint(Offset), b = o.transform.TransformPoint(o.Offset);
+            Vector3 a = Center, b = o.Center;
             Vector3 sa = Vector3.Scale(Size, transform.lossyScale), sb = Vector3.Scale(o.Size, o.transform.lossyScale);
-            return Math.Abs(a.x - b.x) * 2 <= Math.Abs(sa.x) + Math.Abs(sb.x)
-                && Math.Abs(a.y - b.y) * 2 <= Math.Abs(sa.y) + Math.Abs(sb.y)
-                && Math.Abs(a.z - b.z) * 2 <= Math.Abs(sa.z) + Math.Abs(sb.z);
+            return new Vector3((Math.Abs(sa.x) + Math.Abs(sb.x)) / 2 - Math.Abs(a.x - b.x), (Math.Abs(sa.y) + Math.Abs(sb.y)) / 2 - Math.Abs(a.y - b.y),
+                (Math.Abs(sa.z) + Math.Abs(sb.z)) / 2 - Math.Abs(a.z - b.z));
         }
+        internal bool Overlaps(Collider o) { Vector3 d = Depth(o); return d.x >= 0 && d.y >= 0 && d.z >= 0; }
     }
 
     public class BoxCollider : Collider
@@ -97,10 +101,28 @@ namespace UnityEngine
                     Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
                     if ((ra == null && rb == null) || ra == rb || !a.Overlaps(b)) continue;
                     now.Add(Tuple.Create(a, b));
+                    bool ma = ra != null && !ra.isKinematic, mb = rb != null && !rb.isKinematic;
+                    if (ma != mb && !a.isTrigger && !b.isTrigger) Push(ma ? a : b, ma ? b : a);
                 }
             foreach (var p in now) Send(p, touching.Contains(p) ? "Stay" : "Enter");
             foreach (var p in touching.Where(p => !now.Contains(p)).ToList()) Send(p, "Exit");
             touching = now;
+        }
+
+        static void Push(Collider m, Collider s)
+        {
+            Vector3 d = m.Depth(s), c = m.Center - s.Center;
+            Rigidbody r = m.attachedRigidbody;
+            if (d.x < d.y)
+            {
+                r.transform.position += new Vector3(Math.Sign(c.x) * Math.Max(d.x - 0.01f, 0), 0, 0);
+                if (r.velocity.x * c.x < 0) r.velocity.x = 0;
+            }
+            else
+            {
+                r.transform.position += new Vector3(0, Math.Sign(c.y) * Math.Max(d.y - 0.01f, 0), 0);
+                if (r.velocity.y * c.y < 0) r.velocity.y = 0;
+            }
         }
 
         static void Send(Tuple<Collider, Collider> p, string phase)
