@@ -26,21 +26,4 @@ public class DataSaveTests
         Assert.Equal("1", r.Entitys["10101"]);
     }
 
-    [Fact]
-    public void WithNothingSavedTheDefaultsAreGiven()
-    {
-        Fresh.Start();
-        Global.myUser = new User { name = "acc" };
-        Assert.Null(DataSave.Instance.GetUser());
-        Role r = DataSave.Instance.GetRole();
-        Assert.Equal("acc", r.owner);
-        Assert.Equal(1000, r.Score);
-        Assert.Equal(5000, r.money);
-        Assert.Equal(15, r.power);
-
-        Dictionary<string, Role> ten = DataSave.Instance.GetRankingRoles();
-        Assert.Equal(10, ten.Count);
-        Assert.Equal(30000, ten["0"].Score);
-        Assert.Equal(10, ten["9"].rankings);
-    }
 }

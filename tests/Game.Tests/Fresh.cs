@@ -14,6 +14,10 @@ static class Fresh
 {
     static Dictionary<FieldInfo, object> initial;
 
+    /// <summary>Before Global is first read: the game server address is a loopback port where nothing listens.</summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void NoServer() { Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1"); }
+
     public static string Start()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));

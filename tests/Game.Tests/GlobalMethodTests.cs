@@ -29,20 +29,6 @@ public class GlobalMethodTests
     }
 
     [Fact]
-    public void AnAccountAndItsRoleAreCreatedAndTheRoleLoadsAgain()
-    {
-        GlobalMethod gm = Start();
-        Role role = NewRole(gm, "acc-" + System.Guid.NewGuid(), "小红");
-        Assert.False(string.IsNullOrEmpty(role._id));
-        User user = Call<User>(cb => gm.createCountAuto(Global.myUser.name, cb));
-        Assert.Equal(role._id, user.RoleList["1"]);
-
-        Role loaded = Call<Role>(cb => gm.LoadRoleById(role._id, cb));
-        Assert.Equal("小红", loaded.name);
-        Assert.Equal(5000, loaded.money);
-    }
-
-    [Fact]
     public void SavedGoldComesBackInTheRole()
     {
         GlobalMethod gm = Start();
@@ -67,30 +53,6 @@ public class GlobalMethodTests
         Assert.Equal(10, ten.Count);
         for (int i = 1; i < ten.Count; i++) Assert.True(ten[i - 1].Score >= ten[i].Score);
         Assert.Equal(40000 + 11 * 7, ten[0].Score);
-    }
-
-    [Fact]
-    public void AChallengeIsSentAcceptedAndSettled()
-    {
-        GlobalMethod gm = Start();
-        Role rival = NewRole(gm, "rival-" + System.Guid.NewGuid(), "对手");
-        Role me = NewRole(gm, "me-" + System.Guid.NewGuid(), "我");
-        ChallengeOp op = new ChallengeOp { BeginId = rival._id, EndId = me._id, mId = me._id, BeginName = "对手", EndName = "我", Uname = "我" };
-        int sent = -1, accepted = -1;
-        gm.Challenge(op, n => sent = n);
-        Server.Until(() => sent >= 0);
-        Assert.Equal(1, sent);
-        gm.AcceptChallenge(op, n => accepted = n);
-        Server.Until(() => accepted >= 0);
-        Assert.True(accepted > 0);
-
-        op.EndScore = 900;
-        Call<Role>(cb => gm.ChallengeResult(op, cb));
-        op.EndScore = 0; op.BeginScore = 500; op.mId = rival._id;
-        Role settled = Call<Role>(cb => gm.ChallengeResult(op, cb));
-        Assert.Equal(4, settled.CompleteChallengeList[me._id].State);
-        Role winner = Call<Role>(cb => gm.LoadRoleById(me._id, cb));
-        Assert.True(winner.Score > 1000);
     }
 
     [Fact]

@@ -7,8 +7,6 @@ using Xunit;
 /// </summary>
 public class OldScreensTests
 {
-    /// <summary>These tests set Global's fields (role, buffs, timer, first-visit flag ...): back to their start values.</summary>
-
     public static void Open(string scene, int money = 1500, System.Action set = null)
     {
         Fresh.Start();

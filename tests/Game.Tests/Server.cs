@@ -10,6 +10,9 @@ static class Server
 {
     static Process process;
     public static string Url;
+    public static int Port;
+    /// <summary>What the server prints, a line each.</summary>
+    public static readonly System.Collections.Concurrent.BlockingCollection<string> Output = new System.Collections.Concurrent.BlockingCollection<string>();
 
     public static string Root
     {
@@ -28,13 +31,14 @@ static class Server
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            int port = Port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             string config = AppContext.BaseDirectory.Contains("Release") ? "Release" : "Debug";
             string dll = Path.Combine(Root, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll");
             process = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port) { RedirectStandardOutput = true });
-            process.StandardOutput.ReadLine();
-            System.Threading.Tasks.Task.Run(() => process.StandardOutput.ReadToEnd());
+            process.StandardOutput.ReadLine(); // listening
+            process.StandardOutput.ReadLine(); // the socket for JFSocket
+            System.Threading.Tasks.Task.Run(() => { for (string s; (s = process.StandardOutput.ReadLine()) != null;) Output.Add(s); });
             AppDomain.CurrentDomain.ProcessExit += (s, e) => process.Kill();
             Url = "http://127.0.0.1:" + port;
         }

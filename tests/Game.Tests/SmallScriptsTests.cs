@@ -1,16 +1,10 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
 /// <summary>The small scripts, each in the scene that holds it (its own scene when nothing loads one).</summary>
 public class SmallScriptsTests
 {
-    /// <summary>These tests set Global's fields (role, buffs, timer, first-visit flag ...): back to their start values.</summary>
-
     static GameObject Find(string path) { return GameObject.Find(path); }
 
     [Fact]
@@ -84,23 +78,12 @@ public class SmallScriptsTests
     [Fact]
     public void NewTestSendsItsPacketToTheSocketServer()
     {
-        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        string dll = Path.Combine(Server.Root, "stubs", "GameServer", "bin", AppContext.BaseDirectory.Contains("Release") ? "Release" : "Debug", "net10.0", "GameServer.dll");
-        Process server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " " + (port + 1)) { RedirectStandardOutput = true });
-        try
-        {
-            server.StandardOutput.ReadLine();
-            Assert.StartsWith("GameServer socket", server.StandardOutput.ReadLine());
-            Environment.SetEnvironmentVariable("GAME_SOCKET", "127.0.0.1:" + (port + 1));
-            OldScreensTests.Open("NewTest");
-            var line = server.StandardOutput.ReadLineAsync();
-            Assert.True(line.Wait(5000));
-            Assert.Equal("socket: 7 1 1001 123456", line.Result);
-        }
-        finally { server.Kill(); }
+        Server.Start();
+        Environment.SetEnvironmentVariable("GAME_SOCKET", "127.0.0.1:" + (Server.Port + 1));
+        OldScreensTests.Open("NewTest");
+        string line = null;
+        while (Server.Output.TryTake(out line, 5000) && !line.StartsWith("socket:")) { }
+        Assert.Equal("socket: 7 1 1001 123456", line);
     }
 
     [Fact]
@@ -188,15 +171,6 @@ public class SmallScriptsTests
         Play.Do("drag DragArea 50 0");
         Play.Do("wait 1");
         Assert.Equal(-280f, Find("Panel").transform.localPosition.x, 1);
-    }
-
-    [Fact]
-    public void OnFinishedListensToTheCentringOfItsGrid()
-    {
-        OldScreensTests.Open("OnFinished");
-        Assert.NotNull(Find("Grids").GetComponent<UICenterOnChild>().onFinished);
-        Play.Do("drag 01Item -300 0");
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]

@@ -60,7 +60,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1280, height = 720;
-        public static int sleepTimeout;
     }
 
     public static class SystemInfo
@@ -97,17 +96,10 @@ namespace UnityEngine
         public static void Save() { var p = Prefs; File.WriteAllText(file, JsonSerializer.Serialize(p)); }
         public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
         public static void DeleteKey(string key) { Prefs.Remove(key); }
-        public static void DeleteAll() { Prefs.Clear(); }
         public static void SetInt(string key, int v) { Prefs[key] = new[] { "i", v.ToString() }; }
-        public static void SetFloat(string key, float v) { Prefs[key] = new[] { "f", v.ToString("R", System.Globalization.CultureInfo.InvariantCulture) }; }
         public static void SetString(string key, string v) { Prefs[key] = new[] { "s", v }; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int d) { string[] v; return Prefs.TryGetValue(key, out v) && v[0] == "i" ? int.Parse(v[1]) : d; }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
-        public static float GetFloat(string key, float d)
-        {
-            string[] v; return Prefs.TryGetValue(key, out v) && v[0] == "f" ? float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture) : d;
-        }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string d) { string[] v; return Prefs.TryGetValue(key, out v) && v[0] == "s" ? v[1] : d; }
     }

@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1 : 0; } }
-        public bool allowSceneActivation = true;
     }
 
     /// <summary>A running coroutine: a stack of iterators and what the top one waits for.</summary>
@@ -66,7 +65,6 @@ namespace UnityEngine
     {
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal bool awoken, started;
-        public bool useGUILayout = true;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -83,15 +81,10 @@ namespace UnityEngine
             c.method = method;
             return c;
         }
-        public void StopCoroutine(string method) { foreach (Coroutine c in coroutines.Where(c => c.method == method)) c.done = true; }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
         public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 
         public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1); }
         public void InvokeRepeating(string method, float time, float rate) { Engine.AddInvoke(this, method, time, rate); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
-        public void CancelInvoke(string method) { Engine.invokes.RemoveAll(i => i.target == this && i.method == method); }
-        public bool IsInvoking(string method) { return Engine.invokes.Any(i => i.target == this && i.method == method); }
         public static void print(object message) { Debug.Log(message); }
     }
 

@@ -14,7 +14,6 @@ namespace UnityEngine
         string objName = "";
         internal bool destroyed;
         public virtual string name { get { return objName; } set { objName = value; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static bool operator ==(Object a, Object b)
@@ -59,7 +58,6 @@ namespace UnityEngine
             if (t > 0) Engine.Later(t, () => Destroy(o, 0));
             else Engine.destroyQueue.Add(o);
         }
-        public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
@@ -101,7 +99,6 @@ namespace UnityEngine
         public bool activeSelf { get { return selfActive; } }
         public bool activeInHierarchy { get { return !destroyed && selfActive && (transform.parent == null ? !asset : transform.parent.gameObject.activeInHierarchy); } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public void SetActiveRecursively(bool state) { foreach (Transform t in transform.Descendants()) t.gameObject.SetActive(state); }
 
         public void SetActive(bool value)
         {
@@ -178,12 +175,10 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return all.Where(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
         }
-        public bool CompareTag(string t) { return tag == t; }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
@@ -211,7 +206,6 @@ namespace UnityEngine
         public void SendMessage(string m, object v, SendMessageOptions o) { owner.SendMessage(m, v, o); }
         public void BroadcastMessage(string m) { owner.BroadcastMessage(m); }
         public void BroadcastMessage(string m, object v) { owner.BroadcastMessage(m, v); }
-        public bool CompareTag(string t) { return owner.tag == t; }
         public Renderer renderer { get { return owner.renderer; } }
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
         public Collider collider { get { return owner.collider; } }

@@ -37,7 +37,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
     public class MeshRenderer : Renderer { }
     public class MeshFilter : Component { }
@@ -60,7 +59,6 @@ namespace UnityEngine
                 return (Object)Activator.CreateInstance(type);
             return null;
         }
-        public static void UnloadUnusedAssets() { }
     }
 
     /// <summary>
