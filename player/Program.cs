@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>
 /// The start: plays the engine's part. Builds the first scene, runs frames on game time and reads one
 /// command a line from standard input: show, click PATH, type PATH TEXT, drag PATH DX DY, key NAME,
-/// touch X Y, wait SECONDS, scene, quit.
+/// touch X Y, wait SECONDS, scene, load SCENE (as an editor plays a scene by name), quit.
 /// </summary>
 public static class Program
 {
@@ -50,6 +50,7 @@ public static class Program
             case "type": Find(w[1]).GetComponent<UIInput>().text = string.Join(" ", w.Skip(2)); break;
             case "drag": UICamera.Drag(Find(w[1]), new Vector2(Num(w[2]), Num(w[3]))); break;
             case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
+            case "load": Application.LoadLevel(w[1]); break;
             case "touch": Input.AddTouch(new Touch { position = new Vector2(Num(w[1]), Num(w[2])), phase = TouchPhase.Began }); break;
             default: return "unknown command " + w[0] + "\n";
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 public class levelsLoadingUI : MonoBehaviour {
 	/// <summary>
@@ -12,9 +13,11 @@ public class levelsLoadingUI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		timer += Time.deltaTime;
-		// Once more than 3 seconds pass, this branch runs every frame until the scene changes.
+		// Once more than 3 seconds pass, this branch runs every frame until the scene changes. The
+		// run (014gameStart) adds the stage whose customs number is noLevel.
 		if (timer > 3) {
-			Application.LoadLevel(Global.strLevels[Global.noLevel]);
+			Global.SceneName = Global.Customs.Values.First(c => c.Customs == Global.noLevel.ToString()).SceneName;
+			Application.LoadLevel("014gameStart");
 		}
 
 	}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 public class playingInterfaceUI : MonoBehaviour {
     public GameObject StopBtn;
@@ -20,9 +21,8 @@ public class playingInterfaceUI : MonoBehaviour {
         UIEventListener.Get(CompleteBackBtn).onClick = BtnCompleteBack;
         UIEventListener.Get(CompleteNextBtn).onClick = BtnCompleteNext;
         Global.isOver = 0;
-		// The level scene is loaded on top of the UI scene; noLevel must index into
-		// Global.strLevels.
-		Application.LoadLevelAdditive(Global.strLevels[Global.noLevel]);
+		// The level scene (the stage whose customs number is noLevel) is loaded on top of the UI scene.
+		Application.LoadLevelAdditive(Global.Customs.Values.First(c => c.Customs == Global.noLevel.ToString()).SceneName);
 		mTimer = Global.timer;
 	}
 	

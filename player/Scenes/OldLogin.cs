@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The prototype's login form, the two scenes that its buttons load (CreateRole, ScoreList) and its HUD.
-/// No code loads the form ("Load") or the HUD ("playingInterfaceUI"); a test loads them with Engine.LoadScene.
+/// No code loads the form ("Load") or the HUD ("playingInterfaceUI"); the player's command "load SCENE" does.
 /// </summary>
 static class OldLogin
 {

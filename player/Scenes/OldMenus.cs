@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The older menu chain: main menu (003mainInterface), difficulty picker (011startGameInterface), stage picker
 /// (012levelsInterface) and its loading pause (013levelsLoading). Each loads the others by name; nothing that
-/// the first scene leads to loads any of them.
+/// the first scene leads to loads any of them (the player's command "load SCENE" does).
 /// </summary>
 static class OldMenus
 {
@@ -41,6 +41,16 @@ static class OldMenus
         panel.scale = new Vector3(1, 0, 0);
         ui.GridsPanel = panel.gameObject;
         ui.Grids = Carousel(panel.gameObject, "Grids", 300, -300, "Easy", "Normal", "Hard");
+        // The mode tabs: radio checkboxes that send OnActivateNor/Unlimited/Mix(bool) to the screen.
+        GameObject tabs = Build.Obj("Modes", ui.gameObject);
+        foreach (string m in new[] { "Nor", "Unlimited", "Mix" })
+        {
+            UICheckbox tab = Build.Obj(m + "Tab", tabs, typeof(BoxCollider), typeof(UICheckbox)).GetComponent<UICheckbox>();
+            tab.radioButtonRoot = tabs.transform;
+            tab.startsChecked = false;
+            tab.eventReceiver = ui.gameObject;
+            tab.functionName = "OnActivate" + m;
+        }
         Build.Wire(ui);
     }
 

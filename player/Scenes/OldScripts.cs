@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Small scripts that no loaded scene or instantiated prefab holds: each has a scene of its own named after
-/// it (a test loads it with Engine.LoadScene). MusicManager sits on "MusicManager" (Common), TimeSprite in
+/// it (the player's command "load SCENE" loads it). MusicManager sits on "MusicManager" (Common), TimeSprite in
 /// 014gameStart, targetChallengeWin and WinSuccessPrefab in 004challengeInterface.
 /// </summary>
 static class OldScripts

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The older shop screens and windows. No code loads or instantiates any of them, so each has a scene of its
-/// own named after its script (a test loads it with Engine.LoadScene).
+/// own named after its script (the player's command "load SCENE" loads it).
 /// </summary>
 static class OldShops
 {

@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The older screens. Nothing that the first scene leads to loads any of them, so each test loads its scene
-/// as the engine would (Engine.LoadScene) and plays it with typed commands.
+/// The older screens. Nothing that the first scene leads to loads any of them, so each test makes a first start
+/// and loads its scene with the player's command (load SCENE), then plays it with typed commands.
 /// </summary>
 public class OldScreensTests
 {
@@ -11,12 +11,10 @@ public class OldScreensTests
 
     public static void Open(string scene, int money = 1500, System.Action set = null)
     {
-        Fresh.Start();
-        Global.CurrentRole = new Role { money = money };
+        StartTests.Named("小明");
+        Global.CurrentRole.money = money;
         if (set != null) set();
-        Build.Register();
-        Engine.LoadScene(scene);
-        Engine.Run(0.5f);
+        Play.Do("load " + scene);
     }
 
     static GameObject Find(string path) { return GameObject.Find(path); }
@@ -64,14 +62,20 @@ public class OldScreensTests
         Assert.Empty(Engine.Errors);
     }
 
+    /// <summary>After a first start Global.noLevel is the tutorial's stage (99).</summary>
     [Fact]
-    public void TheStagePickersLoadingPauseOpensTheStageAfterThreeSeconds()
+    public void TheStagePickersPauseRunsTheStageAndTheModeTabPicksItsResultWindow()
     {
-        Open("012levelsInterface", 1500, () => Global.levels = 2);
-        Assert.Equal("2-1", Find("Stage1").GetComponentInChildren<UILabel>().text);
+        Open("011startGameInterface");
+        Play.Do("click UnlimitedTab");
+        Play.Do("click NextBtn");
         Assert.Equal("scene 013levelsLoading\n", Play.Do("click PlayBtn"));
         Play.Do("wait 2");
-        Assert.Equal("scene Parkour1.1\n", Play.Do("wait 1"));
+        Assert.Equal("scene 014gameStart\n", Play.Do("wait 1"));
+        Assert.Equal("XinShou", Global.SceneName);
+        for (int i = 0; i < 80 && Find("gameStart_003_Win_Mix(Clone)") == null; i++) Play.Do("touch 100 300");
+        Assert.NotNull(Find("gameStart_003_Win_Mix(Clone)"));
+        Assert.Empty(Engine.Errors);
     }
 
     [Theory]
@@ -180,25 +184,20 @@ public class OldScreensTests
         Assert.Equal("0", Global.CurrentRole.Entitys["1001"]);
     }
 
-    /// <summary>The HUD adds a level of today's code, whose runner falls through the ground at once without
-    /// the run's HUD (gameStartUI): so this clicks between frames.</summary>
+    /// <summary>The HUD adds the stage of Global.noLevel (the tutorial after a first start).</summary>
     [Fact]
     public void ThePrototypeHudPausesShowsTheTimeLeftAndTheCompletionWindow()
     {
-        Fresh.Start();
-        Global.timer = 176;
-        Build.Register();
-        Engine.LoadScene("playingInterfaceUI");
-        Engine.Run(0.2f);
+        Open("playingInterfaceUI", 1500, () => Global.timer = 176);
+        Assert.NotNull(Find("XinShou"));
         Assert.Equal(0.5f, Find("010_Progress Bar_Timer").GetComponent<UISlider>().sliderValue);
-        UICamera.Click(Find("StopBtn"));
+        Play.Do("click StopBtn");
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(Find("StopWin"));
-        UICamera.Click(Find("StopContinueBtn"));
+        Play.Do("click StopContinueBtn");
         Assert.Equal(1f, Time.timeScale);
         Assert.Null(Find("StopWin"));
-        Input.Press(KeyCode.E);
-        Engine.Frame();
+        Play.Do("key E");
         Assert.NotNull(Find("CompleteWin"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("scene 03mainView\n", Play.Do("click CompleteNextBtn"));

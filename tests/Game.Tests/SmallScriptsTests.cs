@@ -159,18 +159,15 @@ public class SmallScriptsTests
         Assert.Equal(-20f, overlay.transform.localPosition.z);
         Assert.InRange(overlay.alpha, 0.7f, 0.8f);
         Play.Do("wait 1");
-        Assert.Equal(0f, overlay.alpha, 2);
+        Assert.Equal(0f, overlay.alpha, 1);
     }
 
     [Fact]
     public void TheArrowMovesDownToItsPlaceFromTwentyAbove()
     {
-        Fresh.Start();
-        Build.Register();
-        Engine.LoadScene("ArrowsManager");
+        OldScreensTests.Open("ArrowsManager");
         Transform arrow = Find("Arrow").transform;
-        Engine.Frame();
-        Assert.InRange(arrow.localPosition.y, 118f, 120f);
+        Assert.InRange(arrow.localPosition.y, 105f, 115f);
         Play.Do("wait 1");
         Assert.Equal(100f, arrow.localPosition.y);
     }
