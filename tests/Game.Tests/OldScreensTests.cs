@@ -47,8 +47,9 @@ public class OldScreensTests
         Assert.Null(Find("ChallengeWin"));
     }
 
+    /// <summary>After a first start Global.noLevel is the tutorial's stage (99): the pause runs it.</summary>
     [Fact]
-    public void TheDifficultyOfTheCentredItemPicksTheChapterOfTheStagePicker()
+    public void TheCentredDifficultyPicksTheChapterAndTheModeTabTheRunsResultWindow()
     {
         Open("011startGameInterface");
         Play.Do("click LeftBtn");
@@ -56,19 +57,10 @@ public class OldScreensTests
         Play.Do("click RightBtn");
         Play.Do("drag Hard -300 0");
         Assert.Equal(1.3f, ScaleOf("Hard"), 3);
+        Play.Do("click UnlimitedTab");
         Assert.Equal("scene 012levelsInterface\n", Play.Do("click NextBtn"));
         Assert.Equal(3, Global.levels);
         Assert.Equal("3-2", Find("Stage2").GetComponentInChildren<UILabel>().text);
-        Assert.Empty(Engine.Errors);
-    }
-
-    /// <summary>After a first start Global.noLevel is the tutorial's stage (99).</summary>
-    [Fact]
-    public void TheStagePickersPauseRunsTheStageAndTheModeTabPicksItsResultWindow()
-    {
-        Open("011startGameInterface");
-        Play.Do("click UnlimitedTab");
-        Play.Do("click NextBtn");
         Assert.Equal("scene 013levelsLoading\n", Play.Do("click PlayBtn"));
         Play.Do("wait 2");
         Assert.Equal("scene 014gameStart\n", Play.Do("wait 1"));
