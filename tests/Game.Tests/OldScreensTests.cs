@@ -2,19 +2,17 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The older screens. Nothing that the first scene leads to loads any of them, so each test loads its scene
-/// as the engine would (Engine.LoadScene) and plays it with typed commands.
+/// The older screens. Nothing that the first scene leads to loads any of them, so each test makes a first start
+/// and loads its scene with the player's command (load SCENE), then plays it with typed commands.
 /// </summary>
 public class OldScreensTests
 {
     public static void Open(string scene, int money = 1500, System.Action set = null)
     {
-        Fresh.Start();
-        Global.CurrentRole = new Role { money = money };
+        StartTests.Named("小明");
+        Global.CurrentRole.money = money;
         if (set != null) set();
-        Build.Register();
-        Engine.LoadScene(scene);
-        Engine.Run(0.5f);
+        Play.Do("load " + scene);
     }
 
     static GameObject Find(string path) { return GameObject.Find(path); }
@@ -47,8 +45,9 @@ public class OldScreensTests
         Assert.Null(Find("ChallengeWin"));
     }
 
+    /// <summary>After a first start Global.noLevel is the tutorial's stage (99): the pause runs it.</summary>
     [Fact]
-    public void TheDifficultyOfTheCentredItemPicksTheChapterOfTheStagePicker()
+    public void TheCentredDifficultyPicksTheChapterAndTheModeTabTheRunsResultWindow()
     {
         Open("011startGameInterface");
         Play.Do("click LeftBtn");
@@ -56,20 +55,17 @@ public class OldScreensTests
         Play.Do("click RightBtn");
         Play.Do("drag Hard -300 0");
         Assert.Equal(1.3f, ScaleOf("Hard"), 3);
+        Play.Do("click UnlimitedTab");
         Assert.Equal("scene 012levelsInterface\n", Play.Do("click NextBtn"));
         Assert.Equal(3, Global.levels);
         Assert.Equal("3-2", Find("Stage2").GetComponentInChildren<UILabel>().text);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void TheStagePickersLoadingPauseOpensTheStageAfterThreeSeconds()
-    {
-        Open("012levelsInterface", 1500, () => Global.levels = 2);
-        Assert.Equal("2-1", Find("Stage1").GetComponentInChildren<UILabel>().text);
         Assert.Equal("scene 013levelsLoading\n", Play.Do("click PlayBtn"));
         Play.Do("wait 2");
-        Assert.Equal("scene Parkour1.1\n", Play.Do("wait 1"));
+        Assert.Equal("scene 014gameStart\n", Play.Do("wait 1"));
+        Assert.Equal("XinShou", Global.SceneName);
+        for (int i = 0; i < 80 && Find("gameStart_003_Win_Mix(Clone)") == null; i++) Play.Do("touch 100 300");
+        Assert.NotNull(Find("gameStart_003_Win_Mix(Clone)"));
+        Assert.Empty(Engine.Errors);
     }
 
     [Theory]
@@ -178,25 +174,20 @@ public class OldScreensTests
         Assert.Equal("0", Global.CurrentRole.Entitys["1001"]);
     }
 
-    /// <summary>The HUD adds a level of today's code, whose runner falls through the ground at once without
-    /// the run's HUD (gameStartUI): so this clicks between frames.</summary>
+    /// <summary>The HUD adds the stage of Global.noLevel (the tutorial after a first start).</summary>
     [Fact]
     public void ThePrototypeHudPausesShowsTheTimeLeftAndTheCompletionWindow()
     {
-        Fresh.Start();
-        Global.timer = 176;
-        Build.Register();
-        Engine.LoadScene("playingInterfaceUI");
-        Engine.Run(0.2f);
+        Open("playingInterfaceUI", 1500, () => Global.timer = 176);
+        Assert.NotNull(Find("XinShou"));
         Assert.Equal(0.5f, Find("010_Progress Bar_Timer").GetComponent<UISlider>().sliderValue);
-        UICamera.Click(Find("StopBtn"));
+        Play.Do("click StopBtn");
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(Find("StopWin"));
-        UICamera.Click(Find("StopContinueBtn"));
+        Play.Do("click StopContinueBtn");
         Assert.Equal(1f, Time.timeScale);
         Assert.Null(Find("StopWin"));
-        Input.Press(KeyCode.E);
-        Engine.Frame();
+        Play.Do("key E");
         Assert.NotNull(Find("CompleteWin"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("scene 03mainView\n", Play.Do("click CompleteNextBtn"));
