@@ -32,10 +32,13 @@ public static class Common
         return Build.Wire(w);
     }
 
-    /// <summary>"MusicManager": the stamina countdown (updatePower) and the debug keys (MusicManager).</summary>
+    /// <summary>"MusicManager": the stamina countdown (updatePower) and the debug keys (MusicManager). The first
+    /// scene's is kept across loads (the countdown goes on, and the refill that loadingUI asks for is answered).</summary>
     public static GameObject MusicManager()
     {
+        if (GameObject.Find("MusicManager") != null) return GameObject.Find("MusicManager");
         GameObject g = Build.Obj("MusicManager");
+        Object.DontDestroyOnLoad(g);
         Methods(g);
         g.AddComponent<updatePower>();
         g.AddComponent<MusicManager>();

@@ -101,6 +101,12 @@ public class GlobalMethod : MonoBehaviour
         StartCoroutine(ConvertHelper.Send<FinshCostomConfig, Role>(ExchangeMethod.SaveFinishCustoms, config, callback));
     }
 
+    // Answers the role's new power.
+    public void AddPower(AddPowerConfig config, Action<string> callback)
+    {
+        StartCoroutine(ConvertHelper.Send<AddPowerConfig, string>(ExchangeMethod.Addpower, config, callback));
+    }
+
     public void saveAchievement(AchievementConfig config, Action<string> callback)
     {
         StartCoroutine(ConvertHelper.Send<AchievementConfig, string>(ExchangeMethod.SaveAchievement, config, callback));

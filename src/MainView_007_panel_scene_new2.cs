@@ -126,10 +126,12 @@ public class mainView_007_panel_scene_new2: MonoBehaviour
             LevelItem.transform.parent = GridTransform;
             LevelItem.transform.localPosition = Vector3.zero;
             LevelItem.transform.localScale = Vector3.one;
-            // A pack with a price offers its buy button, which opens the buy window for it.
+            // A pack with a price that is still locked (the chapter before it not complete, as
+            // LevelsManager counts it) offers its buy button, which opens the buy window for it.
             GameObject btnBuy = LevelItem.transform.FindChild("btn_buy").gameObject;
             UiLevel level = Global.Levels[item];
-            NGUITools.SetActive(btnBuy, level.Diamond > 0);
+            List<int> before;
+            NGUITools.SetActive(btnBuy, level.Diamond > 0 && !(Global.CurrentRole.completeList.TryGetValue((level.Level - 1).ToString(), out before) && before != null && before.Count >= 3));
             UIEventListener.Get(btnBuy).onClick = go => SetUISpriteUILabel(level, BigLevelSprite.atlas, LevelItem);
         }		
         mUiGrid.repositionNow = true;

@@ -168,10 +168,11 @@ public class PowerUI : MonoBehaviour {
 
 	public void BoolOtherDay()
 	{
-		int OldDay = PlayerPrefs.GetInt ("date");
+		int OldDay = PlayerPrefs.GetInt ("paydate");
 		int NewDay = DateTime.Now.DayOfYear;
 		if (NewDay != OldDay) 
 		{
+			PlayerPrefs.SetInt ("paydate", NewDay);
 			BtnState=State.GoPay;
 			IsFirstPay=true;
 				PlayerPrefs.SetInt ("FristPay", 1);

@@ -38,9 +38,10 @@ public class ZhunDianManager : MonoBehaviour {
 		}		
 	}
 	void BoolOtherDay(){
-		int OldDate = PlayerPrefs.GetInt ("date");
+		int OldDate = PlayerPrefs.GetInt ("zhundiandate");
 		int NowDate = DateTime.Now.DayOfYear;
 		if (NowDate != OldDate) {
+			PlayerPrefs.SetInt("zhundiandate",NowDate);
 			PlayerPrefs.SetInt("bool1",0);
 			PlayerPrefs.SetInt("bool2",0);
 			PlayerPrefs.SetInt("bool3",0);

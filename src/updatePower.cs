@@ -58,7 +58,7 @@ public class updatePower : MonoBehaviour
 			{
 				apc.RoleID = Global.CurrentRole._id;
 				apc.PowerNum = 1;
-			
+				gm.AddPower(apc, AddPowerBack);
 			}
 			if(Global.CurrentRole.power >= 15)
 			{
@@ -178,6 +178,7 @@ public class updatePower : MonoBehaviour
                 {
                     gm = GetComponent<GlobalMethod>();
                 }
+                gm.AddPower(apc, AddPowerBack);
                 Global.AddPower = 0;
             }
         }

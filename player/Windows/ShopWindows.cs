@@ -165,6 +165,7 @@ public static class ShopWindows
         GameObject result = Common.Button("Result_UI", w);
         UIGrid once = Build.Add<UIGrid>("GridTransform0", result);
         RewardItem("Reward_Item", once.gameObject);
+        once.gameObject.SetActive(false);
         UIGrid more = Build.Add<UIGrid>("GridTransform1", result);
         for (int i = 0; i < 10; i++) RewardItem("MoreCount" + i, more.gameObject).SetActive(false);
         result.SetActive(false);

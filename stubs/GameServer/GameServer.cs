@@ -128,14 +128,25 @@ public static class GameServer
 			case ExchangeMethod.Challenge: return Write(Challenge(Read<ChallengeOp>(body)));
 			case ExchangeMethod.AcceptChallenge:
 			{
+				// Only the challenged player's accept (the op from its list, State 1) accepts; the sender's client
+				// also calls it with the op it made (State 0) to start its own race, which leaves the request open.
 				ChallengeOp op = Read<ChallengeOp>(body);
 				List<ChallengeOp> entries = Entries(op);
 				foreach (ChallengeOp entry in entries)
-					entry.State = 2;
+					if (op.State == 1)
+						entry.State = 2;
 				return Write(entries.Count);
 			}
 			case ExchangeMethod.RefuseChallenge: return Write(RefuseChallenge(Read<string>(body)));
 			case ExchangeMethod.ChallengeResult: return Write(ChallengeResult(Read<ChallengeOp>(body)));
+			case ExchangeMethod.Addpower:
+			{
+				// PowerNum points on the role's power, up to the cap of 15; the answer is the new power (none for
+				// a role not in the store).
+				AddPowerConfig config = Read<AddPowerConfig>(body);
+				Role role = Change(config.RoleID, r => r.power = Math.Min(15, r.power + config.PowerNum));
+				return role == null ? null : Write(role.power.ToString());
+			}
 			case ExchangeMethod.SaveGold:
 			{
 				SaveGoldConfig config = Read<SaveGoldConfig>(body);
@@ -320,7 +331,8 @@ public static class GameServer
 	}
 
 	// Takes the runs' scores (distance; 0 = not run yet); once both are in, the winner gains and the loser
-	// loses Score by their places, as Global.returnScore counts them. Answers the role of mId.
+	// loses Score by their places, as Global.returnScore counts them; a request not yet accepted stays open.
+	// Answers the role of mId.
 	static Role ChallengeResult(ChallengeOp op)
 	{
 		List<ChallengeOp> entries = Entries(op);
@@ -334,7 +346,7 @@ public static class GameServer
 				entry.BeginScore = beginScore;
 				entry.EndScore = endScore;
 				entry.mId = op.mId;
-				entry.State = settled ? 4 : 3;
+				entry.State = settled ? 4 : entry.State == 1 ? 1 : 3;
 			}
 			Ranked();
 			Role begin = Find(op.BeginId), end = Find(op.EndId);

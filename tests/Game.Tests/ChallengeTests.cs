@@ -49,10 +49,10 @@ public class ChallengeTests
         Play.Do("wait 0.5");
     }
 
-    /// <summary>rival challenges me, as its own client would.</summary>
+    /// <summary>rival challenges me, as its own client would; the op is as my list holds it (State 1).</summary>
     static ChallengeOp Challenge(Role rival, Role me)
     {
-        ChallengeOp op = new ChallengeOp { BeginId = rival._id, BeginName = rival.name, BeginIntegral = rival.Score, EndId = me._id, EndName = me.name, EndIntegral = me.Score, mId = rival._id, Uname = me.name, BeginTime = DateTime.Now, SenceNum = 1 };
+        ChallengeOp op = new ChallengeOp { BeginId = rival._id, BeginName = rival.name, BeginIntegral = rival.Score, EndId = me._id, EndName = me.name, EndIntegral = me.Score, mId = rival._id, Uname = me.name, BeginTime = DateTime.Now, SenceNum = 1, State = 1 };
         Assert.Equal(1, Call<int>(cb => others.Challenge(op, cb)));
         return op;
     }
@@ -78,7 +78,12 @@ public class ChallengeTests
         Assert.Equal("golden-crown", Program.Find("MUiGrids0").transform.GetChild(0).GetComponent<FirstTenManager>().MUiSprite.spriteName);
         Play.Do("click " + Rival(p[0]) + "005_btn");
         Assert.Equal("scene 06gameAnimate\n", Play.Do("click SendChallengeWindowsBtns0"));
-        Assert.Equal(2, OnServer(p[0]).CompleteChallengeList[p[1]._id].State);
+        // The request stays open to the rival (State 1, its accept and refuse row), also once my race is in.
+        for (int s = 0; s < 150 && GameObject.Find("gameStart_004_Win_challenge(Clone)/backBtnGameObject") == null; s++) Play.Do("wait 1");
+        Play.Do("wait 1");
+        ChallengeOp open = OnServer(p[0]).CompleteChallengeList[p[1]._id];
+        Assert.Equal(1, open.State);
+        Assert.True(open.BeginScore > 0);
         Assert.Equal(1, PlayerPrefs.GetInt("chanllageNum"));
         Assert.Equal("Parkour1.PK", Global.SceneName);
         Assert.Empty(Engine.Errors);

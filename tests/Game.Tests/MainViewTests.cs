@@ -179,6 +179,42 @@ public class MainViewTests
     }
 
     [Fact]
+    public void StaminaComesBackEveryTwentyMinutesAndForTheTimeAway()
+    {
+        MainView();
+        Global.CurrentRole.power = 14;
+        // Twenty minutes in steps of a second (the main view moves no bodies).
+        Time.fixedDeltaTime = 1;
+        Engine.Run(1210, 1);
+        Time.fixedDeltaTime = 0.02f;
+        Assert.Equal("15", StartTests.Figure("PowerStringToNumimage"));
+
+        // Two hours away give 12 points back.
+        Global.CurrentRole.power = 3;
+        DataSave.Instance.SaveRole(Global.CurrentRole);
+        PlayerPrefs.SetString("LastTime", DateTime.Now.AddHours(-2).ToString());
+        Play.Restart();
+        Play.Do("wait 1");
+        Assert.Equal("15", StartTests.Figure("PowerStringToNumimage"));
+    }
+
+    [Fact]
+    public void OnANewDayTheTimedRewardsAndTheFirstPayOfferStartAgain()
+    {
+        MainView();
+        // Yesterday every slot was claimed and the offer was over.
+        for (int i = 1; i <= 4; i++) PlayerPrefs.SetInt("bool" + i, 1);
+        PlayerPrefs.SetInt("State", 3);
+        foreach (string day in new[] { "date", "zhundiandate", "paydate" }) PlayerPrefs.SetInt(day, DateTime.Now.DayOfYear - 1);
+        Play.Restart();
+        Play.Do("click ZhunDian");
+        Assert.Equal(0, PlayerPrefs.GetInt("bool2"));
+        Play.Do("click ZhunDianWindows(Clone)/ReturnBtn");
+        Play.Do("click ActivityBtn");
+        Assert.Equal("去充值按钮", Sprite("HuodongWindows(Clone)/Btn"));
+    }
+
+    [Fact]
     public void EscapeOpensTheQuitWindowWhichSavesTheRoleAndQuits()
     {
         MainView();

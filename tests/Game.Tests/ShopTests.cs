@@ -203,6 +203,7 @@ public class ShopTests
         for (int i = 0; i < 150; i++)
         {
             UICamera.Click(GameObject.Find("BtnReward1"));
+            Assert.False(Shown("Reward_Item"));
             foreach (Reward r in GameObject.Find("GridTransform1").GetComponentsInChildren<Reward>())
             {
                 count[System.Array.IndexOf(rows, r.IconName.spriteName + r.Cost.text)]++;
@@ -234,6 +235,7 @@ public class ShopTests
         Play.Do("click btnStartBack");
         Play.Do("click Scenes");
         Play.Do("wait 1");
+        Assert.False(Shown("2/btn_buy"));
         Assert.Equal(150, GameObject.Find("targetGO").transform.localPosition.y, 1);
         Play.Do("click 3/btn_buy");
         Play.Do("click YesNObjects0");
