@@ -123,16 +123,17 @@ public class gameStartUI : MonoBehaviour
     }
 
     /// <summary>
-    /// 通关保存: the run's gold and the action refund go to the role, the stage is marked complete
-    /// with its best stars (as CustomManager reads them), a passed tutorial is remembered, and the
-    /// role is saved. Then the scoring window's buttons may leave (it waits for WinScoringNum).
+    /// 通关保存: the run's gold and the action refund go to the role, the stage (not the tutorial, whose
+    /// row is no chapter stage) is marked complete with its best stars (as CustomManager reads them), a
+    /// passed tutorial is remembered, and the role is saved. Then the scoring window's buttons may
+    /// leave (it waits for WinScoringNum).
     /// </summary>
     private void SavePass()
     {
         Role role = Global.CurrentRole;
         role.money += Global.playingGlod + Global.RewardGold;
         UiCustom custom;
-        if (Global.customId != null && Global.Customs.TryGetValue(Global.customId, out custom))
+        if (Global.noLevel != 99 && Global.customId != null && Global.Customs.TryGetValue(Global.customId, out custom))
         {
             string level = custom.Level.ToString();
             int customs = Convert.ToInt32(custom.Customs);

@@ -421,8 +421,8 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
 
         _mGlobalMethod.CreateLoading(transform);
 
-        // Index 99 leaves this flow: it resets to the first stage and loads at once, while the
-        // Update path still runs too.
+        // Index 99 leaves this flow: it resets to the first stage and loads it at once, without
+        // the Update path (which would go on one stage more).
         if (Global.noLevel.Equals(99))
         {
             //跳转到关卡获取都在01Begin场景，点关卡时方便储存如下数据
@@ -432,6 +432,7 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
             Global.LevelName = "1 — 1";
             Global.SceneName = "Parkour1.1";
             Application.LoadLevel("005buyAction");
+            return;
         }
         _btnEnum = BtnEnum.NextBtn;
     }
