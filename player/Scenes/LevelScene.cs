@@ -23,7 +23,8 @@ public static class LevelScene
     static void Level(string scene) { Level(scene, scene); }
 
     /// <summary>The tutorial stage (customs 99, noLevel 99): XinShou's tips on a chapter 1 level with the
-    /// hurdle and the somersault, until the tables hold the tutorial's own level.</summary>
+    /// hurdle, the somersault and a low footbridge deck before the finish (the runner that touches a
+    /// "Ding" stands on it), whose jump falls from high enough for the umbrella.</summary>
     [Scene("XinShou")]
     static void Tutorial() { Level("XinShou", "Parkour1.3"); }
 

@@ -302,12 +302,38 @@ public class LevelTests
     }
 
     [Fact]
+    public void EachStageReachesItsFinishOnTheRightInput()
+    {
+        // The right input: the move at each prompt, a jump before each wall or pit, and the jump that
+        // the side-step lesson of stage 2-2 (XinShou1) asks for.
+        bool lesson = false;
+        for (int i = 0; i < 15; i++)
+        {
+            Parkour p = Run("11" + (i / 3 + 1) + "0" + (i % 3 + 1));
+            Until(() =>
+            {
+                float x = Ren.transform.position.x;
+                bool tip = GameObject.Find("NewTips5") != null;
+                lesson |= tip;
+                if (p.DongZuo_ready != null) Play.Do("touch 900 300");
+                else if (tip || GameObject.Find("ZhangAi").transform.Cast<Transform>()
+                    .Any(t => (t.name == "Qiang" || t.name == "Keng") && t.position.x - x > 40 && t.position.x - x < 60)) Play.Do("touch 100 300");
+                return Global.isOver != 0;
+            });
+            Assert.Equal(1, Global.isOver);
+        }
+        Assert.True(lesson);
+        // The health pickup of the last stage gives back the life that its NPC took.
+        Assert.Equal(3, Parkour.Init.life);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void TheTutorialPausesAtItsTipsAndGoesOnAtTheRightTouch()
     {
-        // As the tutorial stage (customs 99) leaves Global.
+        // As the stage picker leaves Global for the tutorial stage (customs 99).
         MainView();
-        Global.noLevel = 99;
-        Global.SceneName = "XinShou";
+        Stage("11100");
         Engine.LoadScene("014gameStart");
         Until(() => GameObject.Find("NewTips0") != null);
         Assert.Equal(0, Time.timeScale);
@@ -323,6 +349,23 @@ public class LevelTests
         Assert.Null(GameObject.Find("NewTips1"));
         Assert.True(Parkour.Init.leap_Play);
         Assert.True(GameObject.Find("001_Btn_Stop").collider.enabled);
+
+        Until(() => GameObject.Find("NewTips2") != null);
+        Play.Do("touch 900 300");
+        Assert.Equal("KongFan", Parkour.Init.TeShuDongZuo_Play);
+        // The jump from the step before the finish falls from above y 20, where the umbrella opens.
+        Until(() => GameObject.Find("NewTips1") != null);
+        Play.Do("touch 100 300");
+        Until(() => GameObject.Find("NewTips3") != null);
+        Play.Do("touch 900 300");
+        Assert.True(Parkour.Init.kaisan_Play);
+
+        // Passed, the tutorial is no chapter stage, and Next offers stage 1-1's power-ups.
+        Over();
+        Assert.False(Global.CurrentRole.completeList.ContainsKey("1"));
+        Assert.Equal("scene 005buyAction\n", Play.Do("click NextBtnGameObject"));
+        Assert.Equal("11101", Global.customId);
+        Assert.Null(GameObject.Find("a03"));
         Assert.Empty(Engine.Errors);
     }
 
