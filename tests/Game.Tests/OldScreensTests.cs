@@ -63,7 +63,8 @@ public class OldScreensTests
         Play.Do("wait 2");
         Assert.Equal("scene 014gameStart\n", Play.Do("wait 1"));
         Assert.Equal("XinShou", Global.SceneName);
-        for (int i = 0; i < 80 && Find("gameStart_003_Win_Mix(Clone)") == null; i++) Play.Do("touch 100 300");
+        for (int i = 0; i < 80 && Find("gameStart_003_Win_Mix(Clone)") == null; i++)
+            Play.Do(Find("NewTips2") != null || Find("NewTips3") != null ? "touch 900 300" : "touch 100 300");
         Assert.NotNull(Find("gameStart_003_Win_Mix(Clone)"));
         Assert.Empty(Engine.Errors);
     }
