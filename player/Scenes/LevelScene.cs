@@ -43,8 +43,8 @@ public static class LevelScene
 
         Barrierproperties bp = Build.Add<Barrierproperties>("Barrierproperties");
         bp.chapter_num = ch;
-        int dot = data.IndexOf('.');
-        bp.level_num = dot > 0 && char.IsDigit(data[dot + 1]) ? int.Parse(new string(data.Skip(dot + 1).TakeWhile(char.IsDigit).ToArray())) : 0;
+        // The stage's place in the game (Global.strLevels): the tenth, 4-1, is the boss stage that starts with one life.
+        bp.level_num = Array.IndexOf(Global.strLevels, data) + 1;
         bp.time = 88;
         bp.juli = FinishX - StartX;
         bp.TeShu_Num = zhangAi.Count(n => Moves.Contains(n) && n != "ShanBi");

@@ -305,7 +305,8 @@ public class LevelTests
     public void EachStageReachesItsFinishOnTheRightInput()
     {
         // The right input: the move at each prompt, a jump before each wall or pit, and the jump that
-        // the side-step lesson of stage 2-2 (XinShou1) asks for.
+        // the side-step lesson of stage 2-2 (XinShou1) asks for. The boss stage 4-1 starts with one life:
+        // its health pickup gives back the life that its NPC takes.
         bool lesson = false;
         for (int i = 0; i < 15; i++)
         {
