@@ -1,7 +1,8 @@
-// Stand-in for the game server: answers ConvertHelper's exchanges (POST api/user/DataExchange/) from an
-// in-memory store of users and roles (a role holds its challenges and achievements), and serves GET /load/<file>
-// from the load/ folder beside it. Start: dotnet run --project stubs/GameServer -- PORT [SOCKET_PORT] (listens on
-// 127.0.0.1). It also stands in for the socket server that JFSocket reaches: a TCP port (SOCKET_PORT, else PORT+1)
+// Stand-in for the game server: answers ConvertHelper's exchanges (POST api/user/DataExchange/) from a
+// store of users and roles (a role holds its challenges and achievements), and serves GET /load/<file>
+// from the load/ folder beside it. Start: dotnet run --project stubs/GameServer -- PORT [SOCKET_PORT [STORE]] (listens
+// on 127.0.0.1). With STORE (a file) the store is read from it at the start and written to it after each exchange, so
+// the players outlast the server; without it the store is in memory only. It also stands in for the socket server that JFSocket reaches: a TCP port (SOCKET_PORT, else PORT+1)
 // that reads NewTest's packet (short, byte, short, int, little-endian) and logs its values.
 using System;
 using System.Collections.Generic;
@@ -13,8 +14,8 @@ using ProtoBuf;
 
 public static class GameServer
 {
-	static readonly Dictionary<string, User> users = new Dictionary<string, User>();
-	static readonly Dictionary<string, Role> roles = new Dictionary<string, Role>();
+	static Dictionary<string, User> users = new Dictionary<string, User>();
+	static Dictionary<string, Role> roles = new Dictionary<string, Role>();
 	// The user of the latest CreateCountAuto: the signed-in player, for the calls that do not name one.
 	static User session;
 	static int lastId;
@@ -28,6 +29,16 @@ public static class GameServer
 		int socketPort = args.Length > 1 ? int.Parse(args[1]) : int.Parse(args[0]) + 1;
 		System.Threading.Tasks.Task.Run(() => Socket(socketPort));
 		string loadDir = Path.Combine(AppContext.BaseDirectory, "load");
+		string storeFile = args.Length > 2 ? args[2] : null;
+		if (storeFile != null && File.Exists(storeFile))
+		{
+			Store store = Read<Store>(File.ReadAllBytes(storeFile));
+			users = store.users;
+			roles = store.roles;
+			lastId = store.lastId;
+			if (store.session != null)
+				users.TryGetValue(store.session, out session);
+		}
 		while (true)
 		{
 			HttpListenerContext context = listener.GetContext();
@@ -43,6 +54,8 @@ public static class GameServer
 					byte[] result = Exchange(data.header.method, Convert.FromBase64String(data.body ?? string.Empty));
 					if (result != null)
 						answer = Encoding.UTF8.GetBytes(Convert.ToBase64String(result));
+					if (storeFile != null)
+						File.WriteAllBytes(storeFile, Write(new Store() { users = users, roles = roles, session = session == null ? null : session._id, lastId = lastId }));
 					Console.WriteLine(data.header.method + (result == null ? ": not handled" : ": answered"));
 				}
 				else if (context.Request.HttpMethod == "GET" && path.StartsWith("/load/"))
@@ -371,4 +384,14 @@ public static class GameServer
 		if (d <= -7 && d >= -12) return new int[] { 20, -20 };
 		return new int[] { 0, 0 };
 	}
+}
+
+// The store as the STORE file keeps it: the signed-in user by id.
+[ProtoContract]
+class Store
+{
+	[ProtoMember(1)] public Dictionary<string, User> users = new Dictionary<string, User>();
+	[ProtoMember(2)] public Dictionary<string, Role> roles = new Dictionary<string, Role>();
+	[ProtoMember(3)] public string session;
+	[ProtoMember(4)] public int lastId;
 }

@@ -189,10 +189,11 @@ public class MainViewTests
         Time.fixedDeltaTime = 0.02f;
         Assert.Equal("15", StartTests.Figure("PowerStringToNumimage"));
 
-        // Two hours away give 12 points back.
+        // Two hours away give 12 points back, from a server started again on its store.
         Global.CurrentRole.power = 3;
         DataSave.Instance.SaveRole(Global.CurrentRole);
         PlayerPrefs.SetString("LastTime", DateTime.Now.AddHours(-2).ToString());
+        Server.Restart();
         Play.Restart();
         Play.Do("wait 1");
         Assert.Equal("15", StartTests.Figure("PowerStringToNumimage"));

@@ -11,6 +11,8 @@ static class Server
     static Process process;
     public static string Url;
     public static int Port;
+    /// <summary>The server's store, kept over a restart.</summary>
+    static readonly string store = Path.Combine(Path.GetTempPath(), "GameServer-" + Guid.NewGuid() + ".bin");
     /// <summary>What the server prints, a line each.</summary>
     public static readonly System.Collections.Concurrent.BlockingCollection<string> Output = new System.Collections.Concurrent.BlockingCollection<string>();
 
@@ -35,15 +37,24 @@ static class Server
             l.Stop();
             string config = AppContext.BaseDirectory.Contains("Release") ? "Release" : "Debug";
             string dll = Path.Combine(Root, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll");
-            process = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port) { RedirectStandardOutput = true });
+            process = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " " + (port + 1) + " \"" + store + "\"") { RedirectStandardOutput = true });
             process.StandardOutput.ReadLine(); // listening
             process.StandardOutput.ReadLine(); // the socket for JFSocket
             System.Threading.Tasks.Task.Run(() => { for (string s; (s = process.StandardOutput.ReadLine()) != null;) Output.Add(s); });
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => process.Kill();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { process.Kill(); File.Delete(store); };
             Url = "http://127.0.0.1:" + port;
         }
         Global.ServerSource = Url;
         Global.NotiSource = Url + "/load/notice.txt";
+    }
+
+    /// <summary>Stops the server and starts it again on its store, on another port.</summary>
+    public static void Restart()
+    {
+        process.Kill();
+        process.WaitForExit();
+        process = null;
+        Start();
     }
 
     /// <summary>Runs frames until the condition holds (at most ten seconds of game time).</summary>
