@@ -1527,6 +1527,7 @@ public class Parkour : MonoBehaviour{
 	}
 	
 	public void over(){
+		Global.ActionCompleteNum = tesu_num;
 		Global.isOver = -1;
 		
 		System.GC.Collect();//垃圾回收

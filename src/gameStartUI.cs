@@ -51,7 +51,8 @@ public class gameStartUI : MonoBehaviour
     public Transform WinPanel;
 
     /// <summary>
-    /// 结果窗口 of the other modes (1 无尽, 2 混合, 3 挑战), opened in place of the scoring and revive windows
+    /// 结果窗口 of the other modes (gameStyle 2 无尽, 3 混合, 3 with noLevel -1 挑战), opened in place of the
+    /// scoring and revive windows; gameStyle 0 and 1 (Nor) are normal runs
     /// </summary>
     public GameObject UnlimitedPrefab;
     public GameObject MixPrefab;
@@ -69,6 +70,11 @@ public class gameStartUI : MonoBehaviour
     private bool isSave;
 
     private bool lifeLoad;
+
+    /// <summary>
+    /// The seconds this run has taken, pauses left out (the mix window's time).
+    /// </summary>
+    private float runTime;
 
     void Awake()
     {
@@ -102,14 +108,22 @@ public class gameStartUI : MonoBehaviour
             ShowLife();
             lifeLoad = true;
         }
+        if (Global.isOver == 0 && Time.timeScale > 0)
+        {
+            runTime += Time.deltaTime / Time.timeScale;
+        }
         if (isSave || Global.isOver == 0)
         {
             return;
         }
         isSave = true;
-        if (Global.gameStyle >= 1 && Global.gameStyle <= 3)
+        if (Global.gameStyle == 2 || Global.gameStyle == 3)
         {
-            OpenWin(Global.gameStyle == 1 ? UnlimitedPrefab : Global.gameStyle == 2 ? MixPrefab : ChallengePrefab);
+            // The run's figures that the endless and mix windows show: moves, distance and time.
+            Global.unlimitedAction = Global.mixAction = Parkour.Init.tesu_num;
+            Global.mixMeter = (int)Global.distance;
+            Global.mixTime = (int)runTime;
+            OpenWin(Global.gameStyle == 2 ? UnlimitedPrefab : Global.noLevel != -1 ? MixPrefab : ChallengePrefab);
         }
         else if (Global.isOver > 0)
         {

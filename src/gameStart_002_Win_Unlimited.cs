@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -119,6 +120,7 @@ public class gameStart_002_Win_Unlimited : MonoBehaviour
         {
             Global.noLevel++;
         }
+        Global.SceneName = Global.Customs.Values.First(c => c.Customs == Global.noLevel.ToString()).SceneName;
         Application.LoadLevel("014gameStart");
     }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 /// <summary>
 /// Result screen for the mixed mode: keeps the best distance, coins and actions, and the lowest
@@ -88,6 +89,7 @@ public class gameStart_003_Win_Mix : MonoBehaviour
         {
             Global.noLevel++;
         }
+        Global.SceneName = Global.Customs.Values.First(c => c.Customs == Global.noLevel.ToString()).SceneName;
         Application.LoadLevel("014gameStart");
     }
 

@@ -253,10 +253,12 @@ public class LevelTests
     {
         Parkour p = Run("11201");
         p.life = 1;
+        Global.ActionCompleteNum = 1; // an earlier passed run's moves
         Over();
         Assert.Equal(0, p.life);
         Play.Do("click NoBtnGameObject");
         Assert.NotNull(GameObject.Find("gameStart_003_Win_NoComplete(Clone)"));
+        Assert.Equal(p.tesu_num.ToString(), GameObject.Find("actionLabel").GetComponent<UILabel>().text);
         Assert.Equal("scene 005buyAction\n", Play.Do("click returnBtnGameObject"));
         Assert.Empty(Engine.Errors);
     }
@@ -371,22 +373,31 @@ public class LevelTests
     }
 
     [Fact]
-    public void EndlessAndMixRunsShowTheirRecords()
+    public void EndlessAndMixRunsShowThisRunsFiguresAndTheirRecordsAndNextRunsTheNextStage()
     {
         Run("11201", 4);
-        Global.gameStyle = 1;
+        Global.gameStyle = 2;
         Over();
         Assert.Equal(Global.unlimitedMeter.ToString("F0") + " m", Program.Find("002_Now/001_Meter").GetComponent<UILabel>().text);
         Assert.Equal(Global.CurrentRole.maxMeter + " m", Program.Find("001_Top/001_Meter").GetComponent<UILabel>().text);
         Assert.Equal(Global.CurrentRole.maxGold, Program.Find("002_Now/002_Gold").GetComponent<UILabel>().text);
 
-        Global.gameStyle = 2;
-        Global.mixTime = 30;
+        // Replayed in the mix mode with one move, to the finish.
+        Global.gameStyle = 3;
         Play.Do("click 003_Btn_Return");
         Assert.Equal(0, Global.isOver);
+        Until(() => Parkour.Init != null && Parkour.Init.DongZuo_ready == "KuaLan");
+        Play.Do("touch 900 300");
         Over();
         Assert.NotNull(GameObject.Find("gameStart_003_Win_Mix(Clone)"));
-        Assert.Equal("30", Program.Find("002_Now/004_Time").GetComponent<UILabel>().text);
+        Assert.Equal(Global.distance.ToString("F0") + " m", Program.Find("001_Top/001_Meter").GetComponent<UILabel>().text);
+        Assert.Equal("1", Program.Find("002_Now/003_Action").GetComponent<UILabel>().text);
+        Assert.InRange(int.Parse(Program.Find("002_Now/004_Time").GetComponent<UILabel>().text), 10, 88);
+
+        // Next runs stage 2-2, the fifth.
+        Play.Do("click 004_Btn_Next");
+        Server.Until(() => GameObject.Find("Barrierproperties") != null);
+        Assert.Equal(5, GameObject.Find("Barrierproperties").GetComponent<Barrierproperties>().level_num);
         Assert.Empty(Engine.Errors);
     }
 }

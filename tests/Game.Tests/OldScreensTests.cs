@@ -63,9 +63,9 @@ public class OldScreensTests
         Play.Do("wait 2");
         Assert.Equal("scene 014gameStart\n", Play.Do("wait 1"));
         Assert.Equal("XinShou", Global.SceneName);
-        for (int i = 0; i < 80 && Find("gameStart_003_Win_Mix(Clone)") == null; i++)
+        for (int i = 0; i < 80 && Find("gameStart_002_Win_Unlimited(Clone)") == null; i++)
             Play.Do(Find("NewTips2") != null || Find("NewTips3") != null ? "touch 900 300" : "touch 100 300");
-        Assert.NotNull(Find("gameStart_003_Win_Mix(Clone)"));
+        Assert.NotNull(Find("gameStart_002_Win_Unlimited(Clone)"));
         Assert.Empty(Engine.Errors);
     }
 
