@@ -275,7 +275,7 @@ public class FashionManager : MonoBehaviour
         {
             // Only the item that the slot holds is taken off, so unchecking another one (never worn,
             // or replaced since) keeps the slot's item and its bonuses.
-            if (isContaint && Global.CurrentRole.HoldEntitys[MUiFashion.Type].Contains(MUiFashion.ID))
+            if (isContaint && Global.CurrentRole.HoldEntitys[MUiFashion.Type].Equals(MUiFashion.ID))
             {
                 // Taking an item off applies an all-zero bonus array for this slot, which clears
                 // its bonuses.
@@ -539,6 +539,11 @@ public class FashionManager : MonoBehaviour
         string filePath = FileLocalPath() + FileName;
         WWW www = new WWW(filePath);
         yield return www;
+        if (www.assetBundle == null)
+        {
+            www.Dispose();
+            yield break;
+        }
         if (www.assetBundle.mainAsset == null)
         {
             Debug.LogError(" main asset is null");
@@ -548,8 +553,12 @@ public class FashionManager : MonoBehaviour
         {
             Debug.LogError("is null");
         }
-        Global.AnimationPrefabsInScene.Add(MUiFashion.Type, go);
+        else
+        {
+            Global.AnimationPrefabsInScene.Add(MUiFashion.Type, go);
+        }
         www.assetBundle.Unload(false);
+        www.Dispose();
     }
 
     void saveAchievementCallback(string mstr)

@@ -72,7 +72,8 @@ public class GiftManager : MonoBehaviour
 		}
 		
 		GameObject go = null;
-		if (MUiGift.Id == "30000824934016")
+		// The gift is shared by every tile made of it, so its outfits are added only once.
+		if (MUiGift.Id == "30000824934016" && MUiGift.Equips.Count == 0)
 		{
 			MUiGift.Equips.Add(10107);
 			MUiGift.Equips.Add(10207);
@@ -190,6 +191,11 @@ public class GiftManager : MonoBehaviour
         string filePath = FileLocalPath() + FileName;
         WWW www = new WWW(filePath);
         yield return www;
+        if (www.assetBundle == null)
+        {
+            www.Dispose();
+            yield break;
+        }
         if (www.assetBundle.mainAsset == null)
         {
             Debug.LogError(" main asset is null");
@@ -200,8 +206,12 @@ public class GiftManager : MonoBehaviour
         {
             Debug.LogError("is null");
         }
-        Global.AnimationPrefabsInScene.Add(MUiFashion.Type, go);
+        else
+        {
+            Global.AnimationPrefabsInScene.Add(MUiFashion.Type, go);
+        }
         www.assetBundle.Unload(false);
+        www.Dispose();
     }
 
     string FileLocalPath()

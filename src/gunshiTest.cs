@@ -199,7 +199,10 @@ public class gunshiTest : MonoBehaviour {
 		cls.CallStatic("sinaweiboShare",screenShot);
 
 		if(mTransform == null){
-			mTransform = GameObject.Find("gameStart_001_Win_Scoring(Clone)").transform;
+			GameObject scoring = GameObject.Find("gameStart_001_Win_Scoring(Clone)");
+			if(scoring != null){
+				mTransform = scoring.transform;
+			}
 		}
 		if(mTransform != null){
 			mGlobalMethod.CreateLoading(mTransform);
@@ -451,7 +454,7 @@ public class gunshiTest : MonoBehaviour {
 
 			}
 		}
-		sharing = true;
+		sharing = false;
 		if(mTransform!=null)
 		{
 			mGlobalMethod.DeleteLoading();

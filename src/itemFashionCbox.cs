@@ -28,12 +28,13 @@ public class itemFashionCbox : MonoBehaviour {
     {
         if (state)
         {
-            // EntityId records the latest selection, and cancelBuff later reads it rather than
-            // m_name.
+            // EntityId records the latest selection.
             Global.EntityId = System.Convert.ToInt32(m_name);
             selectBuff();
         }
         else {
+            // cancelBuff reads EntityId: it names the box being cleared.
+            Global.EntityId = System.Convert.ToInt32(m_name);
             cancelBuff();
         }
     }
@@ -203,8 +204,7 @@ public class itemFashionCbox : MonoBehaviour {
     }
 
     /// <summary>
-    /// This resets the buffs of the outfit in Global.EntityId, not of the checkbox being cleared.
-    /// If another outfit was selected after this one, that outfit's buffs are the ones removed.
+    /// Resets the buffs of the outfit in Global.EntityId, the checkbox being cleared.
     /// </summary>
     void cancelBuff()
     {

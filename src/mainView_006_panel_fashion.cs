@@ -294,6 +294,10 @@ public class mainView_006_panel_fashion : MonoBehaviour
 			}
 		}
 
+		// Between item windows before any item was centred there is no item to offer.
+		if (string.IsNullOrEmpty(itemIdFashion)) {
+			return;
+		}
 		// An empty dictionary is created so the ownership scan below always has something to
 		// iterate.
 		if (Global.CurrentRole.Entitys == null) {
@@ -339,11 +343,11 @@ public class mainView_006_panel_fashion : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Handles the role returned after a purchase. A null role, an empty name or a balance of
-	/// exactly zero is treated as no result and changes nothing.
+	/// Handles the role returned after a purchase. A null role or an empty name is treated as no
+	/// result and changes nothing.
 	/// </summary>
 	private void costCallback(Role mRole) {
-		if (mRole == null || string.IsNullOrEmpty(mRole.name) || mRole.money.Equals(0)) {
+		if (mRole == null || string.IsNullOrEmpty(mRole.name)) {
 			
 		} else {
 			AudioController.Play("24002");

@@ -207,14 +207,14 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
 
     private void ClickRightBtn(GameObject go)
     {
-        // The horizontal buttons pass y = 0, so MovePanel returns at once on its 0.2 threshold.
-        Vector2 delta = new Vector2(-5, 0);
+        // The list is vertical: right steps up to the next rows, left back down.
+        Vector2 delta = new Vector2(0, 5);
         MovePanel(delta, 0.2f, 3);
     }
 
     private void ClickLeftBtn(GameObject go)
     {
-        Vector2 delta = new Vector2(5, 0);
+        Vector2 delta = new Vector2(0, -5);
         MovePanel(delta, 0.2f, 3);
     }
 

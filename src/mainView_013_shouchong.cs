@@ -105,6 +105,11 @@ public class mainView_013_shouchong : MonoBehaviour
         string filePath = FileLocalPath() + FileName;
         WWW www = new WWW(filePath);
         yield return www;
+        if (www.assetBundle == null)
+        {
+            www.Dispose();
+            yield break;
+        }
         if (www.assetBundle.mainAsset == null)
         {
             Debug.LogError(" main asset is null");
@@ -114,8 +119,12 @@ public class mainView_013_shouchong : MonoBehaviour
         {
             Debug.LogError("is null");
         }
-        Global.AnimationPrefabsInScene.Add(MUiFashion.Type, mGameObject);
+        else
+        {
+            Global.AnimationPrefabsInScene.Add(MUiFashion.Type, mGameObject);
+        }
         www.assetBundle.Unload(false);
+        www.Dispose();
     }
     string FileLocalPath()
     {

@@ -270,10 +270,11 @@ public class secretStoreInterfaceUI : MonoBehaviour {
 	
 	/// <summary>
 	/// Shrinking back applies only to the object stored at the last centering, not to whatever is
-	/// centered now.
+	/// centered now. The carousel dragged last is the one whose item the buy dialog records.
 	/// </summary>
 	private void onHatDragFinished()
 	{
+		CheckStyle = 0;
 		if(HatCenterObject)
 		{
 			TweenScale.Begin(HatCenterObject, 0.1f, new Vector3(1f, 1f, 1f));
@@ -282,6 +283,7 @@ public class secretStoreInterfaceUI : MonoBehaviour {
 	
 	private void onTieDragFinished()
 	{
+		CheckStyle = 1;
 		if(TieCenterObject)
 		{
 			TweenScale.Begin(TieCenterObject, 0.1f, new Vector3(1f, 1f, 1f));
@@ -290,6 +292,7 @@ public class secretStoreInterfaceUI : MonoBehaviour {
 	
 	private void onClothesDragFinished()
 	{
+		CheckStyle = 2;
 		if(ClothesCenterObject)
 		{
 			TweenScale.Begin(ClothesCenterObject, 0.1f, new Vector3(1f, 1f, 1f));
@@ -298,6 +301,7 @@ public class secretStoreInterfaceUI : MonoBehaviour {
 	
 	private void onShoseDragFinished()
 	{
+		CheckStyle = 3;
 		if(ShoseCenterObject)
 		{
 			TweenScale.Begin(ShoseCenterObject, 0.1f, new Vector3(1f, 1f, 1f));

@@ -278,6 +278,17 @@ public class LevelTests
         Assert.Contains(3, Global.CurrentRole.completeList["2"]);
         Assert.Equal(1, Global.CurrentRole.starNum["11201"]);
 
+        // A share shows the loading until the share SDK answers (sent here as it would); then it can share again.
+        Play.Do("click ShareBtnGameObject");
+        Play.Do("wait 0.5");
+        Assert.NotNull(GameObject.Find("gameStart_001_Win_Scoring(Clone)/Loading(Clone)"));
+        GameObject.Find("Main Camera2").SendMessage("SinaWeiboCallback", "0");
+        Play.Do("wait 0.1");
+        Assert.Null(GameObject.Find("gameStart_001_Win_Scoring(Clone)/Loading(Clone)"));
+        Play.Do("click ShareBtnGameObject");
+        Play.Do("wait 0.5");
+        Assert.True(GameObject.Find("gameStart_001_Win_Scoring(Clone)/Loading(Clone)") != null, "a second share shows the loading");
+
         // The chest picked up on the way.
         Assert.Equal(1, Global.BoxNum);
         int power = Global.CurrentRole.power;

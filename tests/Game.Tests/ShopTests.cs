@@ -65,6 +65,23 @@ public class ShopTests
         Assert.Empty(Engine.Errors);
     }
 
+    [Fact]
+    public void TheSideButtonsStepTheOutfitListARow()
+    {
+        MainView();
+        // A fourth hat, one more than the list shows at once.
+        Global.Fashions.Add("10102", new UiFashion { ID = "10102", AtlasName = "fashion", SpriteName = "10102", Price = "3000", Gold = "1", Life = "0", Slow = "0", Speed = "0", Description = "empty", Type = "0", Color = "2", AssetBundleName = "MaoZi.assetbundle", Diamond = "0" });
+        Play.Do("click Fashions");
+        Transform hats = GameObject.Find("hatPanel").transform;
+        Play.Do("click RightBtnGameObject");
+        Play.Do("wait 0.5");
+        Assert.Equal(100f, hats.localPosition.y);
+        Play.Do("click LeftBtnGameObject");
+        Play.Do("wait 0.5");
+        Assert.Equal(0f, hats.localPosition.y);
+        Assert.Empty(Engine.Errors);
+    }
+
     /// <summary>The role as the server stand-in holds it.</summary>
     static Role OnServer()
     {
