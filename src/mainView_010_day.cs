@@ -163,6 +163,11 @@ public class mainView_010_day : MonoBehaviour
         string filePath = FileLocalPath() + FileName;
         WWW www = new WWW(filePath);
         yield return www;
+        if (www.assetBundle == null)
+        {
+            www.Dispose();
+            yield break;
+        }
         if (www.assetBundle.mainAsset == null)
         {
             Debug.LogError(" main asset is null");
@@ -172,8 +177,12 @@ public class mainView_010_day : MonoBehaviour
         {
             Debug.LogError("is null");
         }
-        Global.AnimationPrefabsInScene.Add(MUiFashion.Type, mGameObject);
+        else
+        {
+            Global.AnimationPrefabsInScene.Add(MUiFashion.Type, mGameObject);
+        }
         www.assetBundle.Unload(false);
+        www.Dispose();
     }
     string FileLocalPath()
     {
