@@ -67,15 +67,14 @@ public class mainView_008_panel_tool: MonoBehaviour
     {
         get
         {
-            // Each get makes a new object, so Instance never returns the component placed in the
-            // scene.
-            instance = new mainView_008_panel_tool();
+            // The panel set in Awake: the component placed in the scene.
             return instance;
         }
     }
     #endregion
     void Awake()
     {
+        instance = this;
         // The same tab opens in both branches: power when mainviewUI asks to add power, otherwise
         // gifts.
         if (Global.FirstClickShopBtn == 1)

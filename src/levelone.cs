@@ -189,15 +189,16 @@ public class levelone : MonoBehaviour
         // and just hidden after two seconds.
         if (levelTipInstantiateState == false)
         {
+            levelTipState = true;
             yield return new WaitForSeconds(2f);
             NGUITools.SetActive(mGameObject, false);
+            levelTipState = false;
         }
         else {
             NGUITools.SetActive(mGameObject, true);
             yield return new WaitForSeconds(2f);
             NGUITools.SetActive(mGameObject, false);
-            // levelTipState is cleared only on this path, which lets the next locked click show
-            // the tip again.
+            // Clearing levelTipState lets the next locked click show the tip again.
             levelTipState = false;
         }
 

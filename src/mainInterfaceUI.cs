@@ -30,8 +30,11 @@ public class mainInterfaceUI : MonoBehaviour
 	// Use this for initialization
 	void Start()
     {
-        // Global.CurrentRole must be set before this scene starts, or reading money throws.
-        GoldNum.text = Convert.ToString(Global.CurrentRole.money);
+        // With no role the label keeps its text; the challenge button then opens the role popup.
+        if (Global.CurrentRole != null)
+        {
+            GoldNum.text = Convert.ToString(Global.CurrentRole.money);
+        }
 		InitializeBtnEventListener();
         MyGlobalMethod = GameObject.Find("UI_Script_Control").GetComponent<GlobalMethod>();
 	}

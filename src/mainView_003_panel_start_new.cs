@@ -144,7 +144,7 @@ public class mainView_003_panel_start_new: MonoBehaviour
 		// first and open it from the callback.
 		if (Global.levels != 1)
 		{
-			
+			isLoading = true;
 			mDownloadUpdatePanelScript.LoadScene(Global.AssetName, MUiSlider, () => {
 				FinishLoadScene();
 			});

@@ -280,8 +280,8 @@ public class mainView_007_panel_scene_new : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Checks which page the panel rests on. Each accepted window is 20 units wide, so a panel
-	/// still springing between pages opens nothing and falls through with no level set.
+	/// Checks which page the panel rests on (0, -320 or -640). Each accepted window is 20 units
+	/// wide, so a panel still springing between pages opens nothing.
 	/// </summary>
 	private void NextBtnGameObjectOnClick(GameObject go)								//下一步按钮的事件监听，选择模式下一步按钮
 	{
@@ -299,7 +299,7 @@ public class mainView_007_panel_scene_new : MonoBehaviour
                     }
                     Global.levels = 1;
                 }
-                else if (startSpringPanelNor.transform.localPosition.x <= -270f && startSpringPanelNor.transform.localPosition.x >= -290f)		//第二关，springPanel滑到某个点的位置
+                else if (startSpringPanelNor.transform.localPosition.x <= -310f && startSpringPanelNor.transform.localPosition.x >= -330f)		//第二关，springPanel滑到某个点的位置
                 {
                     // Locked: show the hint and return early, so the panel stays and Global.levels
                     // is left unchanged.
@@ -339,7 +339,7 @@ public class mainView_007_panel_scene_new : MonoBehaviour
                     }
                     Global.levels = 2;
                 }
-                else if(startSpringPanelNor.transform.localPosition.x <= -550f && startSpringPanelNor.transform.localPosition.x >= -570f)			//第三关
+                else if(startSpringPanelNor.transform.localPosition.x <= -630f && startSpringPanelNor.transform.localPosition.x >= -650f)			//第三关
                 {
                     if (this.LevelThreeUiSprite.color != Color.white)
                     {
@@ -369,6 +369,10 @@ public class mainView_007_panel_scene_new : MonoBehaviour
                     }
                     Global.levels = 3;
                 }
+                else
+                {
+                    return;
+                }
 			
                 // Global.levels must be set before this window is created, since the window is the
                 // consumer of the chosen level. Requires an object named "Contents" in the scene.
@@ -389,8 +393,8 @@ public class mainView_007_panel_scene_new : MonoBehaviour
             NGUITools.SetActive(firstGameObject2, false);
         }
 		
-		// Reached only when no locked-level return happened. The selector is rebuilt from scratch
-		// next time, so Start re-reads unlock state.
+		// Reached only when no locked-level or between-pages return happened. The selector is
+		// rebuilt from scratch next time, so Start re-reads unlock state.
 		Destroy (this.gameObject);
 	}
 	
@@ -437,7 +441,7 @@ public class mainView_007_panel_scene_new : MonoBehaviour
 	private void NorBtnLevel2(GameObject mGameObject)		//第二关的点击事件监听
 	{
 		AudioController.Play("24001");
-		// Page two here accepts -270 to -350. Otherwise it snaps to -280.
+		// Page two here accepts -270 to -350. Otherwise it snaps to -320.
 		if (startSpringPanelNor.transform.localPosition.x <= -270f && startSpringPanelNor.transform.localPosition.x >= -350f)		//第二关，springPanel滑到某个点的位置
         {
             if (this.LevelTwoUiSprite.color != Color.white)
@@ -477,7 +481,7 @@ public class mainView_007_panel_scene_new : MonoBehaviour
         }
         else
         {
-            startSpringPanelNor.target = new Vector3(-280f, startSpringPanelNor.target.y, startSpringPanelNor.target.z);
+            startSpringPanelNor.target = new Vector3(-320f, startSpringPanelNor.target.y, startSpringPanelNor.target.z);
             startSpringPanelNor.enabled = true;
         }
 	}
@@ -485,7 +489,7 @@ public class mainView_007_panel_scene_new : MonoBehaviour
 	private void NorBtnLevel3(GameObject mGameObject)		//第三关的点击事件监听
 	{
 		AudioController.Play("24001");
-		// Page three here accepts -550 to -680. Otherwise it snaps to -560.
+		// Page three here accepts -550 to -680. Otherwise it snaps to -640.
 		if (startSpringPanelNor.transform.localPosition.x <= -550f && startSpringPanelNor.transform.localPosition.x >= -680f)		//第三关，springPanel滑到某个点的位置
         {
             if (this.LevelThreeUiSprite.color != Color.white)
@@ -523,14 +527,14 @@ public class mainView_007_panel_scene_new : MonoBehaviour
         }
         else
         {
-            startSpringPanelNor.target = new Vector3(-560f, startSpringPanelNor.target.y, startSpringPanelNor.target.z);
+            startSpringPanelNor.target = new Vector3(-640f, startSpringPanelNor.target.y, startSpringPanelNor.target.z);
             startSpringPanelNor.enabled = true;
         }
 	}
 	
 	/// <summary>
-	/// Shows the hint for two seconds and then hides it. The levelTipState reset happens only on
-	/// the replay branch, which is the branch that sets it.
+	/// Shows the hint for two seconds and then hides it. levelTipState is held while either branch
+	/// shows it, so a press in those two seconds starts no second timer.
 	/// </summary>
 	private IEnumerator ShowLevelTip(GameObject mGameObject)				//协程，提示通过下一局游戏开启此局
 	{
@@ -545,8 +549,10 @@ public class mainView_007_panel_scene_new : MonoBehaviour
 		{
 			// First showing: the object is assumed visible on creation, so this branch only waits
 			// and hides it.
+			levelTipState = true;
 			yield return new WaitForSeconds(2f);
 			NGUITools.SetActive(mGameObject, false);
+			levelTipState = false;
 		}
 	}
 }

@@ -103,6 +103,8 @@ public class mainView_011_noti : MonoBehaviour {
 
         //保存新文件	
         Debug.Log(finishName[0]);
+        //删除上次更新留下的同名安装包
+        System.IO.File.Delete(FileSytemPath() + finishName[0] + ".apk");
         System.IO.File.Move(FileSytemPath() + Global.NewVersion, FileSytemPath() + finishName[0] + ".apk");
 
         //表示无需更新

@@ -101,7 +101,7 @@ public class mainView_012_award : MonoBehaviour {
        GameObject tempGameObject = Object.Instantiate(NotiPanel) as GameObject;
 
         
-		if(parenTransform!=null)
+		if(parenTransform==null)
             parenTransform = mainviewUI.Init.contectsTransform;
 
         tempGameObject.transform.parent = parenTransform;

@@ -147,8 +147,8 @@ public class mainviewUI : MonoBehaviour
         if (!isToday)
         {
             int Continuous = PlayerPrefs.GetInt("continuous");
-            int result = DateTime.Now.DayOfYear - Date;
-            if (result == 1)
+            // 昨天的DayOfYear, 1月1日时为去年的最后一天
+            if (DateTime.Now.AddDays(-1).DayOfYear == Date)
             {
                 PlayerPrefs.SetInt("continuous", Continuous + 1);
             }
@@ -448,7 +448,7 @@ public class mainviewUI : MonoBehaviour
             obj2.transform.localScale = new Vector3(41f, 41f, 41f);
         }
         //未完成一二三关 状态
-        if (!Global.CurrentRole.completeList.ContainsKey("1") || Global.CurrentRole.completeList["1"].Count < 3)
+        else if (!Global.CurrentRole.completeList.ContainsKey("1") || Global.CurrentRole.completeList["1"].Count < 3)
         {
             GameObject obj2 = Instantiate(obj) as GameObject;
             obj2.transform.parent = btnMainviewChallenge.transform;

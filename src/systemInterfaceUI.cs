@@ -258,5 +258,7 @@ public class systemInterfaceUI : MonoBehaviour {
         var state1 = AudioController.GetCategoryVolume("Sound") > 0f;
         SetSound(state1);
         isOpenSound = state1;
+
+        SetGesture(!Global.showKeys);
     }
 }

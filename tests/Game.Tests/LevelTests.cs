@@ -88,6 +88,26 @@ public class LevelTests
         Assert.Empty(Engine.Errors);
     }
 
+    /// <summary>Pack 2 bought, the picker moves to chapter 2, which loads its bundle before its stages open.</summary>
+    [Fact]
+    public void TwoTapsOnAnOpenChapterWhileItLoadsOpenItsStagesOnce()
+    {
+        MainView();
+        Play.Do("click Scenes");
+        Play.Do("click 2/btn_buy");
+        Play.Do("click YesNObjects0");
+        Play.Do("click btnStartBack");
+        Play.Do("click btnMainViewStart");
+        Play.Do("wait 1");
+        UICamera.Click(GameObject.Find("ControlsGameObjects1"));
+        UICamera.Click(GameObject.Find("ControlsGameObjects1"));
+        Engine.Run(0.5f);
+        Transform contents = GameObject.Find("Contents").transform;
+        Assert.Equal(1, Enumerable.Range(0, contents.childCount).Count(i => contents.GetChild(i).name == "mainViewStartLevelsWindows(Clone)"));
+        Assert.Equal(2, Global.levels);
+        Assert.Empty(Engine.Errors);
+    }
+
     [Fact]
     public void PowerUpsCountTheirPriceAgainstGoldAndBuyAndStartTakesTheGoldAndOnePower()
     {

@@ -140,6 +140,25 @@ public class MainViewTests
         Assert.Empty(Engine.Errors);
     }
 
+    /// <summary>The update's download is the package in Assetbundles/; an installer from an earlier update lies beside it.</summary>
+    [Fact]
+    public void TheUpdateReplacesTheInstallerLeftFromAnEarlierUpdate()
+    {
+        StartTests.Named("小明");
+        string package = "Assetbundles/Parkour_NormeMex_200010_200.zip", apk = "Assetbundles/Parkour_NormeMex_200010_200.apk";
+        try
+        {
+            System.IO.File.WriteAllText(package, "new");
+            System.IO.File.WriteAllText(apk, "old");
+            PlayerPrefs.SetString("NotiData", "older.zip");
+            Play.Restart();
+            Play.Do("click mainView_011_noti(Clone)/updateBtn");
+            Assert.Equal("new", System.IO.File.ReadAllText(apk));
+            Assert.False(System.IO.File.Exists(package));
+        }
+        finally { System.IO.File.Delete(package); System.IO.File.Delete(apk); }
+    }
+
     [Fact]
     public void UnpaidOrdersFromTheFirstRechargeOfferAndTheMainViewGrantNothing()
     {

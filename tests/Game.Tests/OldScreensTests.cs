@@ -37,8 +37,7 @@ public class OldScreensTests
     [Fact]
     public void WithNoRoleTheChallengeButtonOpensTheChallengePopup()
     {
-        Open("003mainInterface");
-        Global.CurrentRole = null;
+        Open("003mainInterface", 1500, () => Global.CurrentRole = null);
         Assert.Equal("", Play.Do("click ChallengeBtn"));
         Assert.NotNull(Find("ChallengeWin"));
         Play.Do("click ChallengeNoBtn");

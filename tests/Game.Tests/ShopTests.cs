@@ -84,6 +84,7 @@ public class ShopTests
         Global.CurrentRole.DiamondNum = 30;
 
         Play.Do("click btnLottery");
+        Assert.Same(GameObject.Find("mainView_008_panel_gold(Clone)").GetComponent<mainView_008_panel_tool>(), mainView_008_panel_tool.Instance);
         Play.Do("click 30000824934006/BuyBtn");
         Play.Do("click PowerCheckbox");
         Play.Do("click PowerBtnGameObjects0");
