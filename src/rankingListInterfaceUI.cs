@@ -23,6 +23,8 @@ public class rankingListInterfaceUI : MonoBehaviour
         RankingTransform = MUiGrid.transform;
 		gridSpringPanel = GridPanel.GetComponent<SpringPanel>();
 		UIEventListener.Get (BackBtn).onClick = BtnBack;
+		UIEventListener.Get (LeftBtn).onClick = BtnLeft;
+		UIEventListener.Get (RightBtn).onClick = BtnRight;
 	}
 
 	void Start ()

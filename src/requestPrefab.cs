@@ -82,9 +82,11 @@ public class requestPrefab : MonoBehaviour {
 			}
 			targetGrid.repositionNow =true;
 			// The value stored is the current list count joined to the id, for example count 2 and
-			// id "abc" give "2abc"; Add throws on a duplicate id.
+			// id "abc" give "2abc"; Add throws on a duplicate id, so the accepted request's row goes,
+			// as a refused one does.
 			Global.CurrentRole.AcceptedChallengeList.Add(challengeId,Global.CurrentRole.AcceptedChallengeList.Count+challengeId);
 			Global.CurrentRole.WaitForAcceptChallenge.Remove(challengeId);
+			Destroy(gameObject);
 		}
 	}
 	private void BtnNo(GameObject mGameObject){

@@ -58,6 +58,13 @@ public class MainViewTests
         Play.Do("click btnRanking");
         Server.Until(() => Application.loadedLevelName == "017rankingListInterface");
         Assert.Equal("017rankingListInterface", Application.loadedLevelName);
+        // The page buttons move the list one page of 840 and back.
+        Play.Do("click LeftBtn");
+        Play.Do("wait 2");
+        Assert.Equal(-840f, Program.Find("GridPanel").transform.localPosition.x);
+        Play.Do("click RightBtn");
+        Play.Do("wait 2");
+        Assert.Equal(0f, Program.Find("GridPanel").transform.localPosition.x);
         Assert.Empty(Engine.Errors);
     }
 
