@@ -26,6 +26,7 @@ public class FrameAnimation : MonoBehaviour
 	// Use this for initialization
 	void Start () {
         mUiSprite.enabled = true;
+        num = starIndex;
         lastTime = Time.realtimeSinceStartup;
     }
 
@@ -48,8 +49,8 @@ public class FrameAnimation : MonoBehaviour
     {
         string temp = string.Empty;
         temp = spriteName;
-        // The counter starts at 0, not starIndex, so frames below starIndex play on the first
-        // pass. Indices under 10 get one leading zero, for example "coin" with 7 gives "coin07".
+        // The counter starts at starIndex and goes back to it after endIndex. Indices under 10
+        // get one leading zero, for example "coin" with 7 gives "coin07".
         if (num > endIndex)
         {
             num = starIndex;

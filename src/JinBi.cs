@@ -22,7 +22,7 @@ public class JinBi : MonoBehaviour {
 	private XMLNode mXmlNode;
 	private XMLNodeList mXmlNodeList;
 
-	private int NumMiss;	//缓存数量
+	private int NumMiss = 20;	//缓存数量
 	private int JinBi_Value;	//一个金币的价值
 	private int JinBi_Load_Num;	//记录加载到那个金币位置了
 	
@@ -67,8 +67,7 @@ public class JinBi : MonoBehaviour {
 		Breed_Name = "Baoxiang";
 		
 		BP_JinBi = Breed.Instance().Create(Breed_Name, _JinBi);
-		// Runs in Awake, before Start sets NumMiss, so the preload count is the field's default at
-		// this point.
+		// Runs in Awake, before Start; NumMiss holds its 20 from the field's start.
 		BP_JinBi.Preload(NumMiss,DaoJu);
 		
 		mXmlParser = new XMLParser();
@@ -83,7 +82,7 @@ public class JinBi : MonoBehaviour {
 	// Use this for initialization 
 	void Start () {
 
-        // Set here, after Awake has already used it for the preload.
+        // The same 20 that Awake preloaded.
         NumMiss = 20;
 
         JinBi_Load_Num = 0;
@@ -254,7 +253,7 @@ public class JinBi : MonoBehaviour {
 
                             JinBi_Load_Num++;
                         }
-                        else{break;}
+                        else{return;}
 
 						break;
                     case "BaoXiang":    //生成箱子
@@ -275,7 +274,7 @@ public class JinBi : MonoBehaviour {
 							// positions.
 							_BaoXiang.transform.localPosition = new Vector3(float.Parse(JinBi_Pos_X), float.Parse(JinBi_Pos_Y), 0); 
                         }
-                        else { break; }
+                        else { return; }
 
                         break;
 				}

@@ -23,9 +23,9 @@ public class gameAnimationUI : MonoBehaviour {
 		UIEventListener.Get(btnSkin).onClick = onBtnSkin;
 	}
 	void Start () {
-		// Int Range excludes the max, so with n tips this picks T1 to T(n-1); the keys must run
+		// Int Range excludes the max, so with n tips this picks T1 to Tn; the keys must run
 		// from T1 upward.
-		int rand = Random.Range(0,Global.TipDictionary.Count -1);
+		int rand = Random.Range(0,Global.TipDictionary.Count);
 		rand ++;
 		string keyVal = "T" + rand;
 		string spriteName = Global.TipDictionary[keyVal].Name;
@@ -72,6 +72,10 @@ public class gameAnimationUI : MonoBehaviour {
 	void onBtnSkin(GameObject mGameObject){
 		AudioController.Play("24001");
 		StopAllCoroutines();
+		// Once skipped, the animation's end starts no second load.
+		if(mSkeletonAnimation != null){
+			mSkeletonAnimation.state.Complete -= new System.EventHandler<Spine.CompleteArgs>(AnimationEnd);
+		}
 		Application.LoadLevelAsync("014gameStart");
 	}
 	IEnumerator LoadScene(){

@@ -269,6 +269,12 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
         ActionLabel.text = "完成动作:    " + Global.ActionCompleteNum.ToString();
         CurrentLevel.text = "—— 当前关卡:    " + Global.LevelName + " ——";
 
+        //判断是否是最后一关
+        if (Global.noLevel.Equals(14))
+        {
+            NGUITools.SetActive(NextBtnGameObject,false);
+        }
+
         //启动时判断是否获得过星星奖励
         if (Global.starNum.Equals(0))
         {
@@ -280,12 +286,6 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
         {
             TweenAlpha.Begin(Tips, 1, 0);
         };
-
-        //判断是否是最后一关
-        if (Global.noLevel.Equals(14))
-        {
-            NGUITools.SetActive(NextBtnGameObject,false);
-        }
     }
 
     private void Update()
@@ -337,25 +337,25 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
                 else if (Global.noLevel < Global.strLevels.Length)
                 {
                     Global.noLevel++;
-                    // Maps the new stage index to a chapter number; an index of 14 or more leaves
-                    // levels unchanged.
+                    // Maps the new stage index to a chapter number, three stages to a chapter as in
+                    // the stage table; an index of 15 or more leaves levels unchanged.
                     if (Global.noLevel >= 0 && Global.noLevel < 3)
                     {
                         Global.levels = 1;
                     }
-                    else if (Global.noLevel >= 3 && Global.noLevel < 5)
+                    else if (Global.noLevel >= 3 && Global.noLevel < 6)
                     {
                         Global.levels = 2;
                     }
-                    else if (Global.noLevel >= 5 && Global.noLevel < 8)
+                    else if (Global.noLevel >= 6 && Global.noLevel < 9)
                     {
                         Global.levels = 3;
                     }
-                    else if (Global.noLevel >= 8 && Global.noLevel < 11)
+                    else if (Global.noLevel >= 9 && Global.noLevel < 12)
                     {
                         Global.levels = 4;
                     }
-                    else if (Global.noLevel >= 11 && Global.noLevel < 14)
+                    else if (Global.noLevel >= 12 && Global.noLevel < 15)
                     {
                         Global.levels = 5;
                     }

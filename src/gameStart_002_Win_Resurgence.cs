@@ -47,15 +47,14 @@ public class gameStart_002_Win_Resurgence : MonoBehaviour
     {
         get
         {
-            // Each get returns a new unattached instance made with new, not the window in the
-            // scene.
-            instance = new gameStart_002_Win_Resurgence();
+            // The window in the scene, set when it wakes.
             return instance;
         }
     }
 
     void Awake()
     {
+        instance = this;
         panelTransform = GameObject.Find("004_Win_Complete").transform;
         mParkour = GameObject.Find("Ren").GetComponent<Parkour>();
         mGunshiTest = GameObject.Find("Main Camera2").GetComponent<gunshiTest>();

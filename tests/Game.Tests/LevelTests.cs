@@ -324,6 +324,13 @@ public class LevelTests
                 return Global.isOver != 0;
             });
             Assert.Equal(1, Global.isOver);
+            // Next from a chapter's middle stage goes on to its last stage, in the same chapter.
+            if (i % 3 == 1)
+            {
+                Play.Do("wait 0.5");
+                Play.Do("click NextBtnGameObject");
+                Assert.Equal(i / 3 + 1, Global.levels);
+            }
         }
         Assert.True(lesson);
         // The health pickup of the last stage gives back the life that its NPC took.
