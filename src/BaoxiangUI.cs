@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Linq;
 /// <summary>
-/// Chest screen that shows the collected count. The button spawns one random reward per chest and
-/// then resets Global.BoxNum.
+/// Chest screen that shows the collected count. The button spawns one random reward per chest,
+/// counting Global.BoxNum down to 0.
 /// </summary>
 public class BaoxiangUI : MonoBehaviour {
     public UIButton Btn_Back;
@@ -103,13 +103,15 @@ public class BaoxiangUI : MonoBehaviour {
             TypeList.Add(Type);
         }
         UIEventListener.Get(Btn_Back.gameObject).onClick = new UIEventListener.VoidDelegate(Back_btnClick);
-        // One item per chest, spaced one second apart. BoxNum is cleared only after the last one.
-        for (int i = 0; i < Global.BoxNum; i++)
+        // One item per chest, spaced one second apart. BoxNum goes down as each chest pays, so a
+        // sequence stopped by the back button or a second click pays no chest twice.
+        while (Global.BoxNum > 0)
         {
             boxItem = Instantiate(Resources.Load("Box_Item")) as GameObject;
             boxItem.transform.parent = BoxGrid.transform;
             // The integer Range excludes 100, so the value is 0–99.
             RandomNum(Random.Range(0, 100));
+            Global.BoxNum--;
             boxItem.transform.localScale = new Vector3(1, 1, 1);
             BoxGrid.GetComponent<UIGrid>().repositionNow = true;
             boxItem.transform.localPosition = new Vector3(boxItem.transform.position.x, boxItem.transform.position.y, 0);

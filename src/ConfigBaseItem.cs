@@ -6,6 +6,10 @@ using ProtoBuf;
 [ProtoInclude(103, typeof(JinjidiaosiConfig))]
 [ProtoInclude(104, typeof(AchievementConfig))]
 [ProtoInclude(105, typeof(AdModelConfig))]
+[ProtoInclude(106, typeof(StageDifficultyConfig))]
+[ProtoInclude(107, typeof(HeroDifficultyConfig))]
+[ProtoInclude(108, typeof(FightHeroConfig))]
+[ProtoInclude(109, typeof(HeroModelConfig))]
 public class ConfigBaseItem
 {
     [ProtoMember(1)]

@@ -15,7 +15,8 @@ using System.Linq;
          /// <returns>基数</returns>
          public static long GetBaseNumber(double[] array)
          {
-             long baseLong = 0;
+             // Probabilities without decimals give 10^0 = 1.
+             long baseLong = 1;
              try
              {
                  if (array == null || array.Length == 0)
@@ -25,7 +26,8 @@ using System.Linq;
                  string decimalString = string.Empty;
                  foreach (double d in array)
                  {
-                     string value = d.ToString();
+                     // Written as a decimal in the invariant culture: a '.' and no exponent.
+                     string value = ((decimal)d).ToString(System.Globalization.CultureInfo.InvariantCulture);
                      if (!value.Contains('.'))
                      {
                          continue;
@@ -59,29 +61,30 @@ using System.Linq;
          {
 		 byte[] tempByteArray = BitConverter.GetBytes(min);
          int body = BitConverter.ToInt32(tempByteArray, 4);
-         int temp11 = BitConverter.ToInt32(new byte[] { tempByteArray[0], tempByteArray[1], tempByteArray[2], tempByteArray[3] }, 0);
+         uint temp11 = BitConverter.ToUInt32(new byte[] { tempByteArray[0], tempByteArray[1], tempByteArray[2], tempByteArray[3] }, 0);
 
          byte[] tempByteArray1 = BitConverter.GetBytes(max);
          int body1 = BitConverter.ToInt32(tempByteArray1, 4);
-         int temp22 = BitConverter.ToInt32(new byte[] { tempByteArray1[0], tempByteArray1[1], tempByteArray1[2], tempByteArray1[3] }, 0);
+         uint temp22 = BitConverter.ToUInt32(new byte[] { tempByteArray1[0], tempByteArray1[1], tempByteArray1[2], tempByteArray1[3] }, 0);
 
          if (random == null)
          {
              random = new Random();
          }
-         // Random.Next excludes its upper bound, so the high half of max is never chosen unless
-         // both high halves are equal.
-         int newBody = random.Next(body, body1);
-         int bottom = 0;
+         // Both bounds are included. The low halves are unsigned: at min's high half the low half
+         // starts from min's, at max's it ends at max's, and between them it takes any 32 bits.
+         int newBody = (int)(body + (long)(random.NextDouble() * ((long)body1 - body + 1)));
+         long top = newBody == body1 ? temp22 : uint.MaxValue;
+         long bottom = 0;
          if (newBody == body)
          {
-             bottom = random.Next(Math.Min(temp11, temp22), Math.Max(temp11, temp22));
+             bottom = temp11 + (long)(random.NextDouble() * (top - temp11 + 1));
          }
          else
          {
-             bottom = random.Next(0, int.MaxValue);
+             bottom = (long)(random.NextDouble() * (top + 1));
          }
-         byte[] bytes2 = BitConverter.GetBytes(bottom);
+         byte[] bytes2 = BitConverter.GetBytes((uint)bottom);
          byte[] bytes3 = BitConverter.GetBytes(newBody);
          byte[] result = new byte[8];
          for (int i = 0; i < bytes2.Length; i++)

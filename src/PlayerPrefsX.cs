@@ -241,9 +241,8 @@ public static class PlayerPrefsX
 
     public static bool SetStringArray(string key, params string[] stringArray)
     {
-        // The default separator is the letter 'n', so only elements without that letter read back
-        // intact. {"one","two"} returns as {"o","e","two"}.
-        if (!SetStringArray(key, 'n', stringArray))
+        // The default separator is the line break '\n', so elements on one line read back intact.
+        if (!SetStringArray(key, '\n', stringArray))
         {
             return false;
         }
@@ -265,8 +264,8 @@ public static class PlayerPrefsX
     {
         if (PlayerPrefs.HasKey(key))
         {
-            // Must match the 'n' used by SetStringArray(key, ...).
-            return PlayerPrefs.GetString(key).Split('n');
+            // Must match the '\n' used by SetStringArray(key, ...).
+            return PlayerPrefs.GetString(key).Split('\n');
         }
         return new string[0] { };
     }
@@ -291,6 +290,6 @@ public static class PlayerPrefsX
 
     public static string[] GetStringArray(string key, string defaultValue, int defaultSize)
     {
-        return GetStringArray(key, 'n', defaultValue, defaultSize);
+        return GetStringArray(key, '\n', defaultValue, defaultSize);
     }
 }

@@ -623,10 +623,10 @@ public class loadingUI : MonoBehaviour
 
         Global.myUser = DataSave.Instance.GetUser();
 
-        // Atlases for levels "4" and "5" are registered here. LoadAtlas then skips those keys, so
-        // these scene atlases take precedence.
-        Global.LevelCustomAtlases.Add("4", FourAtlas);
-        Global.LevelCustomAtlases.Add("5", FiveAtlas);
+        // Atlases for levels "4" and "5" are registered here, again on a later entry to this scene.
+        // LoadAtlas then skips those keys, so these scene atlases take precedence.
+        Global.LevelCustomAtlases["4"] = FourAtlas;
+        Global.LevelCustomAtlases["5"] = FiveAtlas;
 
         // With no saved user, a new one is keyed by the device id and the player is sent to name
         // entry, while the account is made on the server (LoadSceneAction, LoadAtlas, createCountAuto).
@@ -672,11 +672,11 @@ public class loadingUI : MonoBehaviour
     }
 
     /// <summary>
-    /// The Missions table and the atlas lists are not cleared here, so they are not reset between
-    /// runs.
+    /// The atlas lists are not cleared here, so they are not reset between runs.
     /// </summary>
     private void ClearDictionaryXML()
     {
+        Global.Missions.Clear();
         Global.Actions.Clear();
         Global.Customs.Clear();
         Global.Levels.Clear();
@@ -772,8 +772,7 @@ public class loadingUI : MonoBehaviour
     private IEnumerator LoadAtlas(List<string> FileName)
     {
         WWW  www = null;
-        // This local index walks UiAtlasLevelList alongside FileName. It only advances when a
-        // bundle yields a GameObject, so one null bundle shifts every later level.
+        // This local index walks UiAtlasLevelList alongside FileName, one step per bundle.
         int  index = 0;
         foreach (string s in FileName)
         {
@@ -801,11 +800,12 @@ public class loadingUI : MonoBehaviour
                 {
                     Global.LevelCustomAtlases.Add(Global.UiAtlasLevelList[index], mAtlas);
                 }
-                index++;
-
-                // Unload(false) frees the bundle but keeps the loaded atlas for use.
-                www.assetBundle.Unload(false);
             }
+            index++;
+
+            // Unload(false) frees the bundle but keeps the loaded atlas for use.
+            www.assetBundle.Unload(false);
+            www.Dispose();
         }
         
         // Account creation only starts after every atlas has been tried.

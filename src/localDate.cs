@@ -82,7 +82,7 @@ public class localDate : MonoBehaviour
                 Global.CurrentRole = role;
             }
 
-            if (i > 21 && i < 31)
+            if (i > 21 && i <= 31)
             {
                 Global.retrunRoles.Add(role.rankings, role);
 

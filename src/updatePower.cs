@@ -182,7 +182,8 @@ public class updatePower : MonoBehaviour
                 Global.AddPower = 0;
             }
         }
-        // The timestamp is saved on every call, so offline time is counted only once.
-        PlayerPrefs.SetString("LastTime", DateTime.Now.ToString());
+        // The timestamp moves on by the whole tens of minutes counted, so offline time is counted
+        // only once and the minutes left over count on the next start.
+        PlayerPrefs.SetString("LastTime", oldDateTime.AddMinutes(timeMinutes / 10 * 10).ToString());
     }
 }

@@ -283,6 +283,12 @@ public class LevelTests
         int power = Global.CurrentRole.power;
         money = Global.CurrentRole.money;
         Play.Do("click BaoXiangBtn");
+        // The back button while the chest pays, the chests opened again and two clicks: no chest
+        // pays twice.
+        Play.Do("click Btn_Back");
+        Play.Do("click BoxBtn");
+        Play.Do("click BaoXiangBtn");
+        Play.Do("click BaoXiangBtn");
         Play.Do("wait 1");
         Assert.Equal(1, GameObject.Find("BoxGrid").transform.childCount);
         Assert.True(Global.CurrentRole.money > money || Global.CurrentRole.power > power);

@@ -210,6 +210,11 @@ public class MainViewTests
         Play.Restart();
         Play.Do("click ZhunDian");
         Assert.Equal(0, PlayerPrefs.GetInt("bool2"));
+        // A slot claimed today stays claimed when the window opens again.
+        PlayerPrefs.SetInt("bool2", 1);
+        Play.Do("click ZhunDianWindows(Clone)/ReturnBtn");
+        Play.Do("click ZhunDian");
+        Assert.Equal(1, PlayerPrefs.GetInt("bool2"));
         Play.Do("click ZhunDianWindows(Clone)/ReturnBtn");
         Play.Do("click ActivityBtn");
         Assert.Equal("去充值按钮", Sprite("HuodongWindows(Clone)/Btn"));

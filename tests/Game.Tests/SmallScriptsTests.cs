@@ -33,10 +33,10 @@ public class SmallScriptsTests
         Assert.Equal("scene ScoreList\n", Play.Do("click ScoreListBtn"));
         Assert.Equal(10, Global.TenRoles.Count);
         Assert.Equal(200000, Global.TenRoles["01"].Score);
-        Assert.Equal(19, Global.retrunRoles.Count);
+        Assert.Equal(20, Global.retrunRoles.Count);
         Assert.Equal("21", Global.CurrentRole._id);
         Assert.Equal(3, Global.CurrentRole.ChallengeList.Count);
-        Assert.Single(Global.CurrentRole.AcceptedChallengeList);
+        Assert.Equal(2, Global.CurrentRole.AcceptedChallengeList.Count);
     }
 
     [Fact]

@@ -79,5 +79,11 @@ public class StartTests
         Assert.Equal("12", Figure("DiamondStringToNumimage"));
         Assert.Equal("9", Figure("PowerStringToNumimage"));
         Assert.Empty(Engine.Errors);
+
+        // The first scene entered again reads its tables again and opens the main view.
+        Play.Do("load 01loading");
+        Assert.Equal("03mainView", Application.loadedLevelName);
+        Assert.Equal("7300", Figure("GoldNum"));
+        Assert.Empty(Engine.Errors);
     }
 }
