@@ -284,7 +284,7 @@ public class challengeviewnew : MonoBehaviour {
 			}
 			RefreshChallengeList();
 		} else {
-			WindowConstans.windowList.Add(4);
+			WindowConstans.windowList.Add(WindowConstans.POWER_ERROR);
 		}
 		UpdateLabels();
 	}

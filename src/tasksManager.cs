@@ -104,7 +104,7 @@ public class tasksManager : MonoBehaviour
             }
             else
             {
-                WindowConstans.windowList.Add(4);
+                WindowConstans.windowList.Add(WindowConstans.POWER_ERROR);
                 Debug.Log("WindowConstans.POWER_ERROR");
             }
         }
