@@ -7,7 +7,7 @@ using UnityEngine;
 public class tasksManager : MonoBehaviour
 {
 
-    private goFinghtTasks mgoFingTaskView;
+    private goFinghtTasks tasksPanel;
     public GameObject challengeBtn;
     public UILabel task_Title;
     public UILabel task_Content;
@@ -17,7 +17,7 @@ public class tasksManager : MonoBehaviour
     public UISprite task_Icon;
     public string task_Type;
     StringToNumimage mStringToNumimage;
-    StringToNumimage powermStringToNumimage;
+    StringToNumimage powerStringToNumimage;
     UIGrid gridTranform;
     public TaskState NowTaskState;
     public string TaskId;
@@ -35,7 +35,7 @@ public class tasksManager : MonoBehaviour
     void Awake()
     {
         mStringToNumimage = mainviewUI.Init.GetComponent<StringToNumimage>();
-        powermStringToNumimage = mainviewUI.Init.PowerStringToNumimage.GetComponent<StringToNumimage>();
+        powerStringToNumimage = mainviewUI.Init.PowerStringToNumimage.GetComponent<StringToNumimage>();
     }
 
     // Use this for initialization
@@ -44,7 +44,7 @@ public class tasksManager : MonoBehaviour
         InitializeTaskChallengeEvent();
         // Looked up in Start because the row is parented under the panel after it is created, so
         // the panel is only reachable once that is done.
-        mgoFingTaskView = GetComponentInParent<goFinghtTasks>();
+        tasksPanel = GetComponentInParent<goFinghtTasks>();
         mGlobalMethod = mainviewUI.Init.GetComponent<GlobalMethod>();
     }
 
@@ -100,7 +100,7 @@ public class tasksManager : MonoBehaviour
                 // not open yet (only its hint is shown); the main view comes back as on back.
                 NGUITools.SetActive(mainviewUI.Init.mainviewPanel, true);
                 mainviewUI.Init.btnGoldAndPower.SetActive(true);
-                Destroy(mgoFingTaskView.gameObject);
+                Destroy(tasksPanel.gameObject);
             }
             else
             {
@@ -163,7 +163,7 @@ public class tasksManager : MonoBehaviour
             this.challengeBtn.GetComponentInChildren<UISprite>().spriteName = "已领取点击";
             NowTaskState = TaskState.IsOver;
             PlayerPrefs.SetInt("task4", 2);
-            powermStringToNumimage.SetNumToImage(Global.CurrentRole.power.ToString());
+            powerStringToNumimage.SetNumToImage(Global.CurrentRole.power.ToString());
             DataSave.Instance.SaveRole(Global.CurrentRole);
             Debug.Log(Global.CurrentRole.power.ToString());
         }
@@ -174,7 +174,7 @@ public class tasksManager : MonoBehaviour
             this.challengeBtn.GetComponentInChildren<UISprite>().spriteName = "已领取点击";
             NowTaskState = TaskState.IsOver;
             PlayerPrefs.SetInt("task5", 2);
-            powermStringToNumimage.SetNumToImage(Global.CurrentRole.power.ToString());
+            powerStringToNumimage.SetNumToImage(Global.CurrentRole.power.ToString());
             DataSave.Instance.SaveRole(Global.CurrentRole);
             Debug.Log(Global.CurrentRole.power.ToString());
         }
@@ -185,7 +185,7 @@ public class tasksManager : MonoBehaviour
             this.challengeBtn.GetComponentInChildren<UISprite>().spriteName = "已领取点击";
             NowTaskState = TaskState.IsOver;
             PlayerPrefs.SetInt("task6", 2);
-            powermStringToNumimage.SetNumToImage(Global.CurrentRole.power.ToString());
+            powerStringToNumimage.SetNumToImage(Global.CurrentRole.power.ToString());
             DataSave.Instance.SaveRole(Global.CurrentRole);
             Debug.Log(Global.CurrentRole.power.ToString());
         }
