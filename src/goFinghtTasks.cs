@@ -57,7 +57,7 @@ public class goFinghtTasks : MonoBehaviour
     private void InitializePrefabs()
     {
         Global.taskList = new System.Collections.Generic.List<tasksManager>();
-        Transform tran = Grids.transform;
+        Transform gridTransform = Grids.transform;
 
         prefabGo = null;
 
@@ -74,36 +74,35 @@ public class goFinghtTasks : MonoBehaviour
             prefabGo = Instantiate(Prefabs[0]) as GameObject;
             prefabGo.name = "0_" + i;
 
-            tasksManager mPropItemView1 = prefabGo.GetComponent<tasksManager>();
-            UISprite icon = mPropItemView1.challengeBtn.GetComponentInChildren<UISprite>();
+            tasksManager taskRow = prefabGo.GetComponent<tasksManager>();
 
-            mPropItemView1.task_Content.text = xmlNode.GetValue("ROOT>0>Table>" + i + ">@Name");
-            mPropItemView1.reward_Task.text = ("奖励：         X " + xmlNode.GetValue("ROOT>0>Table>" + i + ">@Reward"));
-            mPropItemView1.task_Type = xmlNode.GetValue("ROOT>0>Table>" + i + ">@TaskType");
+            taskRow.task_Content.text = xmlNode.GetValue("ROOT>0>Table>" + i + ">@Name");
+            taskRow.reward_Task.text = ("奖励：         X " + xmlNode.GetValue("ROOT>0>Table>" + i + ">@Reward"));
+            taskRow.task_Type = xmlNode.GetValue("ROOT>0>Table>" + i + ">@TaskType");
 
-            string _RewardType = xmlNode.GetValue("ROOT>0>Table>" + i + ">@RewardType");
+            string rewardType = xmlNode.GetValue("ROOT>0>Table>" + i + ">@RewardType");
 
             // Any other reward type leaves both reward icons hidden.
-            switch (_RewardType)
+            switch (rewardType)
             {
                 case "体力":
-                    mPropItemView1.reward_Power.gameObject.SetActive(true);
+                    taskRow.reward_Power.gameObject.SetActive(true);
                     break;
 
                 case "金币":
-                    mPropItemView1.reward_Icon.gameObject.SetActive(true);
+                    taskRow.reward_Icon.gameObject.SetActive(true);
                     break;
             }
 
-            mPropItemView1.TaskId = xmlNode.GetValue("ROOT>0>Table>" + i + ">@ID");
+            taskRow.TaskId = xmlNode.GetValue("ROOT>0>Table>" + i + ">@ID");
             // Appends to Global.taskID without clearing it, so IDs add up again each time the
             // panel is enabled.
-            Global.taskID.Add(mPropItemView1.TaskId);
+            Global.taskID.Add(taskRow.TaskId);
 
-            Global.taskList.Add(mPropItemView1);
+            Global.taskList.Add(taskRow);
 
             prefabGo.SetActive(false);
-            prefabGo.transform.parent = tran;
+            prefabGo.transform.parent = gridTransform;
             prefabGo.transform.localPosition = Vector3.zero;
             prefabGo.transform.localScale = Vector3.one;
         }
@@ -295,11 +294,11 @@ public class goFinghtTasks : MonoBehaviour
 
         int[] ints = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 };
         System.Collections.ArrayList arr = new System.Collections.ArrayList(ints);
-        for (int num2 = 0; num2 <= num - 1; num2++)
+        for (int i = 0; i <= num - 1; i++)
         {
             // The int upper bound of Range is exclusive, so the index stays within arr.Count.
             int result = UnityEngine.Random.Range(0, arr.Count);
-            arrNum[num2] = (int)arr[result];
+            arrNum[i] = (int)arr[result];
             arr.Remove(arr[result]);
         }
         return arrNum;
