@@ -66,16 +66,14 @@ public class challengeInterfaceUI : MonoBehaviour {
 	private void initialiseOpponentList(){
 		opponentGrid = OpponentGrid.GetComponent<UIGrid>();
 		Transform opponentTransform = OpponentGrid.transform;
-		List<string> opponentPlayer = new List<string>();
 		// Creates 20 opponent rows named "11" to "30", and each one gets onClickChallenge.
 		for (int i=11;i<31 ;i++ ) {
-				GameObject opponentGridItem = (GameObject) GameObject.Instantiate(OpponentItem, Vector3.zero,Quaternion.identity) as GameObject;
+				GameObject opponentGridItem = GameObject.Instantiate(OpponentItem, Vector3.zero,Quaternion.identity) as GameObject;
 			opponentGridItem.AddComponent<onClickChallenge>();
 			opponentGridItem.name = Convert.ToString(i);
 			// Reparenting keeps the world scale, so the local scale is reset to one right after.
 			opponentGridItem.transform.parent = opponentTransform;
 			opponentGridItem.transform.localScale = Vector3.one;
-			UILabel[] result = opponentGridItem.GetComponentsInChildren<UILabel>();
 		}
 	}
 
@@ -84,7 +82,7 @@ public class challengeInterfaceUI : MonoBehaviour {
         Transform playerTransform = PlayerGrid.transform;
         // i is always below 10 here, so the rows are named 00Item to 09Item.
         for (int i = 0; i < 10; i++) {
-            GameObject playerGridItem = (GameObject)GameObject.Instantiate(PlayerItem, Vector3.zero,Quaternion.identity) as GameObject;
+            GameObject playerGridItem = GameObject.Instantiate(PlayerItem, Vector3.zero,Quaternion.identity) as GameObject;
             if(i<10){
                 playerGridItem.name = "0"+i+"Item";
             }else{
@@ -102,7 +100,7 @@ public class challengeInterfaceUI : MonoBehaviour {
 		Transform playerTransform = PlayerRequestGrid.transform;
 		// These rows use the same naming as the player grid, 00Item to 09Item.
 		for (int i=0;i<10 ;i++ ) {
-			   GameObject playerGridItem = (GameObject) GameObject.Instantiate(PlayerRequestItem, Vector3.zero,Quaternion.identity) as GameObject;
+			   GameObject playerGridItem = GameObject.Instantiate(PlayerRequestItem, Vector3.zero,Quaternion.identity) as GameObject;
 			if(i<10){
 				   playerGridItem.name = "0"+i+"Item";
 			}else{
@@ -125,14 +123,14 @@ public class challengeInterfaceUI : MonoBehaviour {
 		Transform challengeWinRootTransform = ChallengWinRoot.transform;
 		// The success popup is placed under ChallengWinRoot at z -0.1, and WinSuccessPrefab
 		// removes it after two seconds.
-		GameObject obChallengeSucessWIn = (GameObject)GameObject.Instantiate(ChallengeSuccessWin, Vector3.zero,Quaternion.identity) as GameObject;
-		obChallengeSucessWIn.transform.parent = challengeWinRootTransform;
-		obChallengeSucessWIn.transform.localScale = Vector3.one;
-		obChallengeSucessWIn.transform.localPosition = new Vector3(0,0,-0.1f);
+		GameObject successWin = GameObject.Instantiate(ChallengeSuccessWin, Vector3.zero,Quaternion.identity) as GameObject;
+		successWin.transform.parent = challengeWinRootTransform;
+		successWin.transform.localScale = Vector3.one;
+		successWin.transform.localPosition = new Vector3(0,0,-0.1f);
 
 		// The confirm window is hidden before the popup's timer starts.
 		NGUITools.SetActive(ChallengeWin,false);
-		obChallengeSucessWIn.AddComponent<WinSuccessPrefab>();
+		successWin.AddComponent<WinSuccessPrefab>();
 }
 
 	private void BtnChallengeWinCancel(GameObject cancelBtn){
