@@ -9,16 +9,16 @@ using DordeFen;
 /// </summary>
 public class ChallengeInfoPrefabBtn : MonoBehaviour {
 	private GameObject ChallengeBtn;
-	private challengeInterfaceUI cifUI;
+	private challengeInterfaceUI challengeUI;
 	private UILabel labelRanking;
 	private UILabel labelName;
-	private UILabel labelMaxScroe;
+	private UILabel labelMaxScore;
 
 
 	// Use this for initialization
 	void Start () {
 		// The scene needs an object named UI_Scripts_Control that carries challengeInterfaceUI.
-		cifUI = GameObject.Find("UI_Scripts_Control").GetComponent<challengeInterfaceUI>();
+		challengeUI = GameObject.Find("UI_Scripts_Control").GetComponent<challengeInterfaceUI>();
 		InitializePrefab();
 	}
 	
@@ -34,12 +34,12 @@ public class ChallengeInfoPrefabBtn : MonoBehaviour {
 
 		labelRanking=GetSpecificChild("001_Label_Number").GetComponent<UILabel>();
 		labelName =GetSpecificChild("002_Label_Name").GetComponent<UILabel>();
-		labelMaxScroe =GetSpecificChild("003_Label_Point").GetComponent<UILabel>();
+		labelMaxScore =GetSpecificChild("003_Label_Point").GetComponent<UILabel>();
 	}
 
 	private void BtnChallenge(GameObject challengeBtn)
 	{
-		NGUITools.SetActive(cifUI.GetChallengeWin(),true);
+		NGUITools.SetActive(challengeUI.GetChallengeWin(),true);
 
 
 	}
