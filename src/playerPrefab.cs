@@ -134,10 +134,8 @@ public class playerPrefab : MonoBehaviour
 	/// </summary>
 	private string GetMyScore(int myRanking, int challengeRanking)
 	{
-	    Scores mScores = new Scores();
-	    mScores = Global.returnScore(myRanking, challengeRanking);
-	    string r = "+" + mScores.WinScore + " / " + mScores.LoseScore;
-	    return r;
+	    Scores mScores = Global.returnScore(myRanking, challengeRanking);
+	    return "+" + mScores.WinScore + " / " + mScores.LoseScore;
 	}
 	
 	/// <summary>

@@ -51,10 +51,10 @@ public class requestNewProfab : MonoBehaviour
     void Start()
     {
         challengeId = name;
-        Initialzation();
+        Initialization();
     }
 
-    private void Initialzation()
+    private void Initialization()
     {
         InitializeLabels();
         InitializeEvent();
@@ -196,9 +196,7 @@ public class requestNewProfab : MonoBehaviour
     /// </param>
     private string GetMyScore(int myRanking, int challengeRanking)
     {
-        Scores mScores = new Scores();
-        mScores = Global.returnScore(myRanking, challengeRanking);
-        string r = "+" + mScores.WinScore + " / " + mScores.LoseScore;
-        return r;
+        Scores mScores = Global.returnScore(myRanking, challengeRanking);
+        return "+" + mScores.WinScore + " / " + mScores.LoseScore;
     }
 }
