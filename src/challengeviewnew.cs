@@ -288,7 +288,7 @@ public class challengeviewnew : MonoBehaviour {
 		}
 		UpdateLabels();
 	}
-	private void challengeCallback(int mDic) {
+	private void challengeCallback(int result) {
 		StartChallengeGame();
 	}
 	private void StartChallengeGame() {
