@@ -31,8 +31,8 @@ public class rankingListInterfaceUI : MonoBehaviour
 	{
         GameObject go = ContentTransform.gameObject;
         // Squeezes the panel flat in 0.2 s and then opens it back to full size.
-        TweenScale ead=TweenScale.Begin(go, 0.2f, new Vector3(0.01f, 1f, 1f));
-        ead.onFinished += delegate(UITweener tween)
+        TweenScale tweenScale=TweenScale.Begin(go, 0.2f, new Vector3(0.01f, 1f, 1f));
+        tweenScale.onFinished += delegate(UITweener tween)
         {
             TweenScale.Begin(go, 0.2f, Vector3.one);
         };
@@ -94,12 +94,12 @@ public class rankingListInterfaceUI : MonoBehaviour
             GameObject go = Instantiate(RankingPrefab) as GameObject;
             // Ranks from 1 to 9 get a leading zero, for example "07", so that name order matches
             // rank order in the grid.
-            string name = t.rankings.ToString();
+            string rowName = t.rankings.ToString();
             if(t.rankings > 0 && t.rankings < 10)
             {
-                name = "0" + name;
+                rowName = "0" + rowName;
             }
-            go.name = name;
+            go.name = rowName;
             go.transform.parent = RankingTransform;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;

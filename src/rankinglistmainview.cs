@@ -34,8 +34,8 @@ public class rankinglistmainview : MonoBehaviour
 	void Start ()
 	{
 		GameObject go=ContentTransform.gameObject;
-		TweenScale ead=TweenScale.Begin(go, 0.2f, new Vector3(0.01f,1f,1f));
-		ead.onFinished+=delegate(UITweener tween) {
+		TweenScale tweenScale=TweenScale.Begin(go, 0.2f, new Vector3(0.01f,1f,1f));
+		tweenScale.onFinished+=delegate(UITweener tween) {
 			TweenScale.Begin(go, 0.2f, Vector3.one);
 		};
 		InitializePrefab ();
@@ -56,14 +56,14 @@ public class rankinglistmainview : MonoBehaviour
 			if(t.rankings >0)
 			{
 				GameObject go = Instantiate(RankingPrefab) as GameObject;
-				string name=t.rankings.ToString();
+				string rowName=t.rankings.ToString();
 				// A leading zero keeps the names in rank order, for example "03" comes before
 				// "10".
 				if(t.rankings<10)
 				{
-					name="0"+name;
+					rowName="0"+rowName;
 				}
-			    go.name = name;
+			    go.name = rowName;
 			    go.transform.parent = RankingTransform;
 			    go.transform.localPosition = new Vector3(-114,0,0);
 			    go.transform.localScale = new Vector3(0.48f, 0.6f, 1);
