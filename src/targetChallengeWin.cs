@@ -7,15 +7,15 @@ public class targetChallengeWin : MonoBehaviour {
 	
 	public GameObject target;
 	
-	private UIButtonActivate[] uiba;
+	private UIButtonActivate[] buttonActivates;
 	
 	// Use this for initialization
 	void Start () {
 	
-		uiba = GetComponentsInChildren<UIButtonActivate>();
-		foreach(UIButtonActivate mU in uiba)
+		buttonActivates = GetComponentsInChildren<UIButtonActivate>();
+		foreach(UIButtonActivate buttonActivate in buttonActivates)
 		{
-			mU.target = target;
+			buttonActivate.target = target;
 		}
 	}
 	
