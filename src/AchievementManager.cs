@@ -12,8 +12,7 @@ public class AchievementManager : MonoBehaviour
     public void SetAchievement(UiAchievement mUiAchievement)
     {
         MUiLabel.text = mUiAchievement.Name;
-        string atlasName = "xunzhang";
-        MUiSprite.spriteName = atlasName;
+        MUiSprite.spriteName = "xunzhang";
         MUiSprite.enabled = Global.CurrentRole.achievements.ContainsKey(mUiAchievement.ID);
     }
 }
