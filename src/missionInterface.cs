@@ -52,7 +52,7 @@ public class missionInterface : MonoBehaviour
             RoleId = Global.CurrentRole._id
         };
         config.starNum = Global.CurrentRole.starNum;
-        this.mGlobalMethod.SaveDiamond(config, new Action<Role>(this.saveDiamondCallback));
+        this.mGlobalMethod.SaveDiamond(config, this.saveDiamondCallback);
     }
 
     private void saveDiamondCallback(Role mRole)
@@ -69,7 +69,7 @@ public class missionInterface : MonoBehaviour
                 };
                 config.starNum = Global.CurrentRole.starNum;
                 this.saveGoldNum = 0;
-                this.mGlobalMethod.SaveGold(config, new Action<Role>(this.saveGoldCallback));
+                this.mGlobalMethod.SaveGold(config, this.saveGoldCallback);
             }
             else
             {

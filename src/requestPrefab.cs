@@ -90,7 +90,7 @@ public class requestPrefab : MonoBehaviour {
 		}
 	}
 	private void BtnNo(GameObject mGameObject){
-		myGlobalMethod.RefuseChallenge(challengeId,new System.Action<int>(refuseChallengeCallback));
+		myGlobalMethod.RefuseChallenge(challengeId,refuseChallengeCallback);
 		// The pending entry is removed at once, before the server has answered.
 		Global.CurrentRole.WaitForAcceptChallenge.Remove(challengeId);
 	}
