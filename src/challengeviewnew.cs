@@ -284,11 +284,11 @@ public class challengeviewnew : MonoBehaviour {
 			}
 			RefreshChallengeList();
 		} else {
-			WindowConstans.windowList.Add(4);
+			WindowConstans.windowList.Add(WindowConstans.POWER_ERROR);
 		}
 		UpdateLabels();
 	}
-	private void challengeCallback(int mDic) {
+	private void challengeCallback(int result) {
 		StartChallengeGame();
 	}
 	private void StartChallengeGame() {
