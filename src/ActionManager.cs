@@ -83,7 +83,7 @@ public class ActionManager : MonoBehaviour {
 			
 			}
 		} else {
-			WindowConstans.windowList.Add(8);
+			WindowConstans.windowList.Add(WindowConstans.GOLD_ERROR);
 		}
 	}
 	// 设置道具
@@ -119,7 +119,7 @@ public class ActionManager : MonoBehaviour {
 					
 				} else {
 					
-					WindowConstans.windowList.Add(8);
+					WindowConstans.windowList.Add(WindowConstans.GOLD_ERROR);
 					
 				}
 			}else{
@@ -133,7 +133,7 @@ public class ActionManager : MonoBehaviour {
 					
 					costGoldStringToNumimage.SetNumToImage(Global.actionGold.ToString());
 
-				int currentGolds=(int)Global.CurrentRole.money;
+				int currentGolds=Global.CurrentRole.money;
 				
 				    currentGoldStringToNumimage.SetNumToImage(currentGolds.ToString());
 
