@@ -38,9 +38,9 @@ public class ZhuangBei : MonoBehaviour
 		bp = obj.GetComponent<Barrierproperties>();
 		obj = null;
 		
-		GameObject Rrr = GameObject.Find("Ren");
-		par = Rrr.GetComponent<Parkour>();
-		Rrr = null;
+		GameObject ren = GameObject.Find("Ren");
+		par = ren.GetComponent<Parkour>();
+		ren = null;
 	}
 	
 	// Use this for initialization
