@@ -48,7 +48,7 @@ public class FashionManager : MonoBehaviour
     public UISprite redLineUiSprite;
 
     public UICheckbox mUiCheckbox;
-    private GameObject checkboxObjectm;
+    private GameObject checkboxGameObject;
 
     public GameObject buyBtnGameObject;
 
@@ -94,7 +94,7 @@ public class FashionManager : MonoBehaviour
         UIEventListener.Get(itemGameObject).onClick = ClickItem;
 		UIEventListener.Get(itemGameObject).onDrag = OnDrag;
 		
-		checkboxObjectm = mUiCheckbox.gameObject;
+		checkboxGameObject = mUiCheckbox.gameObject;
         mUiCheckbox.onStateChange = OnStateChange;
 
         UIEventListener.Get(buyBtnGameObject).onClick = ClickBuy;
@@ -160,7 +160,7 @@ public class FashionManager : MonoBehaviour
 
 			SetOwnState();
             NGUITools.SetActive(buyBtnGameObject, !MUiFashion.Own);
-            NGUITools.SetActive(checkboxObjectm, MUiFashion.Own);
+            NGUITools.SetActive(checkboxGameObject, MUiFashion.Own);
 
 			mainView_006_panel_fashion_new.Init.SetCurrentMoney();
 			AudioController.Play("24002");
@@ -196,7 +196,7 @@ public class FashionManager : MonoBehaviour
 			
 			SetOwnState();
             NGUITools.SetActive(buyBtnGameObject, !MUiFashion.Own);
-            NGUITools.SetActive(checkboxObjectm, MUiFashion.Own);
+            NGUITools.SetActive(checkboxGameObject, MUiFashion.Own);
 
 			mainView_006_panel_fashion_new.Init.SetCurrentMoney();
 			AudioController.Play("24002");
@@ -242,7 +242,7 @@ public class FashionManager : MonoBehaviour
 
     /// <summary>
     /// Checkbox handler: checked means wear the item in its slot, unchecked means take it off. Only
-    /// one item per Type is kept in HoldEntitys and HoldEntitys, so wearing an item replaces
+    /// one item per Type is kept in HoldEntitys and HaveFashions, so wearing an item replaces
     /// whatever was in that slot.
     /// </summary>
     public void OnStateChange(bool state)
@@ -252,13 +252,13 @@ public class FashionManager : MonoBehaviour
         MUiFashion.Dress = state;
         NGUITools.SetActive(chooseGameObject, state);
 
-        bool isContaint = Global.CurrentRole.HoldEntitys.ContainsKey(MUiFashion.Type);
+        bool slotTaken = Global.CurrentRole.HoldEntitys.ContainsKey(MUiFashion.Type);
         if (state)
         {
             SetBuff(buffs, true);
 
             mainView_006_panel_fashion_new.Init.SetCurrentAnimation(MUiFashion,MUiFashion.Dress);   // 更改出场动画
-            if (!isContaint)
+            if (!slotTaken)
             {
                 Global.CurrentRole.HoldEntitys.Add(MUiFashion.Type, MUiFashion.ID);
             }
@@ -275,7 +275,7 @@ public class FashionManager : MonoBehaviour
         {
             // Only the item that the slot holds is taken off, so unchecking another one (never worn,
             // or replaced since) keeps the slot's item and its bonuses.
-            if (isContaint && Global.CurrentRole.HoldEntitys[MUiFashion.Type].Equals(MUiFashion.ID))
+            if (slotTaken && Global.CurrentRole.HoldEntitys[MUiFashion.Type].Equals(MUiFashion.ID))
             {
                 // Taking an item off applies an all-zero bonus array for this slot, which clears
                 // its bonuses.
@@ -324,8 +324,8 @@ public class FashionManager : MonoBehaviour
         fashionName = name;
         MUiFashion = Global.Fashions[fashionName];
 
-        bool isContaint = Global.CurrentRole.HoldEntitys.ContainsKey(MUiFashion.Type);
-        if (isContaint && Global.CurrentRole.HoldEntitys[MUiFashion.Type].Equals(MUiFashion.ID))
+        bool slotTaken = Global.CurrentRole.HoldEntitys.ContainsKey(MUiFashion.Type);
+        if (slotTaken && Global.CurrentRole.HoldEntitys[MUiFashion.Type].Equals(MUiFashion.ID))
         {
 			mUiCheckbox.startsChecked = true;
 		}
@@ -354,15 +354,15 @@ public class FashionManager : MonoBehaviour
 
 		
         NGUITools.SetActive(buyBtnGameObject, !MUiFashion.Own);
-        NGUITools.SetActive(checkboxObjectm, MUiFashion.Own);
+        NGUITools.SetActive(checkboxGameObject, MUiFashion.Own);
 		
-		int tempGlod = System.Convert.ToInt32(MUiFashion.Gold);
+		int tempGold = System.Convert.ToInt32(MUiFashion.Gold);
 		int tempLife = System.Convert.ToInt32(MUiFashion.Life);
 		int tempSlow = System.Convert.ToInt32(MUiFashion.Slow);
 		int tempSpeed = System.Convert.ToInt32(MUiFashion.Speed);
 
 		// The order must match what SetBuffs expects: gold, life, slow, speed.
-		buffs = new int[4] { tempGlod, tempLife, tempSlow, tempSpeed };   
+		buffs = new int[4] { tempGold, tempLife, tempSlow, tempSpeed };   
 
 		// gos[0] shows the gold price; gos[1] shows the Diamond value for items with a price of
 		// "0".
@@ -511,9 +511,9 @@ public class FashionManager : MonoBehaviour
     {
         // The text before the first dot picks the scene object, for example "YiFu.assetbundle"
         // gives "YiFu". Any other name stores null for the slot.
-        string name = FileName.Split('.')[0];
+        string pieceName = FileName.Split('.')[0];
         GameObject go = null;
-        switch (name)
+        switch (pieceName)
         {
             case "MaoZi":
                 go = MaoZi;
@@ -561,11 +561,11 @@ public class FashionManager : MonoBehaviour
         www.Dispose();
     }
 
-    void saveAchievementCallback(string mstr)
+    void saveAchievementCallback(string achievementId)
     {
-        if (!Global.CurrentRole.achievements.ContainsKey(mstr))
+        if (!Global.CurrentRole.achievements.ContainsKey(achievementId))
 		{
-			Global.CurrentRole.achievements.Add(mstr, mstr);
+			Global.CurrentRole.achievements.Add(achievementId, achievementId);
 		}
     }
 }
