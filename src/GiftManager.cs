@@ -71,7 +71,6 @@ public class GiftManager : MonoBehaviour
 			NGUITools.SetActive(StringToNumimages[1].gameObject, false);
 		}
 		
-		GameObject go = null;
 		// The gift is shared by every tile made of it, so its outfits are added only once.
 		if (MUiGift.Id == "30000824934016" && MUiGift.Equips.Count == 0)
 		{
@@ -149,11 +148,11 @@ public class GiftManager : MonoBehaviour
 		mGlobalMethod.DeleteLoading();
 	}
 	
-	void saveAchievementCallback(string mstr)
+	void saveAchievementCallback(string achievementId)
     {
-        if (!Global.CurrentRole.achievements.ContainsKey(mstr))
+        if (!Global.CurrentRole.achievements.ContainsKey(achievementId))
 		{
-			Global.CurrentRole.achievements.Add(mstr, mstr);
+			Global.CurrentRole.achievements.Add(achievementId, achievementId);
 		}
     }
 
@@ -236,8 +235,8 @@ public class GiftManager : MonoBehaviour
 	{
 		MUiFashion.Dress = true;
 		
-		bool isContaint = Global.CurrentRole.HoldEntitys.ContainsKey(MUiFashion.Type);
-		if (!isContaint)
+		bool slotTaken = Global.CurrentRole.HoldEntitys.ContainsKey(MUiFashion.Type);
+		if (!slotTaken)
 		{
 			Global.CurrentRole.HoldEntitys.Add(MUiFashion.Type, MUiFashion.ID);
 		}
