@@ -66,11 +66,11 @@ public class mainView_013_shouchong : MonoBehaviour
         mGlobalMethod.saveAchievement(co, saveAchievementCallback);
         mGlobalMethod.DeleteLoading();
     }
-    void saveAchievementCallback(string mstr)
+    void saveAchievementCallback(string achievementId)
     {
-        if (!Global.CurrentRole.achievements.ContainsKey(mstr))
+        if (!Global.CurrentRole.achievements.ContainsKey(achievementId))
         {
-            Global.CurrentRole.achievements.Add(mstr, mstr);
+            Global.CurrentRole.achievements.Add(achievementId, achievementId);
         }
     }
     public void SetOwnState()
