@@ -73,7 +73,7 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
     private GameObject umbrellaGameObject;
     private GameObject currentPanel;
     private GameObject mainViewShopWindows;
-    private Transform contenTransform;
+    private Transform contentsTransform;
     public UILabel mUiLabel;
     private GlobalMethod mGlobalMethod;
     private GameObject buyBtnGameObject;
@@ -123,7 +123,7 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
         tieUiCheckbox.onStateChange = OnStateChangeTie;
         clothesUiCheckbox.onStateChange = OnStateChangeClothes;
         shoseUiCheckbox.onStateChange = OnStateChangeShose;
-        umbrellaUiCheckbox.onStateChange = OnStateChangeumbrella;
+        umbrellaUiCheckbox.onStateChange = OnStateChangeUmbrella;
 
         hatUiGrid = hatTransform.GetComponent<UIGrid>();
         tieUiGrid = tieTransform.GetComponent<UIGrid>();
@@ -138,7 +138,7 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
         umbrellaGameObject = umbrellaUiGrid.transform.parent.gameObject;
 
         // Looks up the scene object by name, so Awake throws if no active "Contents" exists.
-        contenTransform = GameObject.Find("Contents").transform;
+        contentsTransform = GameObject.Find("Contents").transform;
         mGlobalMethod = transform.GetComponent<GlobalMethod>();
         mStringToNumimage = GetComponent<StringToNumimage>();
         goldTransform = GameObject.Find("goldPosition").transform;
@@ -226,12 +226,12 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
         // Totals are reset and rebuilt from every equipped slot, so calling this again never
         // counts a bonus twice.
         Global.goldBuff = 0; Global.lifeBuff = 0; Global.slowBuff = 0; Global.speedBuff = 0;
-		foreach (int[] buffers in fashionType.Values) 
+		foreach (int[] slotBuffs in fashionType.Values) 
 		{
-			Global.goldBuff += buffers [0];
-			Global.lifeBuff += buffers [1];
-			Global.slowBuff += buffers [2];
-			Global.speedBuff += buffers [3];
+			Global.goldBuff += slotBuffs [0];
+			Global.lifeBuff += slotBuffs [1];
+			Global.slowBuff += slotBuffs [2];
+			Global.speedBuff += slotBuffs [3];
 		}
 
         // These flags are only ever set here; SetBuffs clears a slot's flag when that slot's
@@ -267,13 +267,12 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
     /// </summary>
     public void SetCurrentMoney()
     {
-        string tempMoney = Global.CurrentRole.money.ToString();
-        mStringToNumimage.SetNumToImage(tempMoney);
+        mStringToNumimage.SetNumToImage(Global.CurrentRole.money.ToString());
         mainviewUI.Init.SetDiamondNum(Global.CurrentRole.DiamondNum.ToString());
     }
 
     //Umbrella按钮改变监听
-    private void OnStateChangeumbrella(bool state)
+    private void OnStateChangeUmbrella(bool state)
     {
         // On a tab switch the newly ticked box sets targetGO and the scroll panel, and the
         // unticked one only hides its panel, so the order of events does not matter.
@@ -338,7 +337,7 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
     {
         // Leaving saves the role and rebuilds HaveFashions the same way as the recharge path.
         AudioController.Play("24001");
-        NGUITools.SetActive(contenTransform.GetChild(0).gameObject, true);
+        NGUITools.SetActive(contentsTransform.GetChild(0).gameObject, true);
 
         Dictionary<string, UiFashion> Fashions = new Dictionary<string, UiFashion>();
         foreach (var item in Global.CurrentRole.HoldEntitys.Values)
@@ -358,7 +357,7 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
             Global.CurrentRole = mRole;
         }
         mGlobalMethod.DeleteLoading();
-        NGUITools.SetActive(contenTransform.GetChild(0).gameObject, true);
+        NGUITools.SetActive(contentsTransform.GetChild(0).gameObject, true);
 
         Dictionary<string, UiFashion> Fashions = new Dictionary<string, UiFashion>();
         foreach (var item in Global.CurrentRole.HoldEntitys.Values)
@@ -537,7 +536,7 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
                 }
                 else if (type.Equals("1"))
                 {
-                    Global.isTie = false; ;
+                    Global.isTie = false;
                 }
                 else if (type.Equals("2"))
                 {
@@ -699,13 +698,13 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
     /// </summary>
     private void InitializeAnimationInStart()
     {
-        int lenth = Global.AnimationPrefabInShop.Count;
+        int length = Global.AnimationPrefabInShop.Count;
         GameObject mGameObject = null;
         SkeletonAnimation mSkeletonAnimation = null;
         string nameString = string.Empty;
-        fashionAnimations = new SkeletonAnimation[lenth];
+        fashionAnimations = new SkeletonAnimation[length];
         Vector3 tempPosition = new Vector3(0, 0, -2);
-        for (int i = 0; i < lenth; i++)
+        for (int i = 0; i < length; i++)
         {
             // Prefabs are keyed "0", "1" and so on; a missing key throws.
             nameString = Global.AnimationPrefabInShop[i.ToString()].name;
