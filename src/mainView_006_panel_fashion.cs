@@ -38,7 +38,7 @@ public class mainView_006_panel_fashion : MonoBehaviour
 	GlobalMethod _globalMethod;
 	
 	public GameObject mainViewShopWindows;
-	private Transform contenTransform;
+	private Transform contentsTransform;
 	private UILabel moneyUiLabel;
 	private UILabel priceUiLabel;
 	private UILabel buffUiLabel;
@@ -95,15 +95,15 @@ public class mainView_006_panel_fashion : MonoBehaviour
 		priceUiLabel = this.transform.FindChild("005_windows_buy/006_label_gold").GetComponent<UILabel>();
 		buffUiLabel = this.transform.FindChild("005_windows_buy/007_label_buff").GetComponent<UILabel>();
 		
-		contenTransform = GameObject.Find("Contents").transform;
+		contentsTransform = GameObject.Find("Contents").transform;
 		goldTransform = GameObject.Find("goldPosition").transform;
 		mStringToNumimage = this.GetComponent<StringToNumimage>();
 		
 		UIEventListener.Get(btnFashionBack).onClick = onBtnFashionBack;
 		UIEventListener.Get(btnFashionNext).onClick = onBtnFashionNext;
 		
-		UIEventListener.Get(btnFashionBuyYes).onClick = onBtnFashionButYes;
-		UIEventListener.Get(btnFashionBuyNo).onClick = onBtnFashionButNo;
+		UIEventListener.Get(btnFashionBuyYes).onClick = onBtnFashionBuyYes;
+		UIEventListener.Get(btnFashionBuyNo).onClick = onBtnFashionBuyNo;
 		
 		cboxHat.onStateChange += new UICheckbox.OnStateChange(onHatStateChange);
 		cboxTie.onStateChange += new UICheckbox.OnStateChange(onTieStateChange);
@@ -124,8 +124,8 @@ public class mainView_006_panel_fashion : MonoBehaviour
 	void onBtnFashionBack (GameObject mGameObject) {
 		AudioController.Play("24001");
 		
-		GameObject shopWindows = (GameObject)Instantiate(mainViewShopWindows) as GameObject;
-		shopWindows.transform.parent = contenTransform;
+		GameObject shopWindows = Instantiate(mainViewShopWindows) as GameObject;
+		shopWindows.transform.parent = contentsTransform;
 		shopWindows.transform.localPosition = Vector3.zero;
 		shopWindows.transform.localScale = Vector3.one;
 		
@@ -148,7 +148,7 @@ public class mainView_006_panel_fashion : MonoBehaviour
 			mUIDraggablePanel = fashionSpringPanelShose.GetComponent<UIDraggablePanel>();
 		}
 		
-		fashionSpringPanelNestBtn(mUIDraggablePanel);
+		fashionSpringPanelNextBtn(mUIDraggablePanel);
 	}
 	
 	/// <summary>
@@ -158,10 +158,10 @@ public class mainView_006_panel_fashion : MonoBehaviour
 	/// -565. A position between windows matches nothing and leaves the previous id and price in
 	/// place.
 	/// </summary>
-	private void fashionSpringPanelNestBtn(UIDraggablePanel mDP) {
+	private void fashionSpringPanelNextBtn(UIDraggablePanel mDP) {
 		// Stays false unless the chosen id is found among the role's owned entries below; only
 		// then does the buy window open.
-		bool fashionItemIdIsDelete = false; //选中的物品是否已经有了
+		bool isItemOwned = false; //选中的物品是否已经有了
 		// The first item is centred at about x = 280; the next windows step down by 280 each.
 		if (mDP.transform.localPosition.x <= 285 && mDP.transform.localPosition.x >= 275) { //第一个
 			// The panel's GameObject name picks the category, so these names must match the names
@@ -305,7 +305,7 @@ public class mainView_006_panel_fashion : MonoBehaviour
 		}
 		foreach (KeyValuePair<string,string> mKeyValuePair in Global.CurrentRole.Entitys) {
 			if (itemIdFashion.Equals(mKeyValuePair.Key)) {
-				fashionItemIdIsDelete = true;
+				isItemOwned = true;
 				break;
 			}
 		}
@@ -313,7 +313,7 @@ public class mainView_006_panel_fashion : MonoBehaviour
 		// Item rows are named by id plus "1", so item 10101 lives under "grids/101011". A missing
 		// row makes FindChild return null and this line throws.
 		UISprite itemImageUiSprite = mDP.transform.FindChild("grids/" + itemIdFashion + "1/001_image_background").GetComponent<UISprite>();
-		if (!fashionItemIdIsDelete) {
+		if (!isItemOwned) {
 			// The buy window copies the centred item's atlas and sprite, so it shows the same
 			// artwork as the row.
 			NGUITools.SetActive(fashionBuyWin, true);
@@ -329,7 +329,7 @@ public class mainView_006_panel_fashion : MonoBehaviour
 	}
 	
 	/*********** View购买 ************/
-	void onBtnFashionButYes (GameObject mGameObject) {
+	void onBtnFashionBuyYes (GameObject mGameObject) {
 		AudioController.Play("24001");
 		
 		// The buy window closes in both cases; a short balance only adds the no-gold tip.
@@ -400,7 +400,7 @@ public class mainView_006_panel_fashion : MonoBehaviour
 		}
 	}
 	
-	void onBtnFashionButNo (GameObject mGameObject) {
+	void onBtnFashionBuyNo (GameObject mGameObject) {
 		AudioController.Play("24001");
 		
 		NGUITools.SetActive(fashionBuyWin, false);
@@ -424,12 +424,12 @@ public class mainView_006_panel_fashion : MonoBehaviour
 			if (Global.CurrentRole.Entitys != null) {
 				foreach (KeyValuePair<string, string> mKeyValuePair in Global.CurrentRole.Entitys) {
 					if (cocFashionHat.transform.FindChild(mKeyValuePair.Key + "1") != null) {
-						GameObject itemGometObject = cocFashionHat.transform.FindChild(mKeyValuePair.Key + "1").gameObject;
-						if (itemGometObject.transform.FindChild("002_image_buy").GetComponent<UISprite>() != null) {
-							itemGometObject.transform.FindChild("002_image_buy").GetComponent<UISprite>().enabled = false;
+						GameObject itemGameObject = cocFashionHat.transform.FindChild(mKeyValuePair.Key + "1").gameObject;
+						if (itemGameObject.transform.FindChild("002_image_buy").GetComponent<UISprite>() != null) {
+							itemGameObject.transform.FindChild("002_image_buy").GetComponent<UISprite>().enabled = false;
 						}
-						if (itemGometObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>() != null) {
-							itemGometObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>().enabled = false;
+						if (itemGameObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>() != null) {
+							itemGameObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>().enabled = false;
 						}
 					}
 				}
@@ -451,12 +451,12 @@ public class mainView_006_panel_fashion : MonoBehaviour
 			if (Global.CurrentRole.Entitys != null) {
 				foreach (KeyValuePair<string, string> mKeyValuePair in Global.CurrentRole.Entitys) {
 					if (cocFashionTie.transform.FindChild(mKeyValuePair.Key + "1") != null) {
-						GameObject itemGometObject = cocFashionTie.transform.FindChild(mKeyValuePair.Key + "1").gameObject;
-						if (itemGometObject.transform.FindChild("002_image_buy").GetComponent<UISprite>() != null) {
-							itemGometObject.transform.FindChild("002_image_buy").GetComponent<UISprite>().enabled = false;
+						GameObject itemGameObject = cocFashionTie.transform.FindChild(mKeyValuePair.Key + "1").gameObject;
+						if (itemGameObject.transform.FindChild("002_image_buy").GetComponent<UISprite>() != null) {
+							itemGameObject.transform.FindChild("002_image_buy").GetComponent<UISprite>().enabled = false;
 						}
-						if (itemGometObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>() != null) {
-							itemGometObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>().enabled = false;
+						if (itemGameObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>() != null) {
+							itemGameObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>().enabled = false;
 						}
 					}
 				}
@@ -478,12 +478,12 @@ public class mainView_006_panel_fashion : MonoBehaviour
 			if (Global.CurrentRole.Entitys != null) {
 				foreach (KeyValuePair<string, string> mKeyValuePair in Global.CurrentRole.Entitys) {
 					if (cocFashionClothes.transform.FindChild(mKeyValuePair.Key + "1") != null) {
-						GameObject itemGometObject = cocFashionClothes.transform.FindChild(mKeyValuePair.Key + "1").gameObject;
-						if (itemGometObject.transform.FindChild("002_image_buy").GetComponent<UISprite>() != null) {
-							itemGometObject.transform.FindChild("002_image_buy").GetComponent<UISprite>().enabled = false;
+						GameObject itemGameObject = cocFashionClothes.transform.FindChild(mKeyValuePair.Key + "1").gameObject;
+						if (itemGameObject.transform.FindChild("002_image_buy").GetComponent<UISprite>() != null) {
+							itemGameObject.transform.FindChild("002_image_buy").GetComponent<UISprite>().enabled = false;
 						}
-						if (itemGometObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>() != null) {
-							itemGometObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>().enabled = false;
+						if (itemGameObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>() != null) {
+							itemGameObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>().enabled = false;
 						}
 					}
 				}
@@ -505,12 +505,12 @@ public class mainView_006_panel_fashion : MonoBehaviour
 			if (Global.CurrentRole.Entitys != null) {
 				foreach (KeyValuePair<string, string> mKeyValuePair in Global.CurrentRole.Entitys) {
 					if (cocFashionShose.transform.FindChild(mKeyValuePair.Key + "1") != null) {
-						GameObject itemGometObject = cocFashionShose.transform.FindChild(mKeyValuePair.Key + "1").gameObject;
-						if (itemGometObject.transform.FindChild("002_image_buy").GetComponent<UISprite>() != null) {
-							itemGometObject.transform.FindChild("002_image_buy").GetComponent<UISprite>().enabled = false;
+						GameObject itemGameObject = cocFashionShose.transform.FindChild(mKeyValuePair.Key + "1").gameObject;
+						if (itemGameObject.transform.FindChild("002_image_buy").GetComponent<UISprite>() != null) {
+							itemGameObject.transform.FindChild("002_image_buy").GetComponent<UISprite>().enabled = false;
 						}
-						if (itemGometObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>() != null) {
-							itemGometObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>().enabled = false;
+						if (itemGameObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>() != null) {
+							itemGameObject.transform.FindChild("002_image_buy").GetComponent<BoxCollider>().enabled = false;
 						}
 					}
 				}
@@ -544,7 +544,7 @@ public class mainView_006_panel_fashion : MonoBehaviour
 	/// </summary>
 	void ShowTip () {
 		if (!nogoldTipInstantiateState) {
-			goldTipGameObject = (GameObject)Instantiate(nogoldTipPrefab) as GameObject;
+			goldTipGameObject = Instantiate(nogoldTipPrefab) as GameObject;
 			
 			if (goldTipGameObject != null) {
 				// Parented here so the tip is destroyed along with this screen; z = -50 draws it
