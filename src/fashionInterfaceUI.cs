@@ -215,12 +215,12 @@ public class fashionInterfaceUI : MonoBehaviour
 		Application.LoadLevel("006shopInterface");
 	}
 	
-	void BtnBuy(GameObject buyBty)
+	void BtnBuy(GameObject buyBtn)
 	{
 		NGUITools.SetActive(BuyWin,true);
 	}
 	
-	void BtnYes(GameObject yesBty)
+	void BtnYes(GameObject yesBtn)
 	{
 		// With less than 1000 gold nothing happens and the confirmation window stays open.
 		if(Global.CurrentRole.money >= 1000)
@@ -290,7 +290,7 @@ public class fashionInterfaceUI : MonoBehaviour
 		}
 	}
 	
-	void BtnNo(GameObject noBty)
+	void BtnNo(GameObject noBtn)
  	{
 		NGUITools.SetActive(BuyWin,false);
 	}

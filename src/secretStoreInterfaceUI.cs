@@ -193,12 +193,12 @@ public class secretStoreInterfaceUI : MonoBehaviour {
 		Application.LoadLevel("006shopInterface");
 	}
 	
-	private void BtnBuy(GameObject buyBty)
+	private void BtnBuy(GameObject buyBtn)
 	{
 		NGUITools.SetActive(BuyWin, true);
 	}
 	
-	private void BtnYes(GameObject yesBty)
+	private void BtnYes(GameObject yesBtn)
 	{
 		switch(CheckStyle)
 		{
@@ -223,7 +223,7 @@ public class secretStoreInterfaceUI : MonoBehaviour {
 	{
 	}
 	
-	private void BtnNo(GameObject noBty)
+	private void BtnNo(GameObject noBtn)
 	{
 		NGUITools.SetActive(BuyWin, false);
 	}
