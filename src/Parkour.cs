@@ -107,31 +107,31 @@ public class Parkour : MonoBehaviour{
 	private TeXiao_TeShu tx_ts;
 
 	private void Awake(){//获取指定子物体
-		GameObject ee = GameObject.Find("AnimationItem002");	
-		this.eam_shanbi = ee.GetComponent<EffectAnimationManager>();
-		ee = null;
-		GameObject ff = GameObject.Find("AnimationItem003");	
-		this.eam_huaban = ff.GetComponent<EffectAnimationManager>();
-		ff = null;
-		GameObject gg = GameObject.Find("AnimationItem007");	
-		this.eam_huaxing = gg.GetComponent<EffectAnimationManager>();
-		gg = null;
-		GameObject hh = GameObject.Find("AnimationItem009");	
-		this.eam_paobu = hh.GetComponent<EffectAnimationManager>();
-		hh = null;
-		GameObject ii = GameObject.Find("TeXiao_TeShu");
-		tx_ts = ii.GetComponent<TeXiao_TeShu>();	
-		ii = null;		
-		GameObject jj = GameObject.Find("Ren2");
-		this.at2 = jj.GetComponent<AnimalTest>();
-		jj = null;
+		GameObject animationItem002 = GameObject.Find("AnimationItem002");	
+		this.eam_shanbi = animationItem002.GetComponent<EffectAnimationManager>();
+		animationItem002 = null;
+		GameObject animationItem003 = GameObject.Find("AnimationItem003");	
+		this.eam_huaban = animationItem003.GetComponent<EffectAnimationManager>();
+		animationItem003 = null;
+		GameObject animationItem007 = GameObject.Find("AnimationItem007");	
+		this.eam_huaxing = animationItem007.GetComponent<EffectAnimationManager>();
+		animationItem007 = null;
+		GameObject animationItem009 = GameObject.Find("AnimationItem009");	
+		this.eam_paobu = animationItem009.GetComponent<EffectAnimationManager>();
+		animationItem009 = null;
+		GameObject teXiaoTeShu = GameObject.Find("TeXiao_TeShu");
+		tx_ts = teXiaoTeShu.GetComponent<TeXiao_TeShu>();	
+		teXiaoTeShu = null;		
+		GameObject ren2 = GameObject.Find("Ren2");
+		this.at2 = ren2.GetComponent<AnimalTest>();
+		ren2 = null;
 		
 		this.TeXiao_TiaoYue = GameObject.Find("TeXiao_TiaoYue");
 		this.eam_TeXiao_TiaoYue = TeXiao_TiaoYue.GetComponent<EffectAnimationManager>();
 
-		GameObject mm = GameObject.Find("Barrierproperties");		
-		this.bp = mm.GetComponent<Barrierproperties>();	
-		mm = null;
+		GameObject barrierproperties = GameObject.Find("Barrierproperties");		
+		this.bp = barrierproperties.GetComponent<Barrierproperties>();	
+		barrierproperties = null;
 
 		this.m_Camera = GameObject.Find("Camera");
 		this.Ren = GameObject.Find("Ren");
