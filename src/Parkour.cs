@@ -142,9 +142,9 @@ public class Parkour : MonoBehaviour{
 
 		if(this.bp.chapter_num==3){
 			this.women = GameObject.Find("women");	
-			foreach (Transform transform1 in this.ZhongDian.GetComponentsInChildren<Transform>()){
-				if(transform1.name=="DaKaJi_P"){
-					this.at_ZhongDian = transform1.GetComponent<AnimalTest>();
+			foreach (Transform child in this.ZhongDian.GetComponentsInChildren<Transform>()){
+				if(child.name=="DaKaJi_P"){
+					this.at_ZhongDian = child.GetComponent<AnimalTest>();
 				}
 			}
 		}else{		
@@ -546,14 +546,14 @@ public class Parkour : MonoBehaviour{
 					// 187-unit lift travel. When the runner reaches it, the lift's floor collider
 					// is turned on and the runner is snapped onto it.
 					if(Ren.transform.position.y >= (DiMian.transform.position.y + DiMian.transform.lossyScale.y / 2 + 10 + 187)){	
-						foreach (Transform transform1 in DianTi.GetComponentsInChildren<Transform>()){
-							if(transform1.name=="DianTi_shang"){
-								this.at_DianTi_shang = transform1.GetComponent<AnimalTest>();
+						foreach (Transform child in DianTi.GetComponentsInChildren<Transform>()){
+							if(child.name=="DianTi_shang"){
+								this.at_DianTi_shang = child.GetComponent<AnimalTest>();
 								at_DianTi_shang.SetAnimSkin("dainti",1f);
 							}	
 							
-							if(transform1.name=="DiMian"){
-								transform1.collider.enabled = true;
+							if(child.name=="DiMian"){
+								child.collider.enabled = true;
 							}
 						}					
 	
@@ -856,11 +856,11 @@ public class Parkour : MonoBehaviour{
 				// its "Cube" child is pushed back to z = 20.
 				other.rigidbody.useGravity = true;
 				other.collider.enabled = false;
-				foreach (Transform transform1 in other.GetComponentsInChildren<Transform>()){
-					if(transform1.name=="Cube"){
-						transform1.transform.position = new Vector3(transform1.transform.position.x , transform1.transform.position.y , 20f);
-					}else if(transform1.name=="Cube0"){
-						transform1.gameObject.SetActive(false);
+				foreach (Transform child in other.GetComponentsInChildren<Transform>()){
+					if(child.name=="Cube"){
+						child.transform.position = new Vector3(child.transform.position.x , child.transform.position.y , 20f);
+					}else if(child.name=="Cube0"){
+						child.gameObject.SetActive(false);
 					}
 				}			
 				if(!this.test){
@@ -875,14 +875,14 @@ public class Parkour : MonoBehaviour{
 				DiMian.collider.enabled = false;
 				TeShuDongZuo_Play = null;
 				leap_Play = true;
-				foreach (Transform transform1 in other.GetComponentsInChildren<Transform>()){
-					if(transform1.name=="Cube"){
-						transform1.transform.localScale = new Vector3(1,1,2);
+				foreach (Transform child in other.GetComponentsInChildren<Transform>()){
+					if(child.name=="Cube"){
+						child.transform.localScale = new Vector3(1,1,2);
 					}
 				}
-				foreach (Transform transform1 in DiMian.GetComponentsInChildren<Transform>())
+				foreach (Transform child in DiMian.GetComponentsInChildren<Transform>())
 				{
-					if(transform1.name=="DiMian2") transform1.collider.enabled = false;
+					if(child.name=="DiMian2") child.collider.enabled = false;
 				}
 				break;				
 			case "JianSuKouXue":	
@@ -1072,14 +1072,14 @@ public class Parkour : MonoBehaviour{
 				DiMian.collider.enabled = false;
 				TeShuDongZuo_Play = null;
 				leap_Play = true;
-				foreach (Transform transform1 in other.GetComponentsInChildren<Transform>()){
-					if(transform1.name=="Cube"){
-						transform1.transform.localScale = new Vector3(1,1,2);
+				foreach (Transform child in other.GetComponentsInChildren<Transform>()){
+					if(child.name=="Cube"){
+						child.transform.localScale = new Vector3(1,1,2);
 					}
 				}
-				foreach (Transform transform1 in DiMian.GetComponentsInChildren<Transform>())
+				foreach (Transform child in DiMian.GetComponentsInChildren<Transform>())
 				{
-					if(transform1.name=="DiMian2") transform1.collider.enabled = false;
+					if(child.name=="DiMian2") child.collider.enabled = false;
 				}
 				
 				// While the runner is inside a pit below ground level, the camera is held at
