@@ -804,11 +804,11 @@ public class Parkour : MonoBehaviour{
 		// Strips the digits 1 to 10 so numbered copies of a trigger match one case. For example,
 		// "KongFan3" becomes "KongFan". Other cases still read other.name in full, so
 		// "XiangJiaoPi3" is told apart from "XiangJiaoPi".
-		string sub = other.name;
+		string baseName = other.name;
 		for(int i = 1; i <= 10; i++) {
-			sub = Regex.Replace(sub, i.ToString(), string.Empty);
+			baseName = Regex.Replace(baseName, i.ToString(), string.Empty);
 		}
-		switch (sub){
+		switch (baseName){
 			case "KongFan":
 			case "CeShen":
 			case "XiaHua":
@@ -826,7 +826,7 @@ public class Parkour : MonoBehaviour{
 			case "TeShu_QiGai":
 			case "TeShu_TianQiao":
 				// The stripped name, so a numbered trigger ("KongFan3") readies its move.
-				DongZuo_ready = sub;
+				DongZuo_ready = baseName;
 				break;					
 			case "AiXiao"://副关 地上的小陷井
 				this.FanGun("FangGun");
@@ -1041,13 +1041,13 @@ public class Parkour : MonoBehaviour{
 	}
 
 	void OnTriggerStay(Collider other) {
-		string sub = other.name;
+		string baseName = other.name;
 		for(int i = 1; i <= 10; i++)
 		{
-			sub = Regex.Replace(sub, i.ToString(), string.Empty);
+			baseName = Regex.Replace(baseName, i.ToString(), string.Empty);
 		}
 
-		switch (sub){
+		switch (baseName){
 			case "AiXiao":		
 				FanGun("FangGun");
 				break;				
@@ -1187,13 +1187,13 @@ public class Parkour : MonoBehaviour{
 	}
 	
 	void OnTriggerExit(Collider other) {
-		string sub = other.name;
+		string baseName = other.name;
 		for(int i = 1; i <= 10; i++) 
 		{
-			sub = Regex.Replace(sub, i.ToString(), string.Empty);
+			baseName = Regex.Replace(baseName, i.ToString(), string.Empty);
 		}
 		
-		switch (sub){
+		switch (baseName){
 			case "KongFan":
 			case "CeShen":
 			case "XiaHua":
