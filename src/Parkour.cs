@@ -1444,20 +1444,20 @@ public class Parkour : MonoBehaviour{
 		DuiHua_Play = true;
 	}
 	
-	void JiaoTongGongJu(Collider other , float pos_x , string audio_id){		
+	void JiaoTongGongJu(Collider other , float speed_x , string audio_id){		
 		other.gameObject.SetActive(false);
-		Ren.rigidbody.velocity = new Vector3(pos_x , 0 , 0);
+		Ren.rigidbody.velocity = new Vector3(speed_x , 0 , 0);
 		TeShuDongZuo_Play = other.name;	
 		if(!this.test){
             AudioController.Play(audio_id);	
         }
 	}
 	
-	void TeShu_Play(float pos_x , string name , bool cld , bool js){
-		Ren.rigidbody.velocity = new Vector3(pos_x, 0, 0);
+	void TeShu_Play(float speed_x , string name , bool colliderOn , bool slowed){
+		Ren.rigidbody.velocity = new Vector3(speed_x, 0, 0);
 		TeShuDongZuo_Play = name;
-		this.Collider_Ren.enabled = cld;
-		this.jiansu = js;
+		this.Collider_Ren.enabled = colliderOn;
+		this.jiansu = slowed;
 		this.DongZuo_ready = null;
 	}
 	
@@ -1476,12 +1476,12 @@ public class Parkour : MonoBehaviour{
 		}
 	}
 	
-	void JianTiLi(int lf){	
+	void JianTiLi(int damage){	
 		// The shield absorbs one hit entirely and is used up.
 		if(!HuDun){
-			this.life = this.life - lf;
+			this.life = this.life - damage;
 			if(!test){
-				gameStartUI.Init.DamageLife(lf);
+				gameStartUI.Init.DamageLife(damage);
 			}
 		}else{
 			HuDun = false;
