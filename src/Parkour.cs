@@ -695,7 +695,7 @@ public class Parkour : MonoBehaviour{
 
 			if(collision.gameObject.name == "Ding" || collision.gameObject.name == "DiMian" || collision.gameObject.name == "DiMian1"){
 				if(TeShuDongZuo_Play == null){
-					// Snaps the runner to the top of the surface plus 9.8. The original note says
+					// Snaps the runner to the top of the surface plus 9.8. The note on the next line says
 					// an offset above 5 makes the runner drop from the air again and again.
 					Ren.transform.position = new Vector3(Ren.transform.position.x ,(collision.transform.position.y + collision.transform.lossyScale.y / 2 + 9.8f) ,-1); //绝过5f 会重复从空中掉下来
 				}
