@@ -15,7 +15,7 @@ public class KongZhi : MonoBehaviour {
 	/// <summary>
 	/// Set while Return is held so one press toggles pause only once until it is released.
 	/// </summary>
-	private bool Stop_Loap ; //输入流允许，如果按键被按住，直接恢复游戏
+	private bool Return_Held ; //输入流允许，如果按键被按住，直接恢复游戏
 
 	public bool isLeft;
 
@@ -42,16 +42,16 @@ public class KongZhi : MonoBehaviour {
 	public void ZanTing(){
 		if (Input.GetKeyDown(KeyCode.Return))
 		{
-			if(Stop_Loap==false)
+			if(Return_Held==false)
 			{
-				Stop_Loap=true;
+				Return_Held=true;
 				pause();
 			}
 		}
 		
 		else if (Input.GetKeyUp(KeyCode.Return))
 		{
-			Stop_Loap=false;
+			Return_Held=false;
 		}
 	}
 	
