@@ -130,7 +130,7 @@ public class KongZhi : MonoBehaviour {
 	/// <summary>
 	/// True for any touch at all; only mouse input in the editor is restricted to the right half.
 	/// </summary>
-	public bool Clicked1(){
+	public bool AnyClicked(){
 		
 		if(Application.isEditor && Input.GetKey(KeyCode.Mouse0) ){
 			if(Input.mousePosition.x>=Screen.width/2){

@@ -164,7 +164,7 @@ public class XinShou : MonoBehaviour
 			}
 			else if (LeftRight == "centre1")
 			{
-				if(kz.Clicked1 ())
+				if(kz.AnyClicked ())
 				{
 					kz.pause();
 					if (!par.test)
