@@ -6,7 +6,7 @@ public class AnimationManager : MonoBehaviour {
 	public string methodName;
 	public GameObject[] AnimationList;
 
-	private int num2;
+	private int playingIndex;
 	void Start () {
 	
 	}
@@ -17,10 +17,10 @@ public class AnimationManager : MonoBehaviour {
 			return;
 		}
 		// Scale is 1 on a 3:2 screen and grows with width; 1920x1080 gives about 1.19.
-		float fit = (float)Screen.width/(float)Screen.height*2f/3f;
+		float fit = (float)Screen.width/Screen.height*2f/3f;
 		AnimationList[num].transform.localScale = new Vector3(fit,fit,1);
 		AnimationList[num].SetActive(true);
-		num2=num;
+		playingIndex=num;
 	}
 
 	public void AnimationEnd(){
@@ -28,6 +28,6 @@ public class AnimationManager : MonoBehaviour {
 			targetObj.SendMessage(methodName);		
 		}		 
 		// Hides only the animation played most recently.
-		AnimationList[num2].SetActive(false);
+		AnimationList[playingIndex].SetActive(false);
 	}
 }
