@@ -47,8 +47,7 @@ public class FrameAnimation : MonoBehaviour
 
     void PlayFrameAnimation()
     {
-        string temp = string.Empty;
-        temp = spriteName;
+        string frameName = spriteName;
         // The counter starts at starIndex and goes back to it after endIndex. Indices under 10
         // get one leading zero, for example "coin" with 7 gives "coin07".
         if (num > endIndex)
@@ -57,13 +56,13 @@ public class FrameAnimation : MonoBehaviour
         }
         if (num < 10)
         {
-            temp = temp + "0" + num;
+            frameName = frameName + "0" + num;
         }
         else
         {
-            temp = temp + num;
+            frameName = frameName + num;
         }
-        mUiSprite.spriteName = temp;
+        mUiSprite.spriteName = frameName;
         num += 1;
         mUiSprite.MakePixelPerfect();
     }
