@@ -84,9 +84,9 @@ public class CustomManager : MonoBehaviour
 						
 				} else {
 						string id = MUiCustom.Level.ToString ();
-						int cutomsid = System.Convert.ToInt32 (MUiCustom.Customs) - 1;
+						int previousCustomsId = System.Convert.ToInt32 (MUiCustom.Customs) - 1;
 						if (Global.CurrentRole.completeList != null && Global.CurrentRole.completeList.ContainsKey (id) &&
-			       Global.CurrentRole.completeList [id].Contains (cutomsid)) {
+			       Global.CurrentRole.completeList [id].Contains (previousCustomsId)) {
 								mUiSprite.color = Color.white;
 								isOpen = true;
 						} else {

@@ -15,8 +15,8 @@ public class HuDong : MonoBehaviour {
 	private Barrierproperties bp;
 	
 	void Awake () {
-		GameObject barryProGameObj = GameObject.Find("Barrierproperties");
-		bp= barryProGameObj.GetComponent<Barrierproperties>();
+		GameObject barrierproperties = GameObject.Find("Barrierproperties");
+		bp= barrierproperties.GetComponent<Barrierproperties>();
 		Ren=GameObject.Find("Ren");
 		par = Ren.GetComponent<Parkour>();
 		at = GetComponent<AnimalTest>();

@@ -60,8 +60,8 @@ public class JinBi : MonoBehaviour {
 
 
 
-        GameObject _animalcollectitem = GameObject.Find("AnimationItem000");
-        eam_jinbi = _animalcollectitem.GetComponent<EffectAnimationManager>();
+        GameObject animationItem000 = GameObject.Find("AnimationItem000");
+        eam_jinbi = animationItem000.GetComponent<EffectAnimationManager>();
 
 		DaoJu = GameObject.Find("DaoJu");
 		Breed_Name = "Baoxiang";
