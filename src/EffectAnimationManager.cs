@@ -18,9 +18,9 @@ public class EffectAnimationManager : MonoBehaviour {
 		_skeletonAnimation.timeScale = TimeScale;
 	}
 
-	public void Play(int lc){
+	public void Play(int loopCount){
 		// This also changes LoopCount for later Play() calls.
-		LoopCount = lc;
+		LoopCount = loopCount;
 		Item.SetActive(true);
 		_skeletonAnimation.timeScale = TimeScale;
 	}

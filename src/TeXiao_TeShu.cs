@@ -14,7 +14,7 @@ public class TeXiao_TeShu : MonoBehaviour
 	
 	private float TeXiao_TeShu_Time;
 	private float TeXiao_Time_Max;
-	private float Size_Mic;
+	private float Size_Mid;
 	private float Size_Max;
 	private float TeXiao_SuDu;
 	
@@ -24,7 +24,7 @@ public class TeXiao_TeShu : MonoBehaviour
 		
 		TeXiao_TeShu_Time = 0;
 		TeXiao_Time_Max = 1;
-		Size_Mic = 0.5f;
+		Size_Mid = 0.5f;
 		Size_Max = 1;
 		TeXiao_SuDu = 4;
 	}
@@ -44,13 +44,13 @@ public class TeXiao_TeShu : MonoBehaviour
 			guiTexture.texture = Resources.Load("Player/teshu/" + id) as Texture;
 		}
 		
-		if(transform.localScale.x < Size_Mic)
+		if(transform.localScale.x < Size_Mid)
 		{
 			float Wid = transform.localScale.x + TeXiao_SuDu*Time.deltaTime;
 			
-			if(Wid > Size_Mic)
+			if(Wid > Size_Mid)
 			{
-				Wid = Size_Mic;
+				Wid = Size_Mid;
 			}
 			
 			// Keeps a 5:3 shape, so a width of 0.5 gives a height of 0.3.

@@ -18,11 +18,11 @@ public class TimeNumManager : MonoBehaviour {
     void OnEnable()
     {
         mUiSprite.MakePixelPerfect();
-        TweenAlpha mTween = TweenAlpha.Begin(mGameObject, 0.1f, 1f);
-        mTween.onFinished = delegate(UITweener tween)
+        TweenAlpha fadeInTween = TweenAlpha.Begin(mGameObject, 0.1f, 1f);
+        fadeInTween.onFinished = delegate(UITweener tween)
         {
-            TweenAlpha mTws = TweenAlpha.Begin(mGameObject, 1f, 0f);
-            mTws.onFinished = delegate(UITweener fadeTween)
+            TweenAlpha fadeOutTween = TweenAlpha.Begin(mGameObject, 1f, 0f);
+            fadeOutTween.onFinished = delegate(UITweener fadeTween)
             {
                 NGUITools.SetActive(mGameObject, false);
             };
