@@ -43,8 +43,6 @@ public class JinBi : MonoBehaviour {
 	private gameStartUI mGameStartUi;
 
 	private EffectAnimationManager eam_jinbi;
-
-	private static Dictionary<string, int> ej;
 	
 	void Awake () {
 
