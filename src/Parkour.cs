@@ -91,7 +91,7 @@ public class Parkour : MonoBehaviour{
 
 	private float KaiSan_Time = 0;//手散开控制时间 不能一直按
 	
-	private float juli,juli1;//计算休息和死亡状态时关卡的进度用
+	private float juli,juli_Start;//计算休息和死亡状态时关卡的进度用
 	private float time = 0,timer;//计算倒计时间用的临时变量
 
 	
@@ -262,7 +262,7 @@ public class Parkour : MonoBehaviour{
 		
 		this.juli = bp.juli;
         Global.totalDistance = juli;
-		this.juli1 = this.Pos_ZhongDian_x - this.Ren.transform.position.x;
+		this.juli_Start = this.Pos_ZhongDian_x - this.Ren.transform.position.x;
 		
 		Time.timeScale = this.TimeScale_Play;
 		
@@ -367,7 +367,7 @@ public class Parkour : MonoBehaviour{
 						}
 					}
                     //每帧赋值，当前进度
-                    Global.distance = juli - (ZhongDian.transform.position.x - Ren.transform.position.x) / juli1 * juli;
+                    Global.distance = juli - (ZhongDian.transform.position.x - Ren.transform.position.x) / juli_Start * juli;
 
 				}else if(!pass_Play)
                 {
