@@ -43,8 +43,6 @@ public class JinBi : MonoBehaviour {
 	private gameStartUI mGameStartUi;
 
 	private EffectAnimationManager eam_jinbi;
-
-	private static Dictionary<string, int> ej;
 	
 	void Awake () {
 
@@ -60,8 +58,8 @@ public class JinBi : MonoBehaviour {
 
 
 
-        GameObject _animalcollectitem = GameObject.Find("AnimationItem000");
-        eam_jinbi = _animalcollectitem.GetComponent<EffectAnimationManager>();
+        GameObject animationItem000 = GameObject.Find("AnimationItem000");
+        eam_jinbi = animationItem000.GetComponent<EffectAnimationManager>();
 
 		DaoJu = GameObject.Find("DaoJu");
 		Breed_Name = "Baoxiang";

@@ -91,7 +91,7 @@ public class Parkour : MonoBehaviour{
 
 	private float KaiSan_Time = 0;//手散开控制时间 不能一直按
 	
-	private float juli,juli1;//计算休息和死亡状态时关卡的进度用
+	private float juli,juli_Start;//计算休息和死亡状态时关卡的进度用
 	private float time = 0,timer;//计算倒计时间用的临时变量
 
 	
@@ -107,31 +107,31 @@ public class Parkour : MonoBehaviour{
 	private TeXiao_TeShu tx_ts;
 
 	private void Awake(){//获取指定子物体
-		GameObject ee = GameObject.Find("AnimationItem002");	
-		this.eam_shanbi = ee.GetComponent<EffectAnimationManager>();
-		ee = null;
-		GameObject ff = GameObject.Find("AnimationItem003");	
-		this.eam_huaban = ff.GetComponent<EffectAnimationManager>();
-		ff = null;
-		GameObject gg = GameObject.Find("AnimationItem007");	
-		this.eam_huaxing = gg.GetComponent<EffectAnimationManager>();
-		gg = null;
-		GameObject hh = GameObject.Find("AnimationItem009");	
-		this.eam_paobu = hh.GetComponent<EffectAnimationManager>();
-		hh = null;
-		GameObject ii = GameObject.Find("TeXiao_TeShu");
-		tx_ts = ii.GetComponent<TeXiao_TeShu>();	
-		ii = null;		
-		GameObject jj = GameObject.Find("Ren2");
-		this.at2 = jj.GetComponent<AnimalTest>();
-		jj = null;
+		GameObject animationItem002 = GameObject.Find("AnimationItem002");	
+		this.eam_shanbi = animationItem002.GetComponent<EffectAnimationManager>();
+		animationItem002 = null;
+		GameObject animationItem003 = GameObject.Find("AnimationItem003");	
+		this.eam_huaban = animationItem003.GetComponent<EffectAnimationManager>();
+		animationItem003 = null;
+		GameObject animationItem007 = GameObject.Find("AnimationItem007");	
+		this.eam_huaxing = animationItem007.GetComponent<EffectAnimationManager>();
+		animationItem007 = null;
+		GameObject animationItem009 = GameObject.Find("AnimationItem009");	
+		this.eam_paobu = animationItem009.GetComponent<EffectAnimationManager>();
+		animationItem009 = null;
+		GameObject teXiaoTeShu = GameObject.Find("TeXiao_TeShu");
+		tx_ts = teXiaoTeShu.GetComponent<TeXiao_TeShu>();	
+		teXiaoTeShu = null;		
+		GameObject ren2 = GameObject.Find("Ren2");
+		this.at2 = ren2.GetComponent<AnimalTest>();
+		ren2 = null;
 		
 		this.TeXiao_TiaoYue = GameObject.Find("TeXiao_TiaoYue");
 		this.eam_TeXiao_TiaoYue = TeXiao_TiaoYue.GetComponent<EffectAnimationManager>();
 
-		GameObject mm = GameObject.Find("Barrierproperties");		
-		this.bp = mm.GetComponent<Barrierproperties>();	
-		mm = null;
+		GameObject barrierproperties = GameObject.Find("Barrierproperties");		
+		this.bp = barrierproperties.GetComponent<Barrierproperties>();	
+		barrierproperties = null;
 
 		this.m_Camera = GameObject.Find("Camera");
 		this.Ren = GameObject.Find("Ren");
@@ -142,9 +142,9 @@ public class Parkour : MonoBehaviour{
 
 		if(this.bp.chapter_num==3){
 			this.women = GameObject.Find("women");	
-			foreach (Transform transform1 in this.ZhongDian.GetComponentsInChildren<Transform>()){
-				if(transform1.name=="DaKaJi_P"){
-					this.at_ZhongDian = transform1.GetComponent<AnimalTest>();
+			foreach (Transform child in this.ZhongDian.GetComponentsInChildren<Transform>()){
+				if(child.name=="DaKaJi_P"){
+					this.at_ZhongDian = child.GetComponent<AnimalTest>();
 				}
 			}
 		}else{		
@@ -262,7 +262,7 @@ public class Parkour : MonoBehaviour{
 		
 		this.juli = bp.juli;
         Global.totalDistance = juli;
-		this.juli1 = this.Pos_ZhongDian_x - this.Ren.transform.position.x;
+		this.juli_Start = this.Pos_ZhongDian_x - this.Ren.transform.position.x;
 		
 		Time.timeScale = this.TimeScale_Play;
 		
@@ -367,7 +367,7 @@ public class Parkour : MonoBehaviour{
 						}
 					}
                     //每帧赋值，当前进度
-                    Global.distance = juli - (ZhongDian.transform.position.x - Ren.transform.position.x) / juli1 * juli;
+                    Global.distance = juli - (ZhongDian.transform.position.x - Ren.transform.position.x) / juli_Start * juli;
 
 				}else if(!pass_Play)
                 {
@@ -546,14 +546,14 @@ public class Parkour : MonoBehaviour{
 					// 187-unit lift travel. When the runner reaches it, the lift's floor collider
 					// is turned on and the runner is snapped onto it.
 					if(Ren.transform.position.y >= (DiMian.transform.position.y + DiMian.transform.lossyScale.y / 2 + 10 + 187)){	
-						foreach (Transform transform1 in DianTi.GetComponentsInChildren<Transform>()){
-							if(transform1.name=="DianTi_shang"){
-								this.at_DianTi_shang = transform1.GetComponent<AnimalTest>();
+						foreach (Transform child in DianTi.GetComponentsInChildren<Transform>()){
+							if(child.name=="DianTi_shang"){
+								this.at_DianTi_shang = child.GetComponent<AnimalTest>();
 								at_DianTi_shang.SetAnimSkin("dainti",1f);
 							}	
 							
-							if(transform1.name=="DiMian"){
-								transform1.collider.enabled = true;
+							if(child.name=="DiMian"){
+								child.collider.enabled = true;
 							}
 						}					
 	
@@ -695,7 +695,7 @@ public class Parkour : MonoBehaviour{
 
 			if(collision.gameObject.name == "Ding" || collision.gameObject.name == "DiMian" || collision.gameObject.name == "DiMian1"){
 				if(TeShuDongZuo_Play == null){
-					// Snaps the runner to the top of the surface plus 9.8. The original note says
+					// Snaps the runner to the top of the surface plus 9.8. The note on the next line says
 					// an offset above 5 makes the runner drop from the air again and again.
 					Ren.transform.position = new Vector3(Ren.transform.position.x ,(collision.transform.position.y + collision.transform.lossyScale.y / 2 + 9.8f) ,-1); //绝过5f 会重复从空中掉下来
 				}
@@ -804,11 +804,11 @@ public class Parkour : MonoBehaviour{
 		// Strips the digits 1 to 10 so numbered copies of a trigger match one case. For example,
 		// "KongFan3" becomes "KongFan". Other cases still read other.name in full, so
 		// "XiangJiaoPi3" is told apart from "XiangJiaoPi".
-		string sub = other.name;
+		string baseName = other.name;
 		for(int i = 1; i <= 10; i++) {
-			sub = Regex.Replace(sub, i.ToString(), string.Empty);
+			baseName = Regex.Replace(baseName, i.ToString(), string.Empty);
 		}
-		switch (sub){
+		switch (baseName){
 			case "KongFan":
 			case "CeShen":
 			case "XiaHua":
@@ -826,7 +826,7 @@ public class Parkour : MonoBehaviour{
 			case "TeShu_QiGai":
 			case "TeShu_TianQiao":
 				// The stripped name, so a numbered trigger ("KongFan3") readies its move.
-				DongZuo_ready = sub;
+				DongZuo_ready = baseName;
 				break;					
 			case "AiXiao"://副关 地上的小陷井
 				this.FanGun("FangGun");
@@ -856,11 +856,11 @@ public class Parkour : MonoBehaviour{
 				// its "Cube" child is pushed back to z = 20.
 				other.rigidbody.useGravity = true;
 				other.collider.enabled = false;
-				foreach (Transform transform1 in other.GetComponentsInChildren<Transform>()){
-					if(transform1.name=="Cube"){
-						transform1.transform.position = new Vector3(transform1.transform.position.x , transform1.transform.position.y , 20f);
-					}else if(transform1.name=="Cube0"){
-						transform1.gameObject.SetActive(false);
+				foreach (Transform child in other.GetComponentsInChildren<Transform>()){
+					if(child.name=="Cube"){
+						child.transform.position = new Vector3(child.transform.position.x , child.transform.position.y , 20f);
+					}else if(child.name=="Cube0"){
+						child.gameObject.SetActive(false);
 					}
 				}			
 				if(!this.test){
@@ -875,14 +875,14 @@ public class Parkour : MonoBehaviour{
 				DiMian.collider.enabled = false;
 				TeShuDongZuo_Play = null;
 				leap_Play = true;
-				foreach (Transform transform1 in other.GetComponentsInChildren<Transform>()){
-					if(transform1.name=="Cube"){
-						transform1.transform.localScale = new Vector3(1,1,2);
+				foreach (Transform child in other.GetComponentsInChildren<Transform>()){
+					if(child.name=="Cube"){
+						child.transform.localScale = new Vector3(1,1,2);
 					}
 				}
-				foreach (Transform transform1 in DiMian.GetComponentsInChildren<Transform>())
+				foreach (Transform child in DiMian.GetComponentsInChildren<Transform>())
 				{
-					if(transform1.name=="DiMian2") transform1.collider.enabled = false;
+					if(child.name=="DiMian2") child.collider.enabled = false;
 				}
 				break;				
 			case "JianSuKouXue":	
@@ -1041,13 +1041,13 @@ public class Parkour : MonoBehaviour{
 	}
 
 	void OnTriggerStay(Collider other) {
-		string sub = other.name;
+		string baseName = other.name;
 		for(int i = 1; i <= 10; i++)
 		{
-			sub = Regex.Replace(sub, i.ToString(), string.Empty);
+			baseName = Regex.Replace(baseName, i.ToString(), string.Empty);
 		}
 
-		switch (sub){
+		switch (baseName){
 			case "AiXiao":		
 				FanGun("FangGun");
 				break;				
@@ -1072,14 +1072,14 @@ public class Parkour : MonoBehaviour{
 				DiMian.collider.enabled = false;
 				TeShuDongZuo_Play = null;
 				leap_Play = true;
-				foreach (Transform transform1 in other.GetComponentsInChildren<Transform>()){
-					if(transform1.name=="Cube"){
-						transform1.transform.localScale = new Vector3(1,1,2);
+				foreach (Transform child in other.GetComponentsInChildren<Transform>()){
+					if(child.name=="Cube"){
+						child.transform.localScale = new Vector3(1,1,2);
 					}
 				}
-				foreach (Transform transform1 in DiMian.GetComponentsInChildren<Transform>())
+				foreach (Transform child in DiMian.GetComponentsInChildren<Transform>())
 				{
-					if(transform1.name=="DiMian2") transform1.collider.enabled = false;
+					if(child.name=="DiMian2") child.collider.enabled = false;
 				}
 				
 				// While the runner is inside a pit below ground level, the camera is held at
@@ -1187,13 +1187,13 @@ public class Parkour : MonoBehaviour{
 	}
 	
 	void OnTriggerExit(Collider other) {
-		string sub = other.name;
+		string baseName = other.name;
 		for(int i = 1; i <= 10; i++) 
 		{
-			sub = Regex.Replace(sub, i.ToString(), string.Empty);
+			baseName = Regex.Replace(baseName, i.ToString(), string.Empty);
 		}
 		
-		switch (sub){
+		switch (baseName){
 			case "KongFan":
 			case "CeShen":
 			case "XiaHua":
@@ -1444,20 +1444,20 @@ public class Parkour : MonoBehaviour{
 		DuiHua_Play = true;
 	}
 	
-	void JiaoTongGongJu(Collider other , float pos_x , string audio_id){		
+	void JiaoTongGongJu(Collider other , float speed_x , string audio_id){		
 		other.gameObject.SetActive(false);
-		Ren.rigidbody.velocity = new Vector3(pos_x , 0 , 0);
+		Ren.rigidbody.velocity = new Vector3(speed_x , 0 , 0);
 		TeShuDongZuo_Play = other.name;	
 		if(!this.test){
             AudioController.Play(audio_id);	
         }
 	}
 	
-	void TeShu_Play(float pos_x , string name , bool cld , bool js){
-		Ren.rigidbody.velocity = new Vector3(pos_x, 0, 0);
+	void TeShu_Play(float speed_x , string name , bool colliderOn , bool slowed){
+		Ren.rigidbody.velocity = new Vector3(speed_x, 0, 0);
 		TeShuDongZuo_Play = name;
-		this.Collider_Ren.enabled = cld;
-		this.jiansu = js;
+		this.Collider_Ren.enabled = colliderOn;
+		this.jiansu = slowed;
 		this.DongZuo_ready = null;
 	}
 	
@@ -1476,12 +1476,12 @@ public class Parkour : MonoBehaviour{
 		}
 	}
 	
-	void JianTiLi(int lf){	
+	void JianTiLi(int damage){	
 		// The shield absorbs one hit entirely and is used up.
 		if(!HuDun){
-			this.life = this.life - lf;
+			this.life = this.life - damage;
 			if(!test){
-				gameStartUI.Init.DamageLife(lf);
+				gameStartUI.Init.DamageLife(damage);
 			}
 		}else{
 			HuDun = false;
