@@ -200,7 +200,7 @@ public class loadingUI : MonoBehaviour
     {
         if (mRole == null || mRole.owner == null || mRole.serverId == null)
         {
-            WindowConstans.windowList.Add(0);
+            WindowConstans.windowList.Add(WindowConstans.INPUT_ERROR);
             StartCoroutine(QuitGame());
             return;
         }
@@ -282,7 +282,7 @@ public class loadingUI : MonoBehaviour
         }
         else
         {
-            WindowConstans.windowList.Add(0);
+            WindowConstans.windowList.Add(WindowConstans.INPUT_ERROR);
         }
     }
     
@@ -295,7 +295,7 @@ public class loadingUI : MonoBehaviour
     {
         if (mRole == null || mRole.owner == null || mRole.serverId == null)
         {
-            WindowConstans.windowList.Add(0);
+            WindowConstans.windowList.Add(WindowConstans.INPUT_ERROR);
             isClick = false;
             nameInput.text = string.Empty;           
             
