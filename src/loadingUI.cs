@@ -29,7 +29,7 @@ public class loadingUI : MonoBehaviour
     private DownloadUpdatePanelScript mDownloadUpdatePanelScript;
 
     /// <summary> 最新版本请求 </summary>
-    private string           newData;
+    private string           newVersion;
 
     /// <summary> 运动的目标位置 </summary>
     public Transform         TargeTransform;
@@ -576,7 +576,7 @@ public class loadingUI : MonoBehaviour
                 string _detials  = rootNode.GetValue("ROOT>0>table>" + i + ">@detials");
 
                 // Equips always starts empty; the @equips value is read but not parsed.
-                List<int> TempE = new List<int>();
+                List<int> equips = new List<int>();
                 UiGift mUiGift  = new UiGift()
                 {
                     ID      = id,
@@ -584,7 +584,7 @@ public class loadingUI : MonoBehaviour
                     Gold    = Convert.ToInt32(_gold),
                     Price   = Convert.ToInt32(_price),
                     Id      = _ydmmId,
-                    Equips  = TempE,
+                    Equips  = equips,
                     Detials = _detials
                 };
                 Global.Gifts.Add(mUiGift.ID, mUiGift);
@@ -706,11 +706,11 @@ public class loadingUI : MonoBehaviour
         // Without one, index 1 throws.
         string[] nStrArray = Global.Noti.Split('#');
         Global.Noti = nStrArray[1];
-        newData = Global.PackageName;
+        newVersion = Global.PackageName;
         
-        if (string.IsNullOrEmpty(newData))
+        if (string.IsNullOrEmpty(newVersion))
         {
-            newData = Global.DefaultPackageName;
+            newVersion = Global.DefaultPackageName;
         }
 
         // The first run stores the default package name, so no update is flagged unless the table
@@ -720,14 +720,14 @@ public class loadingUI : MonoBehaviour
             PlayerPrefs.SetString("NotiData", Global.DefaultPackageName);
         }
 
-        if (PlayerPrefs.GetString("NotiData").Equals(newData))
+        if (PlayerPrefs.GetString("NotiData").Equals(newVersion))
         {
             Global.isUpDateNoti = false;
         }
         else
         {
             Global.isUpDateNoti = true;
-            Global.NewVersion = newData;
+            Global.NewVersion = newVersion;
         }
         yield break;
     }
