@@ -165,7 +165,7 @@ public class BuyAction : MonoBehaviour {
 	{
 		Global.ActionManagers.Clear ();
 		Global.AllBuyMoney=0;
-		Global.playingGlod=0;
+		Global.playingGold=0;
 		Global.RewardGold=0;
 		Global.actionGold=0;
 		

@@ -115,7 +115,7 @@ public static class Global
     public static string SceneName = string.Empty;
     public static string LevelName = string.Empty;
     public static int isOver=0;
-    public static int playingGlod=0;
+    public static int playingGold=0;
     public static int actionGold = 0;
     /// <summary>
     /// Level timer, starting at 88; timerPercent starts at 1, meaning full.

@@ -145,7 +145,7 @@ public class gameStartUI : MonoBehaviour
     private void SavePass()
     {
         Role role = Global.CurrentRole;
-        role.money += Global.playingGlod + Global.RewardGold;
+        role.money += Global.playingGold + Global.RewardGold;
         UiCustom custom;
         if (Global.noLevel != 99 && Global.customId != null && Global.Customs.TryGetValue(Global.customId, out custom))
         {
@@ -196,7 +196,7 @@ public class gameStartUI : MonoBehaviour
     /// </summary>
     public void AddPlayingGold(int gold)
     {
-        Global.playingGlod = gold;
+        Global.playingGold = gold;
         GoldStringToNumimage.SetNumToImage(gold.ToString());
     }
 

@@ -210,7 +210,7 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
         }
         PowerByStars();
         // Example: 120 coins picked up in the run plus a reward of 30 shows 150.
-        _goldNum = Global.playingGlod;
+        _goldNum = Global.playingGold;
         //总金币 = 获取的金币  +  已有的金币数
         _totalGold = _goldNum + Global.RewardGold;
         Global.renyifinishNum++;

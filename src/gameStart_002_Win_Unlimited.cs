@@ -85,7 +85,7 @@ public class gameStart_002_Win_Unlimited : MonoBehaviour
             Global.CurrentRole.maxGold = "0";
         }
         int maxgold = Convert.ToInt32(Global.CurrentRole.maxGold);
-        maxgold = maxgold < Global.playingGlod ? Global.playingGlod : maxgold;
+        maxgold = maxgold < Global.playingGold ? Global.playingGold : maxgold;
         // "F0" on an int gives the plain number, for example 57 gives "57".
         Global.CurrentRole.maxGold = maxgold.ToString("F0");
         maxGlod.text = Global.CurrentRole.maxGold;
@@ -100,7 +100,7 @@ public class gameStart_002_Win_Unlimited : MonoBehaviour
         maxAction.text = Global.CurrentRole.maxAction;
 
         mMeter.text = Global.unlimitedMeter.ToString("F0") + " m";
-        mGlod.text = Global.playingGlod.ToString();
+        mGlod.text = Global.playingGold.ToString();
         mAction.text = Global.unlimitedAction.ToString();
         #endregion
 

@@ -57,8 +57,8 @@ public class gameStart_003_Win_Mix : MonoBehaviour
             ? Global.CurrentRole.mixMaxMeter : Global.mixMeter;
         mixMaxMeter.text = Global.CurrentRole.mixMaxMeter.ToString("F0") + " m";
 
-        Global.CurrentRole.mixMaxGlod = Global.CurrentRole.mixMaxGlod > Global.playingGlod
-            ? Global.CurrentRole.mixMaxGlod : Global.playingGlod;
+        Global.CurrentRole.mixMaxGlod = Global.CurrentRole.mixMaxGlod > Global.playingGold
+            ? Global.CurrentRole.mixMaxGlod : Global.playingGold;
         mixMaxGold.text = Global.CurrentRole.mixMaxGlod.ToString();
 
         Global.CurrentRole.mixMaxAction = Global.CurrentRole.mixMaxAction > Global.mixAction
@@ -72,7 +72,7 @@ public class gameStart_003_Win_Mix : MonoBehaviour
         mixTime.text = Global.CurrentRole.mixTime.ToString("F0");
 
         mMixMeter.text = (Global.distance).ToString("F0");
-        mMixGold.text = Global.playingGlod.ToString();
+        mMixGold.text = Global.playingGold.ToString();
         mMixAction.text = Global.mixAction.ToString();
         mMixTime.text = Global.mixTime.ToString("F0");
         #endregion

@@ -77,7 +77,7 @@ public class gameStart_003_Win_NoComplete : MonoBehaviour
         meterLabel.text = Global.distance.ToString("F0");
         // Only the displayed figure is computed here; integer division rounds down, so 7 coins
         // shows 3.
-        int goldGet = Global.playingGlod / 2;
+        int goldGet = Global.playingGold / 2;
         actionLabel.text = Global.ActionCompleteNum.ToString();
         hpLabel.text = Global.power.ToString();
 		currentLevel.text = "当前关卡:    "+Global.LevelName;
@@ -99,7 +99,7 @@ public class gameStart_003_Win_NoComplete : MonoBehaviour
 			return;
 		isClick = true;
         //继续冒险
-        Global.CurrentRole.money += Global.playingGlod / 2;
+        Global.CurrentRole.money += Global.playingGold / 2;
         Time.timeScale = 1.25f;
         DataSave.Instance.SaveRole(Global.CurrentRole);
         // isClick is never reset on this path because the scene is replaced.
@@ -118,7 +118,7 @@ public class gameStart_003_Win_NoComplete : MonoBehaviour
 			
             // The coins are credited locally before the request, and the callback may replace
             // CurrentRole with the role the server returns.
-            Global.CurrentRole.money += Global.playingGlod / 2;
+            Global.CurrentRole.money += Global.playingGold / 2;
 
             foreach (KeyValuePair<string,List<int>> keyValuePair in Global.CurrentRole.completeList) {
                 Debug.Log("Key:" + keyValuePair.Key + "Value:" + keyValuePair.Value);
@@ -172,7 +172,7 @@ public class gameStart_003_Win_NoComplete : MonoBehaviour
 			return;
         isClick = true;
         // As in BackBtn, half the coins are credited and saved before the scene changes.
-        Global.CurrentRole.money += Global.playingGlod / 2;
+        Global.CurrentRole.money += Global.playingGold / 2;
         Time.timeScale = 1.25f;
         DataSave.Instance.SaveRole(Global.CurrentRole);
 		// A power of zero or more opens the energy shop; a negative value goes straight to the

@@ -31,7 +31,7 @@ public class gameStart_004_Win_challenge : MonoBehaviour
         UIEventListener.Get(backBtnGameObject).onClick = BackBtn;
         UIEventListener.Get(btnLottery).onClick = OnLottery;
         distanceUiLabel.text = "完成路程: "+Global.distance.ToString("F0");
-        goldUiLabel.text = "获得金币: "+Global.playingGlod.ToString();
+        goldUiLabel.text = "获得金币: "+Global.playingGold.ToString();
         SaveChallenge();
     }
     /// <summary>
@@ -43,7 +43,7 @@ public class gameStart_004_Win_challenge : MonoBehaviour
     {
         Role role = Global.CurrentRole;
         ChallengeOp op = Global.beginChallenge;
-        role.money += Global.playingGlod;
+        role.money += Global.playingGold;
         if (op.BeginId.Equals(role._id))
         {
             op.BeginScore = System.Convert.ToInt32(Global.distance);

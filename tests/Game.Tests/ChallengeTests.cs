@@ -170,8 +170,8 @@ public class ChallengeTests
         Play.Do("click " + Mine + p[0]._id + "/StartBtn");
         string win = "gameStart_004_Win_challenge(Clone)/";
         for (int s = 0; s < 150 && GameObject.Find(win + "backBtnGameObject") == null; s++) Play.Do("wait 1");
-        Assert.Equal("获得金币: " + Global.playingGlod, Text(win + "goldUiLabel"));
-        Assert.True(Global.distance > 0 && Global.playingGlod > 0);
+        Assert.Equal("获得金币: " + Global.playingGold, Text(win + "goldUiLabel"));
+        Assert.True(Global.distance > 0 && Global.playingGold > 0);
         Play.Do("wait 1");
         // The distance when the window opened (the runner, out of time at a wall, still goes on).
         ChallengeOp settled = OnServer(p[0]).CompleteChallengeList[p[1]._id];
@@ -179,7 +179,7 @@ public class ChallengeTests
         Assert.Equal("完成路程: " + settled.EndScore, Text(win + "distanceUiLabel"));
         Play.Do("click " + win + "backBtnGameObject");
         Assert.Equal("scene 03mainView\n", Play.Do("wait 3"));
-        Assert.Equal(money + Global.playingGlod, DataSave.Instance.GetRole().money);
+        Assert.Equal(money + Global.playingGold, DataSave.Instance.GetRole().money);
         Assert.Empty(Engine.Errors);
     }
 

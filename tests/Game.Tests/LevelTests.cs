@@ -261,7 +261,7 @@ public class LevelTests
         Assert.NotNull(GameObject.Find("gameStart_003_Win_NoComplete(Clone)"));
         Assert.Null(GameObject.Find("gameStart_002_Win_Resurgence(Clone)"));
         // The runner goes on behind the window (its coins count too).
-        int gold = Global.playingGlod, money = Global.CurrentRole.money;
+        int gold = Global.playingGold, money = Global.CurrentRole.money;
         Assert.True(gold > 0);
         Assert.Equal("scene 03mainView\n", Play.Do("click backBtnGameObject"));
         Assert.Equal(money + gold / 2, Global.CurrentRole.money);
@@ -293,8 +293,8 @@ public class LevelTests
         // One life lost to the driver, no move done, coins short: one star.
         Assert.Equal(1, Global.starNum);
         Assert.Equal(new[] { "star", "star_grey", "star_grey" }, new[] { "001_one", "002_tow", "003_three" }.Select(s => Program.Find(s).GetComponent<UISprite>().spriteName));
-        Assert.Equal(Global.playingGlod.ToString(), StartTests.Figure("gameStart_001_Win_Scoring(Clone)/GoldNum"));
-        Assert.Equal(money + Global.playingGlod, Global.CurrentRole.money);
+        Assert.Equal(Global.playingGold.ToString(), StartTests.Figure("gameStart_001_Win_Scoring(Clone)/GoldNum"));
+        Assert.Equal(money + Global.playingGold, Global.CurrentRole.money);
         Assert.Contains(3, Global.CurrentRole.completeList["2"]);
         Assert.Equal(1, Global.CurrentRole.starNum["11201"]);
 
