@@ -176,7 +176,7 @@ public static class Global
     public static int renyifinishNum;
     public static bool returnLevel = false;
     public static bool returnCustom = false;
-    public static int ChanllageNum;
+    public static int ChallengeNum;
     public static int UpPaimingNum;
     public static int BuyNum;
     public static int WinScoringNum = 0;

@@ -302,8 +302,8 @@ public class challengeviewnew : MonoBehaviour {
 		Global.gameStyle = 3;
 		Global.noLevel = -1;
 		Global.SceneName = "Parkour" + Global.beginChallenge.SenceNum + ".PK";
-		Global.ChanllageNum++;
-		PlayerPrefs.SetInt("chanllageNum",Global.ChanllageNum);
+		Global.ChallengeNum++;
+		PlayerPrefs.SetInt("chanllageNum",Global.ChallengeNum);
 		Application.LoadLevel("06gameAnimate");
 	}
 	/// <summary>

@@ -134,7 +134,7 @@ public class goFinghtTasks : MonoBehaviour
                 Debug.Log(i);
                 // Goals per index: 0-2 count renyifinishNum (3, 5, 10), 3-5 count
                 // ThreeStarfinishNum (1, 3, 5), 6-8 count BuyNum (1, 2, 3), 9 counts UpPaimingNum
-                // (1), 10 counts ChanllageNum (1).
+                // (1), 10 counts ChallengeNum (1).
                 if (i.Equals(0))
                 {
                     Global.taskList[0].gameObject.SetActive(true);
@@ -263,7 +263,7 @@ public class goFinghtTasks : MonoBehaviour
                 else if (i.Equals(10))
                 {
                     Global.taskList[10].gameObject.SetActive(true);
-                    if (Global.ChanllageNum >= 1)
+                    if (Global.ChallengeNum >= 1)
                     {
                         if (Global.taskList[10].NowTaskState == tasksManager.TaskState.NotFinished)
                         {
@@ -341,8 +341,8 @@ public class goFinghtTasks : MonoBehaviour
         if (PlayerPrefs.HasKey("buyNum")) { Global.BuyNum = PlayerPrefs.GetInt("buyNum"); }
         else { Global.BuyNum = 0; }
 
-        if (PlayerPrefs.HasKey("chanllageNum")) { Global.ChanllageNum = PlayerPrefs.GetInt("chanllageNum"); }
-        else { Global.ChanllageNum = 0; }
+        if (PlayerPrefs.HasKey("chanllageNum")) { Global.ChallengeNum = PlayerPrefs.GetInt("chanllageNum"); }
+        else { Global.ChallengeNum = 0; }
 
         // Counts a rise when the current place is known (not -1) and smaller than the stored one
         // (1 is the top), then stores it as the new baseline, so each rise counts only once.
