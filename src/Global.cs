@@ -38,13 +38,13 @@ public static class Global
     /// <summary>
     /// 回收字典集
     /// </summary>
-    public static Dictionary<int, Role> retrunRoles = new Dictionary<int, Role>();
+    public static Dictionary<int, Role> returnRoles = new Dictionary<int, Role>();
     /// <summary>
     /// 十个创造的角色
     /// </summary>
     public static Dictionary<string,Role> TenRoles=new Dictionary<string,Role>();
     /// <summary>
-    /// Rankings in retrunRoles are keyed from 1, so 0 here means no ranking has been set yet.
+    /// Rankings in returnRoles are keyed from 1, so 0 here means no ranking has been set yet.
     /// </summary>
     public static int rankingCurrentRole = 0;
 
@@ -226,7 +226,7 @@ public static class Global
     /// <returns></returns>
     public static Role returnRole(string mRoleId)
     {
-        foreach (KeyValuePair<int, Role> item in retrunRoles)
+        foreach (KeyValuePair<int, Role> item in returnRoles)
         {
             if (mRoleId.Equals(item.Value._id))
             {
@@ -242,7 +242,7 @@ public static class Global
     /// <returns></returns>
     public static int returnRoleRanking(string mRoleId)
     {
-        foreach (KeyValuePair<int, Role> item in retrunRoles)
+        foreach (KeyValuePair<int, Role> item in returnRoles)
         {
             if (mRoleId.Equals(item.Value._id))
             {

@@ -110,7 +110,7 @@ public class challengeviewnew : MonoBehaviour {
 	/// loading overlay is removed.
 	/// </summary>
 	private void getChallengeFriendsCallback(Dictionary<int,Role> mDic) {
-		Global.retrunRoles = mDic;
+		Global.returnRoles = mDic;
 		mGlobalMethod.LoadRoleById(Global.myUser.RoleList["1"],loadRoleTryCallback);
 	}
 	private void loadRoleTryCallback(Role mRole) {
@@ -149,15 +149,15 @@ public class challengeviewnew : MonoBehaviour {
 	private void InitializeFirstTenAfterTenPrefabs() {
 		Transform gridTransform = MUiGrids[0].transform;
 		int index = 11;
-		if(Global.retrunRoles == null) {
+		if(Global.returnRoles == null) {
 			return;
 		}
-		Debug.LogError("--" + Global.retrunRoles.Keys);
-		foreach(KeyValuePair<int,Role> pair in Global.retrunRoles) {
+		Debug.LogError("--" + Global.returnRoles.Keys);
+		foreach(KeyValuePair<int,Role> pair in Global.returnRoles) {
 			Debug.LogError("--" + pair.Key);
 		}
 		GameObject item = null;
-		foreach(KeyValuePair<int,Role> pair in Global.retrunRoles) {
+		foreach(KeyValuePair<int,Role> pair in Global.returnRoles) {
 			Debug.Log(Global.CurrentRole._id);
 			Debug.LogError(pair.Value);
 			if(pair.Value._id.Equals(Global.CurrentRole._id)) {

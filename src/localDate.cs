@@ -71,7 +71,7 @@ public class localDate : MonoBehaviour
 
             if (i > 10 && i <= 20)
             {
-                Global.retrunRoles.Add(role.rankings, role);
+                Global.returnRoles.Add(role.rankings, role);
             }
 
             // Role 21 becomes the current user, and this must happen before later iterations add
@@ -84,7 +84,7 @@ public class localDate : MonoBehaviour
 
             if (i > 21 && i <= 31)
             {
-                Global.retrunRoles.Add(role.rankings, role);
+                Global.returnRoles.Add(role.rankings, role);
 
                 if (i >= 22 && i <= 24)
                 {

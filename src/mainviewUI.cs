@@ -259,7 +259,7 @@ public class mainviewUI : MonoBehaviour
     }
     private void getChallengeFriendsRankingCallback(Dictionary<int, Role> mDic)
     {
-        Global.retrunRoles = mDic;
+        Global.returnRoles = mDic;
         Application.LoadLevelAsync("017rankingListInterface");
     }
 
@@ -273,7 +273,7 @@ public class mainviewUI : MonoBehaviour
     }
     private void getChallengeFriendsCallback(Dictionary<int, Role> mDic)
     {
-        Global.retrunRoles = mDic;
+        Global.returnRoles = mDic;
         isGetChallengeList = true;
         Application.LoadLevel("04challengeView");
     }

@@ -125,7 +125,7 @@ public class systemInterfaceUI : MonoBehaviour {
 	
 	private void getChallengeFriendsCallback(Dictionary<int,Role> mDic)
 	{
-		Global.retrunRoles = mDic;
+		Global.returnRoles = mDic;
 		Application.LoadLevelAsync("017rankingListInterface");
 	}
 	

@@ -29,11 +29,11 @@ public class SmallScriptsTests
     {
         OldScreensTests.Open("Load");
         Global.TenRoles.Clear();
-        Global.retrunRoles.Clear();
+        Global.returnRoles.Clear();
         Assert.Equal("scene ScoreList\n", Play.Do("click ScoreListBtn"));
         Assert.Equal(10, Global.TenRoles.Count);
         Assert.Equal(200000, Global.TenRoles["01"].Score);
-        Assert.Equal(20, Global.retrunRoles.Count);
+        Assert.Equal(20, Global.returnRoles.Count);
         Assert.Equal("21", Global.CurrentRole._id);
         Assert.Equal(3, Global.CurrentRole.ChallengeList.Count);
         Assert.Equal(2, Global.CurrentRole.AcceptedChallengeList.Count);

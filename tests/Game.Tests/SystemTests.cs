@@ -116,12 +116,12 @@ public class SystemTests
     {
         MainView();
         Dictionary<int, Role> Place(int n) { return new Dictionary<int, Role> { { n, Global.CurrentRole } }; }
-        Global.retrunRoles = Place(5);
+        Global.returnRoles = Place(5);
         Play.Do("click Tasks");
         foreach (int place in new[] { 6, 3, -1, 3 })
         {
             Play.Do("click btnStartBack");
-            Global.retrunRoles = place > 0 ? Place(place) : new Dictionary<int, Role>();
+            Global.returnRoles = place > 0 ? Place(place) : new Dictionary<int, Role>();
             Play.Do("click Tasks");
         }
         Assert.Equal(1, Global.UpPaimingNum);
