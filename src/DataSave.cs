@@ -146,7 +146,7 @@ public class DataSave {
 	/// Overwrites the whole "TenRoles" entry, so later GetRankingRoles calls return these roles
 	/// instead of the defaults.
 	/// </summary>
-	public void SaveRnkingRoles(Dictionary<string, Role> roles) {
+	public void SaveRankingRoles(Dictionary<string, Role> roles) {
 		string json = JsonMapper.ToJson(roles);
 		PlayerPrefs.SetString("TenRoles", json);
 	}

@@ -267,7 +267,7 @@ public class mainviewUI : MonoBehaviour
     {
         Global.TenRoles = mDic;
         isGetTenRoleList = true;
-        DataSave.Instance.SaveRnkingRoles(Global.TenRoles);
+        DataSave.Instance.SaveRankingRoles(Global.TenRoles);
         DataSave.Instance.SaveUser(Global.myUser);
         myGlobalMethod.getChallengeFriends(new Action<Dictionary<int, Role>>(getChallengeFriendsCallback));
     }
