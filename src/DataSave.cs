@@ -85,7 +85,6 @@ public class DataSave {
 			Role role = JsonMapper.ToObject<Role>(json);
 			return role;
 		}
-		Role user = new Role();
 		return new Role {
 			owner = Global.myUser.name, cards = "0", Score = 1000, 
 			money = 5000, rankings = 0, maxScore = "0",
