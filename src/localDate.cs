@@ -17,8 +17,8 @@ public class localDate : MonoBehaviour
     {
 		// Scores fall by 2000 per role, from 200000 to 140000, and money falls by 100, from 4000
 		// to 3000, in step with the rankings.
-		int goldNum = 200000;
-		int flogNum = 4000;
+		int score = 200000;
+		int money = 4000;
         for (int i = 1; i <= 31; i++)
         {
             Role role = new Role();
@@ -32,10 +32,10 @@ public class localDate : MonoBehaviour
             role.name = id + "-RoleName";
             role.owner = id + "-owner";
             role.cards = id + "-cards";
-            role.Score = goldNum;
-			goldNum-=2000;
-            role.money = flogNum;
-			flogNum-=100;
+            role.Score = score;
+			score-=2000;
+            role.money = money;
+			money-=100;
 			
             role.serverId = "1";
             role.Entitys = new Dictionary<string, string>();
