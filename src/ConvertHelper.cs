@@ -57,14 +57,14 @@ public class ConvertHelper
     /// </summary>
     public static IEnumerator Send<T, TU>(ExchangeMethod method, T sendData, Action<TU> action=null)
     {
-        HTTP.Request hapr = RequestHelper.NewRequest(RequestType.POST, Global.ServerSource, "api/user/DataExchange/");
-        hapr.Text = SerializeToDataBase64(method, sendData);
-        hapr.AddHeader("Content-Type", "text/plain");
-        hapr.Send();
+        HTTP.Request request = RequestHelper.NewRequest(RequestType.POST, Global.ServerSource, "api/user/DataExchange/");
+        request.Text = SerializeToDataBase64(method, sendData);
+        request.AddHeader("Content-Type", "text/plain");
+        request.Send();
        
-        while (!hapr.isDone)
+        while (!request.isDone)
             yield return null;
-        HTTP.Response resp = hapr.response;
+        HTTP.Response resp = request.response;
         // A null response is treated as a connection failure: the loading indicator is removed and
         // the connection window is queued.
         if (resp==null)
@@ -94,14 +94,14 @@ public class ConvertHelper
     /// </summary>
     public  IEnumerator SendAlone<T, TU>(ExchangeMethod method, T sendData, Action<TU> action = null)
     {
-        HTTP.Request hapr = RequestHelper.NewRequest(RequestType.POST, Global.ServerSource, "api/user/DataExchange/");
-        hapr.Text = SerializeToDataBase64(method, sendData);
-        hapr.AddHeader("Content-Type", "text/plain");
-        hapr.Send();
+        HTTP.Request request = RequestHelper.NewRequest(RequestType.POST, Global.ServerSource, "api/user/DataExchange/");
+        request.Text = SerializeToDataBase64(method, sendData);
+        request.AddHeader("Content-Type", "text/plain");
+        request.Send();
 
-        while (!hapr.isDone)
+        while (!request.isDone)
             yield return null;
-        HTTP.Response resp = hapr.response;
+        HTTP.Response resp = request.response;
          
         if (resp == null)
         {
