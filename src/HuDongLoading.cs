@@ -17,8 +17,8 @@ public class HuDongLoading : MonoBehaviour {
 	void Awake ()
 	{
 		
-		GameObject barryProGameObj = GameObject.Find("Barrierproperties");
-		bp= barryProGameObj.GetComponent<Barrierproperties>();
+		GameObject barrierObject = GameObject.Find("Barrierproperties");
+		bp= barrierObject.GetComponent<Barrierproperties>();
 		
 		XMLParser mXmlParser = new XMLParser();
 		XMLNode mXmlNode = mXmlParser.Parse(Text_JinBi.text);

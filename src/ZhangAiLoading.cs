@@ -19,9 +19,9 @@ public class ZhangAiLoading : MonoBehaviour
 	
 	void Awake()
 	{
-		GameObject Obj = GameObject.Find("Barrierproperties");
-		bp = Obj.GetComponent<Barrierproperties>();
-		Obj = null;
+		GameObject barrierObject = GameObject.Find("Barrierproperties");
+		bp = barrierObject.GetComponent<Barrierproperties>();
+		barrierObject = null;
 		
 		XMLParser xmlParser = new XMLParser();
 		XMLNode xmlNode = xmlParser.Parse(Text_JinBi.text);
