@@ -85,7 +85,6 @@ public class DataSave {
 			Role role = JsonMapper.ToObject<Role>(json);
 			return role;
 		}
-		Role user = new Role();
 		return new Role {
 			owner = Global.myUser.name, cards = "0", Score = 1000, 
 			money = 5000, rankings = 0, maxScore = "0",
@@ -146,7 +145,7 @@ public class DataSave {
 	/// Overwrites the whole "TenRoles" entry, so later GetRankingRoles calls return these roles
 	/// instead of the defaults.
 	/// </summary>
-	public void SaveRnkingRoles(Dictionary<string, Role> roles) {
+	public void SaveRankingRoles(Dictionary<string, Role> roles) {
 		string json = JsonMapper.ToJson(roles);
 		PlayerPrefs.SetString("TenRoles", json);
 	}

@@ -38,13 +38,13 @@ public static class Global
     /// <summary>
     /// 回收字典集
     /// </summary>
-    public static Dictionary<int, Role> retrunRoles = new Dictionary<int, Role>();
+    public static Dictionary<int, Role> returnRoles = new Dictionary<int, Role>();
     /// <summary>
     /// 十个创造的角色
     /// </summary>
     public static Dictionary<string,Role> TenRoles=new Dictionary<string,Role>();
     /// <summary>
-    /// Rankings in retrunRoles are keyed from 1, so 0 here means no ranking has been set yet.
+    /// Rankings in returnRoles are keyed from 1, so 0 here means no ranking has been set yet.
     /// </summary>
     public static int rankingCurrentRole = 0;
 
@@ -115,7 +115,7 @@ public static class Global
     public static string SceneName = string.Empty;
     public static string LevelName = string.Empty;
     public static int isOver=0;
-    public static int playingGlod=0;
+    public static int playingGold=0;
     public static int actionGold = 0;
     /// <summary>
     /// Level timer, starting at 88; timerPercent starts at 1, meaning full.
@@ -176,7 +176,7 @@ public static class Global
     public static int renyifinishNum;
     public static bool returnLevel = false;
     public static bool returnCustom = false;
-    public static int ChanllageNum;
+    public static int ChallengeNum;
     public static int UpPaimingNum;
     public static int BuyNum;
     public static int WinScoringNum = 0;
@@ -226,7 +226,7 @@ public static class Global
     /// <returns></returns>
     public static Role returnRole(string mRoleId)
     {
-        foreach (KeyValuePair<int, Role> item in retrunRoles)
+        foreach (KeyValuePair<int, Role> item in returnRoles)
         {
             if (mRoleId.Equals(item.Value._id))
             {
@@ -242,7 +242,7 @@ public static class Global
     /// <returns></returns>
     public static int returnRoleRanking(string mRoleId)
     {
-        foreach (KeyValuePair<int, Role> item in retrunRoles)
+        foreach (KeyValuePair<int, Role> item in returnRoles)
         {
             if (mRoleId.Equals(item.Value._id))
             {

@@ -259,7 +259,7 @@ public class mainviewUI : MonoBehaviour
     }
     private void getChallengeFriendsRankingCallback(Dictionary<int, Role> mDic)
     {
-        Global.retrunRoles = mDic;
+        Global.returnRoles = mDic;
         Application.LoadLevelAsync("017rankingListInterface");
     }
 
@@ -267,13 +267,13 @@ public class mainviewUI : MonoBehaviour
     {
         Global.TenRoles = mDic;
         isGetTenRoleList = true;
-        DataSave.Instance.SaveRnkingRoles(Global.TenRoles);
+        DataSave.Instance.SaveRankingRoles(Global.TenRoles);
         DataSave.Instance.SaveUser(Global.myUser);
         myGlobalMethod.getChallengeFriends(new Action<Dictionary<int, Role>>(getChallengeFriendsCallback));
     }
     private void getChallengeFriendsCallback(Dictionary<int, Role> mDic)
     {
-        Global.retrunRoles = mDic;
+        Global.returnRoles = mDic;
         isGetChallengeList = true;
         Application.LoadLevel("04challengeView");
     }
