@@ -90,7 +90,7 @@ public class BuyAction : MonoBehaviour {
 			if (!isFree) {
 				
 				if (Global.AllBuyMoney > Global.CurrentRole.money) {
-					WindowConstans.windowList.Add (8);
+					WindowConstans.windowList.Add (WindowConstans.GOLD_ERROR);
 					return;
 				}
 				
@@ -202,27 +202,27 @@ public class BuyAction : MonoBehaviour {
 	private void InitializeAction ()
 	{
 		
-		int num = 0;
+		int madeCount = 0;
 		Global.ActionBuyList.Clear ();
 		
 		GameObject go = null;
 		foreach (UiAction mUiAction in Global.Actions.Values) {
 			
 			if (mUiAction.Customs.Contains (",")) {
-				string[] str = mUiAction.Customs.Split (char.Parse (","));
-				foreach (string s in str) {
+				string[] levelIds = mUiAction.Customs.Split (',');
+				foreach (string levelId in levelIds) {
 					
-					if (s.Equals (Global.noLevel.ToString ())) {
+					if (levelId.Equals (Global.noLevel.ToString ())) {
 						go = Instantiate (actionPrefab) as GameObject;
 						go.name = mUiAction.ID;
 						go.transform.parent = actionTransform;
 						go.transform.localPosition = Vector3.zero;
 						go.transform.localScale = Vector3.one;
-						if (num == 0) {
+						if (madeCount == 0) {
 							
 							ActionManager actionManager = go.GetComponent<ActionManager> ();
 							actionManager.isFirst = true;
-							num++;
+							madeCount++;
 
 						}
 					}
