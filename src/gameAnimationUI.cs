@@ -28,8 +28,8 @@ public class gameAnimationUI : MonoBehaviour {
 		int rand = Random.Range(0,Global.TipDictionary.Count);
 		rand ++;
 		string keyVal = "T" + rand;
-		string spriteName = Global.TipDictionary[keyVal].Name;
-		TipUiLabel.text = spriteName;
+		string tipText = Global.TipDictionary[keyVal].Name;
+		TipUiLabel.text = tipText;
 		string spName = string.Empty;
 		// Levels 0, 3 and 6 have their own animation and voice; any other value, including the
 		// duel value -1, plays Animations[3] with no voice.
