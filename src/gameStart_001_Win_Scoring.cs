@@ -228,12 +228,12 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
         {
             // Range with int bounds excludes the upper value, so this yields 1 or 2 and the else
             // branch never runs empty.
-            var ran2 = UnityEngine.Random.Range(1, 3);
-            if (ran2 == 1)
+            var pick = UnityEngine.Random.Range(1, 3);
+            if (pick == 1)
             {
                 s = "zaijiabajin";
             }
-            else if (ran2 == 2)
+            else if (pick == 2)
             {
                 s = "manxingdajiang";
             }
@@ -241,16 +241,16 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
         else
         {
             // Yields 1 to 3; the final else cannot be reached but picks the same sprite as 3.
-            var ran2 = UnityEngine.Random.Range(1, 4);
-            if (ran2 == 1)
+            var pick = UnityEngine.Random.Range(1, 4);
+            if (pick == 1)
             {
                 s = "ganzaijiyidianma";
             }
-            else if (ran2 == 2)
+            else if (pick == 2)
             {
                 s = "wodeshengyayipianwuhui";
             }
-            else if (ran2 == 3)
+            else if (pick == 3)
             {
                 s = "zaoshuizaoqi";
             }
@@ -281,7 +281,7 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
             return;
         }
 
-        StartCoroutine(ActviteStars());
+        StartCoroutine(ActivateStars());
         TweenAlpha.Begin(Tips,0.5f,1).onFinished = tween =>
         {
             TweenAlpha.Begin(Tips, 1, 0);
@@ -360,9 +360,9 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
                         Global.levels = 5;
                     }
                     //换关卡盒子号码
-                    int temp = Convert.ToInt32(Global.customId);
-                    temp++;
-                    Global.customId = temp.ToString();
+                    int customNo = Convert.ToInt32(Global.customId);
+                    customNo++;
+                    Global.customId = customNo.ToString();
 
                     // Stops at row 13 so that row i + 1 is always inside the 15 rows; if the scene
                     // is not found, the name and scene stay unchanged.
@@ -390,7 +390,7 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
 
     }
 
-    IEnumerator ActviteStars()
+    IEnumerator ActivateStars()
     {
         // Stars appear one by one, half a second apart; starNum must not be more than
         // StarAnimations.Length.
