@@ -17,14 +17,14 @@ public class gameStart_001_Win_Stop : MonoBehaviour
 
     public GameObject quitWinPrefab;
 
-    private Transform mTransform;
+    private Transform stopPanel;
 
     public gunshiTest mGunshiTest;
     void Awake()
     {
         // The quit dialog is parented to Panel_Stop and not to this window, so it stays after this
         // window is destroyed.
-        mTransform = GameObject.Find("Panel_Stop").transform;
+        stopPanel = GameObject.Find("Panel_Stop").transform;
         UIEventListener.Get(continueBtnGameObject).onClick = ContinueBtn;
 
         UIEventListener.Get(returnBtnGameObject).onClick = ReturnBtn;
@@ -46,10 +46,10 @@ public class gameStart_001_Win_Stop : MonoBehaviour
     private void BackBtn(GameObject go)
     {
         AudioController.Play("24001");
-        GameObject a = Instantiate(quitWinPrefab) as GameObject;
-        a.transform.parent = mTransform;
-        a.transform.localPosition = new Vector3(0, 0, -60);
-        a.transform.localScale = Vector3.one;
+        GameObject quitWindow = Instantiate(quitWinPrefab) as GameObject;
+        quitWindow.transform.parent = stopPanel;
+        quitWindow.transform.localPosition = new Vector3(0, 0, -60);
+        quitWindow.transform.localScale = Vector3.one;
         Destroy(gameObject);
     }
 
