@@ -74,10 +74,10 @@ public class gameStart_002_Win_Resurgence : MonoBehaviour
 
         // mState is passed on, but the label always shows 2 whatever it holds.
         mState = Global.power == 0;
-        SetLabel1(mState);
+        SetCostLabel(mState);
     }
 
-    private void SetLabel1(bool state)
+    private void SetCostLabel(bool state)
     {
         MStringToNumimage.SetNumToImage(2.ToString());
     }
@@ -118,10 +118,10 @@ public class gameStart_002_Win_Resurgence : MonoBehaviour
 
     private void InstanceNoComplete()
     {
-        GameObject objGameObject = Instantiate(NoCompletePrefab) as GameObject;
-        objGameObject.transform.parent = panelTransform;
-        objGameObject.transform.localPosition = new Vector3(0, 0, -60);
-        objGameObject.transform.localScale = Vector3.one;
+        GameObject noComplete = Instantiate(NoCompletePrefab) as GameObject;
+        noComplete.transform.parent = panelTransform;
+        noComplete.transform.localPosition = new Vector3(0, 0, -60);
+        noComplete.transform.localScale = Vector3.one;
     }
 
     /// <summary>
