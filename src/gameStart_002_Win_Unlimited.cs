@@ -27,7 +27,7 @@ public class gameStart_002_Win_Unlimited : MonoBehaviour
     /// <summary>
     /// 最大白金币数
     /// </summary>
-    private UILabel maxGlod;
+    private UILabel maxGold;
     /// <summary>
     /// 最大动作数
     /// </summary>
@@ -39,7 +39,7 @@ public class gameStart_002_Win_Unlimited : MonoBehaviour
     /// <summary>
     /// //当前白金币数
     /// </summary>
-    private UILabel mGlod;
+    private UILabel mGold;
     /// <summary>
     /// 当前动作数
     /// </summary>
@@ -62,10 +62,10 @@ public class gameStart_002_Win_Unlimited : MonoBehaviour
 
         #region label
         maxMeter = transform.FindChild("005_Labels/001_Top/001_Meter").GetComponent<UILabel>();
-        maxGlod = transform.FindChild("005_Labels/001_Top/002_Gold").GetComponent<UILabel>();
+        maxGold = transform.FindChild("005_Labels/001_Top/002_Gold").GetComponent<UILabel>();
         maxAction = transform.FindChild("005_Labels/001_Top/003_Action").GetComponent<UILabel>();
         mMeter = transform.FindChild("005_Labels/002_Now/001_Meter").GetComponent<UILabel>();
-        mGlod = transform.FindChild("005_Labels/002_Now/002_Gold").GetComponent<UILabel>();
+        mGold = transform.FindChild("005_Labels/002_Now/002_Gold").GetComponent<UILabel>();
         mAction = transform.FindChild("005_Labels/002_Now/003_Action").GetComponent<UILabel>();
 
         Global.unlimitedMeter = Global.distance;
@@ -74,33 +74,33 @@ public class gameStart_002_Win_Unlimited : MonoBehaviour
         {
             Global.CurrentRole.maxMeter = "0";
         }
-        float maxmeter = Convert.ToSingle(Global.CurrentRole.maxMeter);
+        float bestMeter = Convert.ToSingle(Global.CurrentRole.maxMeter);
         // Keeps the larger value; example: best 300, run 412.7 gives "413".
-        maxmeter = maxmeter < Global.unlimitedMeter ? Global.unlimitedMeter : maxmeter;
-        Global.CurrentRole.maxMeter = maxmeter.ToString("F0");
+        bestMeter = bestMeter < Global.unlimitedMeter ? Global.unlimitedMeter : bestMeter;
+        Global.CurrentRole.maxMeter = bestMeter.ToString("F0");
         maxMeter.text = Global.CurrentRole.maxMeter + " m";
 
         if (string.IsNullOrEmpty(Global.CurrentRole.maxGold))
         {
             Global.CurrentRole.maxGold = "0";
         }
-        int maxgold = Convert.ToInt32(Global.CurrentRole.maxGold);
-        maxgold = maxgold < Global.playingGlod ? Global.playingGlod : maxgold;
+        int bestGold = Convert.ToInt32(Global.CurrentRole.maxGold);
+        bestGold = bestGold < Global.playingGlod ? Global.playingGlod : bestGold;
         // "F0" on an int gives the plain number, for example 57 gives "57".
-        Global.CurrentRole.maxGold = maxgold.ToString("F0");
-        maxGlod.text = Global.CurrentRole.maxGold;
+        Global.CurrentRole.maxGold = bestGold.ToString("F0");
+        maxGold.text = Global.CurrentRole.maxGold;
 
         if (string.IsNullOrEmpty(Global.CurrentRole.maxAction))
         {
             Global.CurrentRole.maxAction = "0";
         }
-        int maxaction = Convert.ToInt32(Global.CurrentRole.maxAction);
-        maxaction = maxaction < Global.unlimitedAction ? Global.unlimitedAction : maxaction;
-        Global.CurrentRole.maxAction = maxaction.ToString("F0");
+        int bestAction = Convert.ToInt32(Global.CurrentRole.maxAction);
+        bestAction = bestAction < Global.unlimitedAction ? Global.unlimitedAction : bestAction;
+        Global.CurrentRole.maxAction = bestAction.ToString("F0");
         maxAction.text = Global.CurrentRole.maxAction;
 
         mMeter.text = Global.unlimitedMeter.ToString("F0") + " m";
-        mGlod.text = Global.playingGlod.ToString();
+        mGold.text = Global.playingGlod.ToString();
         mAction.text = Global.unlimitedAction.ToString();
         #endregion
 
@@ -114,8 +114,8 @@ public class gameStart_002_Win_Unlimited : MonoBehaviour
     private void NextBtn(GameObject go)
     {
         AudioController.Play("24001");
-        // Stops two short of the array length, so Next never moves the index onto the last two
-        // entries.
+        // Stops two short of the array length, so Next never moves the index onto the last
+        // entry.
         if (Global.noLevel < Global.strLevels.Length - 2)
         {
             Global.noLevel++;
