@@ -71,7 +71,7 @@ public class gameStart_003_Win_Mix : MonoBehaviour
             ? Global.CurrentRole.mixTime : Global.mixTime;
         mixTime.text = Global.CurrentRole.mixTime.ToString("F0");
 
-        mMixMeter.text = (Global.distance).ToString("F0");
+        mMixMeter.text = Global.distance.ToString("F0");
         mMixGold.text = Global.playingGlod.ToString();
         mMixAction.text = Global.mixAction.ToString();
         mMixTime.text = Global.mixTime.ToString("F0");
