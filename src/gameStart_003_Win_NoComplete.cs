@@ -51,26 +51,26 @@ public class gameStart_003_Win_NoComplete : MonoBehaviour
         Time.timeScale = 1.25f;
     }
     void Start () {
-        // The int overload of Random.Range excludes its upper bound, so nu is only ever 1 or 2.
-        int nu = Random.Range(1, 3);
-        string name = string.Empty;
-        if (nu == 1)
+        // The int overload of Random.Range excludes its upper bound, so pick is only ever 1 or 2.
+        int pick = Random.Range(1, 3);
+        string spriteName = string.Empty;
+        if (pick == 1)
         {
-            name = "fall01";
+            spriteName = "fall01";
         }
-        else if (nu == 2)
+        else if (pick == 2)
         {
-            name = "fall02";
+            spriteName = "fall02";
         }
-        else if (nu == 3)
+        else if (pick == 3)
         {
-            name = "fall03";
+            spriteName = "fall03";
         }
         else
         {
-            name = "fall03";
+            spriteName = "fall03";
         }
-        loseTipUiLabel.spriteName = name;
+        loseTipUiLabel.spriteName = spriteName;
         // The fall sprites can differ in size, so the widget is resized to the new sprite.
         loseTipUiLabel.MakePixelPerfect();
 		
