@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class winScoring : MonoBehaviour {
 	UILabel power;
-	UILabel power2;
+	UILabel gainedPower;
 
 	UISprite starOne;
 	UISprite starTwo;
@@ -11,14 +11,14 @@ public class winScoring : MonoBehaviour {
 	void Start () {
 		// The FindChild paths must match the prefab's child names exactly, including "002_tow".
 		power = transform.FindChild("006_Score/power").GetComponent<UILabel>() ;
-		power2 = transform.FindChild("006_Score/power2").GetComponent<UILabel>();
+		gainedPower = transform.FindChild("006_Score/power2").GetComponent<UILabel>();
 		starOne = transform.FindChild("005_Sprite_Stars/001_one").GetComponent<UISprite>();
 		starTwo = transform.FindChild("005_Sprite_Stars/002_tow").GetComponent<UISprite>();
 		starThree = transform.FindChild("005_Sprite_Stars/003_three").GetComponent<UISprite>();
 
 		// Both labels show Global.power over a fixed maximum of 5.
-		power.text = (string.Format("体力:  {0}  /  5",Global.power));
-		power2.text = (string.Format("获得能量:  {0}  /  5",Global.power));
+		power.text = string.Format("体力:  {0}  /  5",Global.power);
+		gainedPower.text = string.Format("获得能量:  {0}  /  5",Global.power);
 	}
 	
 	// Update is called once per frame
