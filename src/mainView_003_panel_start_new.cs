@@ -134,7 +134,7 @@ public class mainView_003_panel_start_new: MonoBehaviour
 			// opening it.
 			if (color != Color.white)
 			{
-				WindowConstans.windowList.Add(2);
+				WindowConstans.windowList.Add(WindowConstans.BIGLEVEL_ERROR);
 				return;
 			}
 			Global.levels = levelsManager.MUiLevel.Level;

@@ -131,7 +131,7 @@ public class mainView_004_panel_start_levels_new2 : MonoBehaviour
 			Global.SceneName = customManager.MUiCustom.SceneName;
 			Global.LevelName = customManager.MUiCustom.Name;
 			if (Global.CurrentRole.power <= 0) {
-				WindowConstans.windowList.Add(4);
+				WindowConstans.windowList.Add(WindowConstans.POWER_ERROR);
 				return;
 			}
 
@@ -139,7 +139,7 @@ public class mainView_004_panel_start_levels_new2 : MonoBehaviour
 		}
 		else
 		{
-			WindowConstans.windowList.Add(3);
+			WindowConstans.windowList.Add(WindowConstans.LEVEL_ERROR);
 		}
 	}
 

@@ -484,7 +484,7 @@ public class mainviewUI : MonoBehaviour
                         {
                             if (role == null)
                             {
-                                WindowConstans.windowList.Add(0);
+                                WindowConstans.windowList.Add(WindowConstans.INPUT_ERROR);
                                 return;
                             }
                             Global.CurrentRole._id = role._id;
@@ -505,7 +505,7 @@ public class mainviewUI : MonoBehaviour
                         {
                             if (role == null)
                             {
-                                WindowConstans.windowList.Add(0);
+                                WindowConstans.windowList.Add(WindowConstans.INPUT_ERROR);
                                 return;
                             }
                             Global.CurrentRole._id = role._id;
