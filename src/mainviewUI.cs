@@ -94,22 +94,22 @@ public class mainviewUI : MonoBehaviour
 
     private void TimeCanculate()
     {
-        int tourist = DateTime.Now.Hour;//获得小时数
+        int hour = DateTime.Now.Hour;//获得小时数
 
-        if (tourist <= 8)
+        if (hour <= 8)
         {
             TimeLabel.text = "7:00~9:00";
         }
-        else if (tourist >= 9 && tourist <= 13)
+        else if (hour >= 9 && hour <= 13)
         {
             TimeLabel.text = "12:00~14:00";
 
         }
-        else if (tourist >= 14 && tourist <= 18)
+        else if (hour >= 14 && hour <= 18)
         {
             TimeLabel.text = "17:00~19:00";
         }
-        else if (tourist >= 19)//适配时间相关
+        else if (hour >= 19)//适配时间相关
         {
             TimeLabel.text = "17:00~19:00";
         }
@@ -442,18 +442,18 @@ public class mainviewUI : MonoBehaviour
         //初次游戏选择是否要进行新手教学
         if (Global.CurrentRole.completeList.Count == 0)
         {
-            GameObject obj2 = Instantiate(obj) as GameObject;
-            obj2.transform.parent = btnMainviewChallenge.transform;
-            obj2.transform.localPosition = new Vector3(10f, 68.5f, -45f);
-            obj2.transform.localScale = new Vector3(41f, 41f, 41f);
+            GameObject hand = Instantiate(obj) as GameObject;
+            hand.transform.parent = btnMainviewChallenge.transform;
+            hand.transform.localPosition = new Vector3(10f, 68.5f, -45f);
+            hand.transform.localScale = new Vector3(41f, 41f, 41f);
         }
         //未完成一二三关 状态
         else if (!Global.CurrentRole.completeList.ContainsKey("1") || Global.CurrentRole.completeList["1"].Count < 3)
         {
-            GameObject obj2 = Instantiate(obj) as GameObject;
-            obj2.transform.parent = btnMainviewChallenge.transform;
-            obj2.transform.localPosition = new Vector3(10f, 68.5f, -45f);
-            obj2.transform.localScale = new Vector3(41f, 41f, 41f);
+            GameObject hand = Instantiate(obj) as GameObject;
+            hand.transform.parent = btnMainviewChallenge.transform;
+            hand.transform.localPosition = new Vector3(10f, 68.5f, -45f);
+            hand.transform.localScale = new Vector3(41f, 41f, 41f);
         }
         //完成一二三关 状态
         if (Global.CurrentRole.completeList.ContainsKey("1") && Global.CurrentRole.completeList["1"].Count == 3)
