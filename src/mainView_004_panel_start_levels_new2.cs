@@ -106,11 +106,11 @@ public class mainView_004_panel_start_levels_new2 : MonoBehaviour
 	void ClickBack(GameObject go)
 	{
 		AudioController.Play("24001");
-		GameObject mv3 = Instantiate(this.mainViewStartWindows) as GameObject;
-		mv3.transform.parent = contentsTransform;
+		GameObject startWindow = Instantiate(this.mainViewStartWindows) as GameObject;
+		startWindow.transform.parent = contentsTransform;
 		
-		mv3.transform.localPosition = new Vector3(0, 0, 1);
-		mv3.transform.localScale = Vector3.one;
+		startWindow.transform.localPosition = new Vector3(0, 0, 1);
+		startWindow.transform.localScale = Vector3.one;
 		Destroy(gameObject);
 	}
 
@@ -152,24 +152,24 @@ public class mainView_004_panel_start_levels_new2 : MonoBehaviour
 		// order filtered to this chapter.
 		customManagers = level1UiGrid.GetComponentsInChildren<CustomManager>();
 		int size = 0;
-		foreach(UiCustom uicstom in Global.Customs.Values.Where(uiCustom => uiCustom.Level.Equals(Global.levels)))
+		foreach(UiCustom custom in Global.Customs.Values.Where(uiCustom => uiCustom.Level.Equals(Global.levels)))
 		{
-			customManagers[size].MUiCustom = uicstom;
+			customManagers[size].MUiCustom = custom;
 			size++;
 		}
 		// Equals the number of spawned stage cells, which SetCenterScale iterates.
 		CustomCount = customManagers.Length;
 		level1CellWidth = level1UiGrid.cellWidth;
 
-		string uistr = string.Empty;
+		string levelName = string.Empty;
 		foreach (UiLevel uiLevel in Global.Levels.Values)
 		{
 			if (uiLevel.Level.Equals(Global.levels))
 			{
-				uistr = uiLevel.Name;
+				levelName = uiLevel.Name;
 			}
 		}
-		levelUiLabel.text = uistr;
+		levelUiLabel.text = levelName;
 		
 		
 		SetTweenPosition();
@@ -183,15 +183,15 @@ public class mainView_004_panel_start_levels_new2 : MonoBehaviour
 		// MovePanel uses the full length and could select a null slot.
 		levelsManagers = new Transform[Global.Customs.Count];
 		int i = 0;
-		foreach (UiCustom foo in Global.Customs.Values)
+		foreach (UiCustom custom in Global.Customs.Values)
 		{
-			if (!mlevel.Equals(foo.Level))
+			if (!mlevel.Equals(custom.Level))
 			{
 				continue;
 			}
 			obj = Instantiate(this.CustomPrefab) as GameObject;
 			obj.transform.parent = level1Transform;
-			obj.name = foo.ID;
+			obj.name = custom.ID;
 			obj.transform.localPosition = Vector3.zero;
 			obj.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 			levelsManagers[i] = obj.transform;
@@ -308,7 +308,7 @@ public class mainView_004_panel_start_levels_new2 : MonoBehaviour
 				if (count > 3) {
 					count = 3;
 				}
-				StartCoroutine(MoveCuston(count));
+				StartCoroutine(MoveCustoms(count));
 			}
 		}else
 		{
@@ -318,7 +318,7 @@ public class mainView_004_panel_start_levels_new2 : MonoBehaviour
 				if (count > 3) {
 					count = 3;
 				}
-				StartCoroutine(MoveCuston(count));
+				StartCoroutine(MoveCustoms(count));
 			}
 		}
 	}
@@ -326,7 +326,7 @@ public class mainView_004_panel_start_levels_new2 : MonoBehaviour
 	/// <summary>
 	/// Same paced steps as the chapter picker, so each spring completes before the next call.
 	/// </summary>
-	IEnumerator MoveCuston(int count)
+	IEnumerator MoveCustoms(int count)
 	{
 		for (int i = 0; i < count; i++) {
 			Vector2 delta = new Vector2(-0.5f, 0f);
