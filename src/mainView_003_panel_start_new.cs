@@ -173,7 +173,7 @@ public class mainView_003_panel_start_new: MonoBehaviour
 		int count = Global.Levels.Count;
 		levelsManagers = new Transform[count];
 		
-		int lvSize = 0;
+		int slot = 0;
 		foreach (string tmp in Global.Levels.Keys)
 		{
 			GameObject go = Instantiate(this.LevelPrefab) as GameObject;
@@ -183,8 +183,8 @@ public class mainView_003_panel_start_new: MonoBehaviour
 			go.transform.localPosition = Vector3.zero;
 			go.transform.localScale = Vector3.one;
 			
-			levelsManagers[lvSize] = go.transform;
-			lvSize++;
+			levelsManagers[slot] = go.transform;
+			slot++;
 		}
 		mUiGrid.repositionNow = true;
 		// Throws if Global.Levels is empty, since levelsManagers then has no slot 0.
