@@ -376,10 +376,10 @@ public class mainView_007_panel_scene_new : MonoBehaviour
 			
                 // Global.levels must be set before this window is created, since the window is the
                 // consumer of the chosen level. Requires an object named "Contents" in the scene.
-                GameObject go2 = GameObject.Instantiate(mainViewStartLevelsWindows) as GameObject;
-                go2.transform.parent = GameObject.Find("Contents").transform;
-                go2.transform.localPosition = Vector3.zero;
-                go2.transform.localScale = Vector3.one;
+                GameObject levelsWindow = GameObject.Instantiate(mainViewStartLevelsWindows) as GameObject;
+                levelsWindow.transform.parent = GameObject.Find("Contents").transform;
+                levelsWindow.transform.localPosition = Vector3.zero;
+                levelsWindow.transform.localScale = Vector3.one;
                 break;
             case 1:
 				break;
@@ -425,10 +425,10 @@ public class mainView_007_panel_scene_new : MonoBehaviour
                 return;
             }
             Global.levels = 1;
-            GameObject go2 = GameObject.Instantiate(mainViewStartLevelsWindows) as GameObject;
-            go2.transform.parent = GameObject.Find("Contents").transform;
-            go2.transform.localPosition = Vector3.zero;
-            go2.transform.localScale = Vector3.one;
+            GameObject levelsWindow = GameObject.Instantiate(mainViewStartLevelsWindows) as GameObject;
+            levelsWindow.transform.parent = GameObject.Find("Contents").transform;
+            levelsWindow.transform.localPosition = Vector3.zero;
+            levelsWindow.transform.localScale = Vector3.one;
             Destroy(this.gameObject);
         }
         else	//达不到某个滑动到对应点的范围就回回弹
@@ -473,10 +473,10 @@ public class mainView_007_panel_scene_new : MonoBehaviour
             }
             
             Global.levels = 2;
-            GameObject go2 = GameObject.Instantiate(mainViewStartLevelsWindows) as GameObject;
-            go2.transform.parent = GameObject.Find("Contents").transform;
-            go2.transform.localPosition = Vector3.zero;
-            go2.transform.localScale = Vector3.one;
+            GameObject levelsWindow = GameObject.Instantiate(mainViewStartLevelsWindows) as GameObject;
+            levelsWindow.transform.parent = GameObject.Find("Contents").transform;
+            levelsWindow.transform.localPosition = Vector3.zero;
+            levelsWindow.transform.localScale = Vector3.one;
             Destroy(this.gameObject);
         }
         else
@@ -519,10 +519,10 @@ public class mainView_007_panel_scene_new : MonoBehaviour
                 return;
             }
             Global.levels = 3;
-            GameObject go2 = GameObject.Instantiate(mainViewStartLevelsWindows) as GameObject;
-            go2.transform.parent = GameObject.Find("Contents").transform;
-            go2.transform.localPosition = Vector3.zero;
-            go2.transform.localScale = Vector3.one;
+            GameObject levelsWindow = GameObject.Instantiate(mainViewStartLevelsWindows) as GameObject;
+            levelsWindow.transform.parent = GameObject.Find("Contents").transform;
+            levelsWindow.transform.localPosition = Vector3.zero;
+            levelsWindow.transform.localScale = Vector3.one;
             Destroy(this.gameObject);
         }
         else
