@@ -118,7 +118,6 @@ public class mainView_007_panel_scene_new2: MonoBehaviour
 
     private void InitializeLevels()
     {
-        int count = Global.Levels.Count;
         foreach (var item in Global.Levels.Keys)
         {
             GameObject LevelItem = Instantiate(LevelPrefab) as GameObject;
