@@ -104,14 +104,14 @@ public class mainView_011_noti : MonoBehaviour {
         //保存新文件	
         Debug.Log(finishName[0]);
         //删除上次更新留下的同名安装包
-        System.IO.File.Delete(FileSytemPath() + finishName[0] + ".apk");
-        System.IO.File.Move(FileSytemPath() + Global.NewVersion, FileSytemPath() + finishName[0] + ".apk");
+        System.IO.File.Delete(FileSystemPath() + finishName[0] + ".apk");
+        System.IO.File.Move(FileSystemPath() + Global.NewVersion, FileSystemPath() + finishName[0] + ".apk");
 
         //表示无需更新
         Global.isUpDateNoti = false;
         isClickUpdateBtn = false;
        // 进行安装							
-        mGunshiTest.install( FileSytemPath() + finishName[0] + ".apk");
+        mGunshiTest.install( FileSystemPath() + finishName[0] + ".apk");
 
         //保存本次版本号
         SaveVersion();
@@ -120,7 +120,7 @@ public class mainView_011_noti : MonoBehaviour {
     /// 获取资源路径
     /// </summary>
     /// <returns></returns>
-    string FileSytemPath()
+    string FileSystemPath()
     {
         string path = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "Assetbundles" + System.IO.Path.DirectorySeparatorChar;
         //Android平台 
