@@ -19,7 +19,7 @@ public class mainView_012_award : MonoBehaviour {
     private Transform myTransform;
     private GlobalMethod mGlobalMethod;
 
-    private Transform parenTransform;
+    private Transform parentTransform;
 
     //奖励
     private int reward;
@@ -79,7 +79,7 @@ public class mainView_012_award : MonoBehaviour {
     void Start()
     {
         if(mainviewUI.Init!=null)
-            parenTransform=mainviewUI.Init.contectsTransform;
+            parentTransform=mainviewUI.Init.contectsTransform;
         
         goldStringToNumimage = mainviewUI.Init.GetComponent<StringToNumimage>();
         NGUITools.SetActive(BtnGetGO, false);
@@ -101,10 +101,10 @@ public class mainView_012_award : MonoBehaviour {
        GameObject tempGameObject = Object.Instantiate(NotiPanel) as GameObject;
 
         
-		if(parenTransform==null)
-            parenTransform = mainviewUI.Init.contectsTransform;
+		if(parentTransform==null)
+            parentTransform = mainviewUI.Init.contectsTransform;
 
-        tempGameObject.transform.parent = parenTransform;
+        tempGameObject.transform.parent = parentTransform;
         tempGameObject.transform.localPosition = new Vector3(0, 0, -50);
         tempGameObject.transform.localScale = Vector3.one;
     }
@@ -121,27 +121,27 @@ public class mainView_012_award : MonoBehaviour {
         }
         //获取平分的份数
         long BaseNumber = 0;
-        double[] probabilites = new double[elements.Count];
+        double[] probabilities = new double[elements.Count];
         int j = 0;
         foreach (KeyValuePair<long, double> element in elements)
         {
-            probabilites[j] = element.Value;
+            probabilities[j] = element.Value;
             j++;
         }
-        BaseNumber = global::FreePrizeDraw.ToolMethods.GetBaseNumber(probabilites);
+        BaseNumber = global::FreePrizeDraw.ToolMethods.GetBaseNumber(probabilities);
 
         //奖励id
         long distributionID = 0;
         //随机数
         System.Random mrandom = new System.Random();
         //随机数
-        long rm = global::FreePrizeDraw.ToolMethods.GetRandomNumber(mrandom, 1, BaseNumber);
+        long randomNumber = global::FreePrizeDraw.ToolMethods.GetRandomNumber(mrandom, 1, BaseNumber);
 
         long min = 0;
         for (int i = 0; i < elements.Count; i++)
         {
             min += (long)(elements[i].Value * BaseNumber);
-            if (rm <= min)
+            if (randomNumber <= min)
             {
                 distributionID = elements[i].Key;
                 break;
