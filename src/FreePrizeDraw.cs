@@ -59,13 +59,13 @@ using System.Linq;
          /// <returns>随机数</returns>
          public static long GetRandomNumber(Random random, long min, long max)
          {
-		 byte[] tempByteArray = BitConverter.GetBytes(min);
-         int body = BitConverter.ToInt32(tempByteArray, 4);
-         uint temp11 = BitConverter.ToUInt32(new byte[] { tempByteArray[0], tempByteArray[1], tempByteArray[2], tempByteArray[3] }, 0);
+		 byte[] minBytes = BitConverter.GetBytes(min);
+         int minHigh = BitConverter.ToInt32(minBytes, 4);
+         uint minLow = BitConverter.ToUInt32(new byte[] { minBytes[0], minBytes[1], minBytes[2], minBytes[3] }, 0);
 
-         byte[] tempByteArray1 = BitConverter.GetBytes(max);
-         int body1 = BitConverter.ToInt32(tempByteArray1, 4);
-         uint temp22 = BitConverter.ToUInt32(new byte[] { tempByteArray1[0], tempByteArray1[1], tempByteArray1[2], tempByteArray1[3] }, 0);
+         byte[] maxBytes = BitConverter.GetBytes(max);
+         int maxHigh = BitConverter.ToInt32(maxBytes, 4);
+         uint maxLow = BitConverter.ToUInt32(new byte[] { maxBytes[0], maxBytes[1], maxBytes[2], maxBytes[3] }, 0);
 
          if (random == null)
          {
@@ -73,24 +73,24 @@ using System.Linq;
          }
          // Both bounds are included. The low halves are unsigned: at min's high half the low half
          // starts from min's, at max's it ends at max's, and between them it takes any 32 bits.
-         int newBody = (int)(body + (long)(random.NextDouble() * ((long)body1 - body + 1)));
-         long top = newBody == body1 ? temp22 : uint.MaxValue;
-         long bottom = 0;
-         if (newBody == body)
+         int high = (int)(minHigh + (long)(random.NextDouble() * ((long)maxHigh - minHigh + 1)));
+         long top = high == maxHigh ? maxLow : uint.MaxValue;
+         long low = 0;
+         if (high == minHigh)
          {
-             bottom = temp11 + (long)(random.NextDouble() * (top - temp11 + 1));
+             low = minLow + (long)(random.NextDouble() * (top - minLow + 1));
          }
          else
          {
-             bottom = (long)(random.NextDouble() * (top + 1));
+             low = (long)(random.NextDouble() * (top + 1));
          }
-         byte[] bytes2 = BitConverter.GetBytes((uint)bottom);
-         byte[] bytes3 = BitConverter.GetBytes(newBody);
+         byte[] lowBytes = BitConverter.GetBytes((uint)low);
+         byte[] highBytes = BitConverter.GetBytes(high);
          byte[] result = new byte[8];
-         for (int i = 0; i < bytes2.Length; i++)
+         for (int i = 0; i < lowBytes.Length; i++)
          {
-             result[i] = bytes2[i];
-             result[i + 4] = bytes3[i];
+             result[i] = lowBytes[i];
+             result[i + 4] = highBytes[i];
          }
          return BitConverter.ToInt64(result, 0);
          }
