@@ -12,7 +12,7 @@ public class ResultRisk : MonoBehaviour
 	private List<GameObject> GridList = new List<GameObject>();
 	private UIGrid nUIGrid;
 	private UIGrid mUIGrid;
-	private List<string> glodList = new List<string>();
+	private List<string> nameList = new List<string>();
 	private List<int>  proList = new List<int>();
 	private	List<string> typeList = new List<string>();
 
@@ -51,7 +51,7 @@ public class ResultRisk : MonoBehaviour
 		UIEventListener.Get(BtnReward[1]).onClick = onClickBtnMore;
 
 		UIEventListener.Get(BtnBuyOrNot[0]).onClick = onClickBtnTrue;
-		UIEventListener.Get(BtnBuyOrNot[1]).onClick = onClickBtnFlase;
+		UIEventListener.Get(BtnBuyOrNot[1]).onClick = onClickBtnFalse;
 
 		UIEventListener.Get(Result_UI).onClick = CloseResult;
                
@@ -86,9 +86,9 @@ public class ResultRisk : MonoBehaviour
 	      string    type = xmlNode.GetValue("ROOT>0>Table>"+i+">@Type");
 		  // Pro becomes a whole percent, e.g. "0.15" gives 15. RandomGetgoods reads rows 0 to 8,
 		  // so the table needs at least nine rows whose percents sum to 100.
-		  int  P     = System.Convert.ToInt32(float.Parse(pro) * 100);		
-		  glodList.Add(name);
-          proList.Add(P);
+		  int  percent = System.Convert.ToInt32(float.Parse(pro) * 100);		
+		  nameList.Add(name);
+          proList.Add(percent);
 	      typeList.Add(type);
         }
     }
@@ -98,15 +98,15 @@ public class ResultRisk : MonoBehaviour
 	/// </summary>
 	private void RewardCreateOnce()
 	{
-		Transform  Obj    = nUIGrid.gameObject.transform.Find("Reward_Item");
-		go   = Obj.GetComponent<Reward>();
+		Transform  item    = nUIGrid.gameObject.transform.Find("Reward_Item");
+		go   = item.GetComponent<Reward>();
 		// The upper bound is exclusive, so the roll is 1 to 100.
 		int random = Random.Range(1,101);
         RandomGetgoods(random);
 		Debug.Log(random);
-		Obj.parent        = GridTransform[0].gameObject.transform;
-		Obj.localScale    = Vector3.one;
-		Obj.localPosition = Vector3.zero;
+		item.parent        = GridTransform[0].gameObject.transform;
+		item.localScale    = Vector3.one;
+		item.localPosition = Vector3.zero;
 	}
 
 	private void RewardCreateMore()
@@ -213,7 +213,7 @@ public class ResultRisk : MonoBehaviour
     private void goCommond(int com)
     {
        // The same index picks the text and sprite of one table row.
-       go.Cost.text = glodList[com];
+       go.Cost.text = nameList[com];
 		go.IconName.spriteName = typeList[com];
     }
     /// <summary>
@@ -297,7 +297,7 @@ public class ResultRisk : MonoBehaviour
 		Destroy(gameObject);  
 	}
 
-	private void onClickBtnFlase(GameObject go)
+	private void onClickBtnFalse(GameObject go)
 	{
 		RewardResult[2].SetActive(false);
 	}
