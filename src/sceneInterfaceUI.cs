@@ -90,17 +90,17 @@ public class sceneInterfaceUI : MonoBehaviour
 		Application.LoadLevel("006shopInterface");
 	}
 	
-	private void BtnBuy(GameObject buyBty)
+	private void BtnBuy(GameObject buyBtn)
 	{
 		NGUITools.SetActive(BuyWin, true);
 	}
 	
-	private void BtnYes(GameObject yesBty)
+	private void BtnYes(GameObject yesBtn)
 	{
 		NGUITools.SetActive(BuyWin, false);
 	}
 	
-	private void BtnNo(GameObject noBty)
+	private void BtnNo(GameObject noBtn)
 	{
 		NGUITools.SetActive(BuyWin, false);
 	}

@@ -104,17 +104,17 @@ public class toolInterfaceUI : MonoBehaviour {
 		Application.LoadLevel("006shopInterface");
 	}
 	//购买按钮
-	void BtnBuy(GameObject buyBty)
+	void BtnBuy(GameObject buyBtn)
 	{
 		NGUITools.SetActive(BuyWin, true);
 	}
 	//购买确认按钮
-	void BtnYes(GameObject yesBty)
+	void BtnYes(GameObject yesBtn)
 	{
 		NGUITools.SetActive(BuyWin, false);
 	}
 	//取消按钮
-	void BtnNo(GameObject noBty)
+	void BtnNo(GameObject noBtn)
 	{
 		NGUITools.SetActive(BuyWin, false);
 	}
