@@ -24,12 +24,12 @@ public class settingInterfaceUI : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		GameObject gameObject = ContentTransform.gameObject;
-        TweenScale tw = TweenScale.Begin(gameObject, 0.2f, new Vector3(0.01f, 1f, 1f));
+		GameObject content = ContentTransform.gameObject;
+        TweenScale tw = TweenScale.Begin(content, 0.2f, new Vector3(0.01f, 1f, 1f));
         // The second tween starts only when the first ends, so the panel closes to a sliver and
         // then springs open.
         tw.onFinished += (UITweener tween) => {
-            TweenScale.Begin(gameObject, 0.2f, Vector3.one);
+            TweenScale.Begin(content, 0.2f, Vector3.one);
         };
 		
 		UIEventListener.Get(BackBtn).onClick = BtnBack;
