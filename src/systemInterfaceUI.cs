@@ -251,13 +251,13 @@ public class systemInterfaceUI : MonoBehaviour {
     /// </summary>
     void InitializeOption()
     {
-        var state =   AudioController.GetCategoryVolume("Music") > 0f;
-        SetMusic(state);
-        isOpenMusic = state;
+        var musicState =   AudioController.GetCategoryVolume("Music") > 0f;
+        SetMusic(musicState);
+        isOpenMusic = musicState;
 
-        var state1 = AudioController.GetCategoryVolume("Sound") > 0f;
-        SetSound(state1);
-        isOpenSound = state1;
+        var soundState = AudioController.GetCategoryVolume("Sound") > 0f;
+        SetSound(soundState);
+        isOpenSound = soundState;
 
         SetGesture(!Global.showKeys);
     }
