@@ -208,7 +208,7 @@ public class ZhunDianManager : MonoBehaviour {
 			Global.CurrentRole.money += gold;
 			go.GetComponent<ZhunDianItem>().state = 3;
 			go.GetComponent<ZhunDianItem>().GetBtnSprite.spriteName = "已领取点击";
-			SetPlaer(go.GetComponent<ZhunDianItem>().index,1);
+			SetPlayerPref(go.GetComponent<ZhunDianItem>().index,1);
 			Bools[go.GetComponent<ZhunDianItem>().index] = false;
 			DataSave.Instance.SaveRole (Global.CurrentRole);
 			break;
@@ -223,7 +223,7 @@ public class ZhunDianManager : MonoBehaviour {
 			TextShow.transform.localPosition = new Vector3(0f,-400f,-10f);
 		};	
 	}
-	void SetPlaer(int index,int value){
+	void SetPlayerPref(int index,int value){
 		switch (index) {
 		case 0:
 			PlayerPrefs.SetInt("bool1", value);
