@@ -122,17 +122,17 @@ public class updatePower : MonoBehaviour
         returnTime -= Time.deltaTime;
         // Convert rounds to the nearest value, for example 719.6 becomes 720, which shows "12 :
         // 00".
-        int temp = Convert.ToInt32(returnTime);
-        int m = temp / 60;
+        int totalSeconds = Convert.ToInt32(returnTime);
+        int m = totalSeconds / 60;
         int s = 0;
         if (m == 0)
         {
-            s = temp;
+            s = totalSeconds;
         }
 
         else
         {
-            s = temp - (m * 60);
+            s = totalSeconds - (m * 60);
         }
         string minutes = m.ToString("F0");
         string second = s.ToString("F0");
@@ -146,9 +146,9 @@ public class updatePower : MonoBehaviour
 
     public void SetPower()
     {
-        var temp = DateTime.Now.Subtract(oldDateTime);
+        var offlineTime = DateTime.Now.Subtract(oldDateTime);
         // One point is earned per 10 offline minutes, for example 35 minutes give 3.
-        var timeMinutes = (int)temp.TotalMinutes;
+        var timeMinutes = (int)offlineTime.TotalMinutes;
         if (timeMinutes < 10)
         {
             if (Global.CurrentRole.power >= 15)
