@@ -7,11 +7,11 @@ public class DragControl : MonoBehaviour {
 	
 	public GameObject MGameObject;
 	
-	private Vector2 _mVector2;
+	private Vector2 dragDelta;
 	
 	void Start ()
 	{
-		_mVector2 = Vector2.zero;
+		dragDelta = Vector2.zero;
 		UIEventListener.Get (MGameObject).onDrag = OnDragText;
 		UIEventListener.Get (MGameObject).onHover = OnHoverTest;
 	}
@@ -24,17 +24,17 @@ public class DragControl : MonoBehaviour {
 	{
 		if (!state)
 				return;
-		if (_mVector2.x < -2 && MSpringPanel.target.x > -560) {
+		if (dragDelta.x < -2 && MSpringPanel.target.x > -560) {
 			
 				MSpringPanel.target.x -= 280;
 				MSpringPanel.enabled = true;
 				
-		} else if (_mVector2.x > 2 && MSpringPanel.target.x < -1) {
+		} else if (dragDelta.x > 2 && MSpringPanel.target.x < -1) {
 				
 				MSpringPanel.target.x += 280;
 				MSpringPanel.enabled = true;
 		}
-		_mVector2 = Vector2.zero;
+		dragDelta = Vector2.zero;
 	}
 	/// <summary>
 	/// 记录位置
@@ -43,7 +43,7 @@ public class DragControl : MonoBehaviour {
 	/// <param name="delta"></param>
 	void OnDragText (GameObject go, Vector2 delta)
 	{
-			_mVector2 = delta;
+			dragDelta = delta;
 	}
 	
 	void Update ()
